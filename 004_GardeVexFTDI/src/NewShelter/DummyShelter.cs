@@ -1,0 +1,13 @@
+using GardeVex.FTDI.Common;
+
+namespace GardeVex.FTDI.NewShelter
+{
+    public class DummyShelter : Shelter
+    {
+        public DummyShelter()
+        {
+            string serialNumber = "dummy";
+            FetchedSerialNumber(serialNumber);
+        }
+    }
+}
