@@ -4,12 +4,9 @@ using System.Linq;
 using GardeVex;
 using GardeVex.Classes;
 using GardeVex.Classes.EventArguments;
-using GardeVex.Filters.Frequency;
 using GardeVex.MVVM;
 using GardeVex.MVVM.Classes;
 using PortalEngine;
-using SignalManagement.Channels;
-using SignalManagement.RecordingVisualization.GeometryItems.Waveforms;
 using SignalManagement.Devices;
 
 namespace Portal

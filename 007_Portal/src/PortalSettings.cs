@@ -1,7 +1,6 @@
 using System;
 using GardeVex.MVVM;
 using GardeVex.MVVM.Classes;
-using GardeVex.MVVM.Converters;
 using GardeVex.Classes.EventArguments;
 
 

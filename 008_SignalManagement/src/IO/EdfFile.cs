@@ -193,6 +193,7 @@ namespace SignalManagement.IO
         private void SaveFile()
         {
             _binaryWriter.Flush();
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             var iso = Encoding.GetEncoding("koi8-r");
             _fileStream.Seek(0, SeekOrigin.Begin);
             _header.NumberOfDataRecords = _dataRecordsCounter;

@@ -1,0 +1,37 @@
+using System.Windows;
+using Microsoft.Win32;
+
+namespace Portal
+{
+    /// <summary>
+    /// The main window: shows a PortalModel and hands it the folders the user picks.
+    /// </summary>
+    public partial class MainWindowPortal : Window
+    {
+        private readonly PortalModel _model;
+
+        public MainWindowPortal()
+        {
+            InitializeComponent();
+            _model = new PortalModel(new PortalSettings());
+            DataContext = _model;
+        }
+
+        private static string PickFolder(string title)
+        {
+            var dialog = new OpenFolderDialog { Title = title };
+            return dialog.ShowDialog() == true ? dialog.FolderName : null;
+        }
+
+        private void ChooseProfile_Click(object sender, RoutedEventArgs e)
+        {
+            _model.SelectProfile(PickFolder("Profile folder"));
+        }
+
+        private void Train_Click(object sender, RoutedEventArgs e)
+        {
+            var folder = PickFolder("Folder of labelled EDF recordings");
+            if (folder != null) _model.Train(folder);
+        }
+    }
+}

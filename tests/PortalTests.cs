@@ -1,0 +1,141 @@
+using System;
+using System.IO;
+using Portal;
+using Xunit;
+
+namespace GardeVex.Tests
+{
+    /// <summary>PortalSettings lives in Settings.xml of the current folder, so these tests don't run in parallel.</summary>
+    [CollectionDefinition("Portal settings file", DisableParallelization = true)]
+    public class PortalSettingsFileCollection
+    {
+    }
+
+    public class PortalKnnTests
+    {
+        public const double Rate = 250;
+
+        /// <summary>
+        /// A training folder: class 1 has a 10 Hz rhythm, class 2 a 20 Hz one, on two channels. Its
+        /// name ends in a backslash, the separator BasePortal.Train appends, so the Windows path
+        /// code finds it here too.
+        /// </summary>
+        public static string TrainingFolder()
+        {
+            var folder = TestData.NewFolder("train\\");
+            TestData.WriteEdf(Path.Combine(folder, "rec_1.edf"), Rate, new[] { "C3", "C4" }, TestData.Sine(2, 5000, Rate, 10, 50e-6, 11));
+            TestData.WriteEdf(Path.Combine(folder, "rec_2.edf"), Rate, new[] { "C3", "C4" }, TestData.Sine(2, 5000, Rate, 20, 50e-6, 12));
+            return folder;
+        }
+
+        public static double[,] Window(IBasePortal portal, double hz, int seed)
+        {
+            var sine = TestData.Sine(2, portal.RequiredSampleLength(), Rate, hz, 50e-6, seed);
+            var window = new double[2, sine[0].Length];
+            for (int c = 0; c < 2; c++)
+                for (int i = 0; i < sine[c].Length; i++) window[c, i] = sine[c][i];
+            return window;
+        }
+
+        [Fact]
+        public void TrainsOnLabelledEdfFilesAndClassifiesFreshWindows()
+        {
+            var portal = new PortalKNN(TestData.NewFolder("profile"), Rate);
+            Assert.Equal(2, portal.Train(TrainingFolder()));
+
+            double[] distances = null;
+            portal.GraphicsEvent += (sender, e) => distances = e.Value;
+            Assert.Equal(1, portal.Classify(Window(portal, 10, 21)));
+            Assert.Equal(2, distances.Length);
+            Assert.True(distances[0] != distances[1]);
+            Assert.Equal(2, portal.Classify(Window(portal, 20, 22)));
+        }
+
+        [Fact]
+        public void EmptyOrMissingFolderTrainsNothing()
+        {
+            var portal = new PortalKNN(TestData.NewFolder("profile"), Rate);
+            Assert.Equal(0, portal.Train(TestData.NewFolder("empty\\")));
+            Assert.Equal(0, portal.Train(Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid() + "\\")));
+            Assert.Equal(0, portal.Train(""));
+            Assert.Equal("", portal.TrainFolder);
+        }
+
+        [Fact]
+        public void SettingChangeIsSavedClampedAndReadBackByANewPortal()
+        {
+            var profile = TestData.NewFolder("profile");
+            var portal = new PortalKNN(profile, Rate);
+            portal.Settings.NPca = 1000;
+            portal.Settings.winSize = 0.1;
+            Assert.True(File.Exists(Path.Combine(profile, "SettingsPortalKNN.xml")));
+
+            var again = new PortalKNN(profile, Rate);
+            Assert.Equal(PortalKNNSettings.NPcaMaximum, again.Settings.NPca);
+            Assert.Equal(PortalKNNSettings.winSizeMinimum, again.Settings.winSize);
+            Assert.Equal((int)(PortalKNNSettings.winSizeMinimum * Rate), again.RequiredSampleLength());
+        }
+
+        [Fact]
+        public void EngineWrapperSettingsClamp()
+        {
+            var settings = new OriginalPortalSettings { Sigma = 100, Mode = PortalMode.Euclid };
+            Assert.Equal(OriginalPortalSettings.SigmaMaximum, settings.Sigma);
+            settings.Sigma = 0;
+            Assert.Equal(OriginalPortalSettings.SigmaMinimum, settings.Sigma);
+        }
+    }
+
+    [Collection("Portal settings file")]
+    public class PortalModelTests : IDisposable
+    {
+        public PortalModelTests() { File.Delete("Settings.xml"); }
+        public void Dispose() { File.Delete("Settings.xml"); }
+
+        [Fact]
+        public void PortalSettingsPersistToTheirFile()
+        {
+            var settings = new PortalSettings();
+            settings.RecommendedRecordDuration = 250;
+            settings.LastProfile = "profile";
+            settings.Engine = PortalEngines.KNN;
+
+            var again = new PortalSettings();
+            Assert.Equal(PortalSettings.RecommendedRecordDurationMaximum, again.RecommendedRecordDuration);
+            Assert.Equal("profile", again.LastProfile);
+            Assert.Equal(PortalEngines.KNN, again.Engine);
+        }
+
+        [Fact]
+        public void ChoosingTheEngineBuildsTheMatchingPortalAndTrainingGoesThroughIt()
+        {
+            var model = new PortalModel(new PortalSettings());
+            Assert.Null(model.Portal);
+            model.SelectProfile(TestData.NewFolder("profile"));
+            model.Settings.Engine = PortalEngines.KNN;
+
+            Assert.IsType<PortalKNN>(model.Portal);
+            Assert.IsType<PortalKNNSettings>(model.PortalSettings);
+            Assert.Equal(2, model.Train(TrainingFolderOf()));
+            Assert.Equal(2, model.TrainResult);
+
+            // The profile is remembered, and a new model on the same settings builds the same portal.
+            var again = new PortalModel(new PortalSettings());
+            Assert.Equal(model.Profile.Path, again.Profile.Path);
+            Assert.IsType<PortalKNN>(again.Portal);
+        }
+
+        [Fact]
+        public void MatlabEngineThatCannotStartLeavesNoPortalAndSaysWhy()
+        {
+            var model = new PortalModel(new PortalSettings());
+            model.SelectProfile(TestData.NewFolder("profile"));
+            model.Settings.Engine = PortalEngines.MATLAB;
+            Assert.Null(model.Portal);
+            Assert.Contains("MATLAB engine cannot start", model.Status);
+            Assert.Equal(0, model.Train(TestData.NewFolder("train\\")));
+        }
+
+        private static string TrainingFolderOf() { return PortalKnnTests.TrainingFolder(); }
+    }
+}
