@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using Portal;
+using SignalManagement.Devices;
+using SignalManagement.Devices.VirtualDevices.TestSinusOscillator;
 using Xunit;
 
 namespace GardeVex.Tests
@@ -137,5 +141,84 @@ namespace GardeVex.Tests
         }
 
         private static string TrainingFolderOf() { return PortalKnnTests.TrainingFolder(); }
+
+        /// <summary>Two channels at the training rate, delivering the blocks the test hands it.</summary>
+        private class FeedDevice : Device
+        {
+            public FeedDevice()
+                : base(DeviceType.VirtualDevice)
+            {
+                NumberEEG = 2;
+                RateEeg = PortalKnnTests.Rate;
+                _isReady = true;
+            }
+
+            public void Feed(double[][] data, int block)
+            {
+                for (int i = 0; i < data[0].Length; i += block)
+                    OnNewDataEvent(data.Select(channel => channel.Skip(i).Take(block).ToArray()).ToArray());
+            }
+        }
+
+        private static PortalModel TrainedKnnModel()
+        {
+            var model = new PortalModel(new PortalSettings());
+            model.SelectProfile(TestData.NewFolder("profile"));
+            model.Settings.Engine = PortalEngines.KNN;
+            Assert.Equal(2, model.Train(TrainingFolderOf()));
+            return model;
+        }
+
+        [Fact]
+        public void LiveBlocksAreClassifiedOnceAWindowIsHeld()
+        {
+            var model = TrainedKnnModel();
+            var device = new FeedDevice();
+            model.Device = device;
+            model.StartLive();
+            var length = model.Portal.RequiredSampleLength();
+
+            var ten = TestData.Sine(2, length, PortalKnnTests.Rate, 10, 50e-6, 31);
+            device.Feed(ten.Select(channel => channel.Take(length - 25).ToArray()).ToArray(), 25);
+            Assert.Equal(-1, model.Label);
+            device.Feed(ten.Select(channel => channel.Skip(length - 25).ToArray()).ToArray(), 25);
+            Assert.Equal(1, model.Label);
+            // The window slides: once it holds only 20 Hz, the label follows.
+            device.Feed(TestData.Sine(2, length, PortalKnnTests.Rate, 20, 50e-6, 33), 25);
+            Assert.Equal(2, model.Label);
+
+            model.StopLive();
+            device.Feed(TestData.Sine(2, length, PortalKnnTests.Rate, 10, 50e-6, 34), 25);
+            Assert.Equal(2, model.Label);
+        }
+
+        [Fact]
+        public void RecordingWritesTheDeviceChannelsForTheSetDurationUnderTheClassDigit()
+        {
+            var model = new PortalModel(new PortalSettings());
+            model.SelectProfile(TestData.NewFolder("profile"));
+            model.Settings.RecommendedRecordDuration = 1;
+            model.ChooseDevice(DeviceType.TestSinusOscillator);
+            var device = Assert.IsType<TestSinusOscillator>(model.Device);
+            Assert.Equal(device.RateEeg, model.Frequency);
+
+            model.StartLive();
+            var file = model.Record(3);
+            var waited = 0;
+            while (!model.Status.StartsWith("Recorded") && waited < 5000) { Thread.Sleep(50); waited += 50; }
+            model.StopLive();
+            Assert.StartsWith("Recorded", model.Status);
+
+            Assert.EndsWith("_3.edf", file);
+            Assert.Equal(Path.GetFullPath(model.Profile.Path), Path.GetDirectoryName(file));
+            var reader = new EDFReader();
+            reader.Read(file);
+            Assert.Equal(device.RateEeg, reader.SamplingRate, 6);
+            Assert.Equal(device.NumberEEG, reader.Data.Length);
+            Assert.All(reader.Data, channel => Assert.Equal((int)device.RateEeg, channel.Length));
+            // The oscillator's 1 Hz sine of 30 µV, within the file's 0.125 µV steps.
+            Assert.True(DevicesTests.SineDeparture(reader.Data[0], 1, device.RateEeg) < 0.3e-6);
+            Assert.InRange(reader.Data[0].Max() - reader.Data[0].Min(), 10e-6, 60e-6);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Windows;
 using Microsoft.Win32;
+using SignalManagement.Devices;
 
 namespace Portal
 {
@@ -32,6 +33,32 @@ namespace Portal
         {
             var folder = PickFolder("Folder of labelled EDF recordings");
             if (folder != null) _model.Train(folder);
+        }
+
+        private void ChooseDevice_Click(object sender, RoutedEventArgs e)
+        {
+            if (DeviceKind.SelectedItem != null) _model.ChooseDevice((DeviceType)DeviceKind.SelectedItem);
+        }
+
+        private void Start_Click(object sender, RoutedEventArgs e)
+        {
+            _model.StartLive();
+        }
+
+        private void Stop_Click(object sender, RoutedEventArgs e)
+        {
+            _model.StopLive();
+        }
+
+        private void Record_Click(object sender, RoutedEventArgs e)
+        {
+            if (int.TryParse(ClassDigit.Text, out var digit)) _model.Record(digit);
+        }
+
+        protected override void OnClosed(System.EventArgs e)
+        {
+            _model.StopLive();
+            base.OnClosed(e);
         }
     }
 }

@@ -2,17 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using GardeVex.Classes;
 using GardeVex.Classes.EventArguments;
 using GardeVex.MVVM.Classes;
+using SignalManagement.Devices;
+using SignalManagement.Devices.Kardi3;
+using SignalManagement.Devices.VirtualDevices.FileReaderDevice;
 
 namespace Portal
 {
     /// <summary>
     /// What the main window joins: the application settings, the chosen profile folder, the
     /// classifier that the Engine setting names (built on the profile folder, rebuilt when the
-    /// engine, the profile or the sampling rate changes) and its training.
+    /// engine, the profile or the sampling rate changes) and its training; the live device, whose
+    /// rate becomes the sampling rate, whose blocks are classified, and which records labelled
+    /// EDF files for training.
     /// </summary>
     public class PortalModel : INotifyPropertyChanged
     {
@@ -23,6 +29,15 @@ namespace Portal
         private IBasePortal _portal;
         private string _status = "";
         private int _trainResult;
+        private DeviceItems _deviceItems;
+        private IDevice _device;
+        private double[][] _window;
+        private int _held;
+        private int _label = -1;
+        private readonly object _recordLock = new object();
+        private EdfWriter _recorder;
+        private string _recordFile;
+        private int _recordLeft;
 
         public PortalModel(PortalSettings settings)
         {
@@ -79,6 +94,165 @@ namespace Portal
             private set { _trainResult = value; ChangedProperty("TrainResult"); }
         }
 
+        /// <summary>The device kinds of the catalogue.</summary>
+        public DeviceType[] DeviceTypes
+        {
+            get { return (DeviceType[])Enum.GetValues(typeof(DeviceType)); }
+        }
+
+        /// <summary>The live device; choosing one stops the previous and sets Frequency to its rate.</summary>
+        public IDevice Device
+        {
+            get { return _device; }
+            set
+            {
+                StopLive();
+                _device = value;
+                ChangedProperty("Device");
+                if (_device != null) Frequency = _device.RateEeg;
+            }
+        }
+
+        /// <summary>The last label Classify gave for the live signal, -1 before any.</summary>
+        public int Label
+        {
+            get { return _label; }
+            private set { _label = value; ChangedProperty("Label"); }
+        }
+
+        /// <summary>Searches the catalogue entry of the kind and takes its first device, now or when one is found.</summary>
+        public void ChooseDevice(DeviceType type)
+        {
+            if (_deviceItems != null)
+            {
+                _deviceItems.DeviceFindedEvent -= DeviceFound;
+                _deviceItems.DeviceNotFindedEvent -= DeviceNotFound;
+            }
+            Device = null;
+            Kardi3Device.Address = Settings.Kardi3Address;
+            Status = "Searching for a " + type + " device.";
+            try
+            {
+                _deviceItems = DeviceItems.GetDeviceItemsByType(type);
+                _deviceItems.DeviceFindedEvent += DeviceFound;
+                _deviceItems.DeviceNotFindedEvent += DeviceNotFound;
+                _deviceItems.Enable = true;
+                _deviceItems.SearchDevices = false;
+                _deviceItems.SearchDevices = true;
+                DeviceFound(_deviceItems, EventArgs.Empty);
+            }
+            catch (Exception e)
+            {
+                _deviceItems = null;
+                Status = "The " + type + " devices cannot be searched: " + e.Message;
+            }
+        }
+
+        private void DeviceFound(object sender, EventArgs e)
+        {
+            var device = _deviceItems?.AcquisitionDevices.FirstOrDefault();
+            if (device == null || device == Device) return;
+            Device = device;
+            Status = device + " chosen: " + device.NumberEEG + " channels at " + device.RateEeg + " Hz.";
+        }
+
+        private void DeviceNotFound(object sender, EventArgs e)
+        {
+            if (Device == null) Status = "No device found.";
+        }
+
+        public void StartLive()
+        {
+            if (Device == null) return;
+            _held = 0;
+            Device.NewDataEvent -= DeviceData;
+            Device.NewDataEvent += DeviceData;
+            Device.Start();
+        }
+
+        public void StopLive()
+        {
+            if (Device == null) return;
+            Device.Stop();
+            Device.NewDataEvent -= DeviceData;
+            lock (_recordLock)
+            {
+                _recorder?.EndWrite();
+                _recorder = null;
+            }
+        }
+
+        /// <summary>
+        /// Records RecommendedRecordDuration seconds of the live device into the profile folder, as
+        /// a file whose name ends in the class digit; gives the file's path.
+        /// </summary>
+        public string Record(int classDigit)
+        {
+            if (Device == null || Profile == null || classDigit < 0 || classDigit > 9) return null;
+            var labels = (Device as FileReaderDevice)?.Labels ?? Enumerable.Range(1, Device.NumberEEG).Select(i => "Ch" + i).ToArray();
+            var file = Path.Combine(Profile.Path, DateTime.Now.ToString("yyyyMMdd_HHmmss") + "_" + classDigit + ".edf");
+            var writer = new EdfWriter();
+            writer.StartWrite(file, Device.RateEeg, labels, 0);
+            lock (_recordLock)
+            {
+                _recorder?.EndWrite();
+                _recorder = writer;
+                _recordFile = file;
+                _recordLeft = (int)(Settings.RecommendedRecordDuration * Device.RateEeg);
+            }
+            Status = "Recording " + Settings.RecommendedRecordDuration + " s of class " + classDigit + ".";
+            return file;
+        }
+
+        private void DeviceData(object sender, double[][] data)
+        {
+            if (data == null || data.Length == 0) return;
+            RecordBlock(data);
+            var portal = Portal;
+            if (portal == null || TrainResult <= 0) return;
+            var length = portal.RequiredSampleLength();
+            if (_window == null || _window.Length != data.Length || _window[0].Length != length)
+            {
+                _window = data.Select(channel => new double[length]).ToArray();
+                _held = 0;
+            }
+            for (int c = 0; c < data.Length; c++)
+            {
+                var block = data[c];
+                var take = System.Math.Min(block.Length, length);
+                Array.Copy(_window[c], take, _window[c], 0, length - take);
+                Array.Copy(block, block.Length - take, _window[c], length - take, take);
+            }
+            _held = System.Math.Min(length, _held + data[0].Length);
+            if (_held < length) return;
+            var window = new double[data.Length, length];
+            for (int c = 0; c < data.Length; c++)
+                for (int i = 0; i < length; i++) window[c, i] = _window[c][i];
+            try
+            {
+                Label = portal.Classify(window);
+            }
+            catch (Exception e)
+            {
+                Status = "Classification failed (train again): " + e.Message;
+            }
+        }
+
+        private void RecordBlock(double[][] data)
+        {
+            lock (_recordLock)
+            {
+                if (_recorder == null) return;
+                var take = System.Math.Min(_recordLeft, data[0].Length);
+                _recorder.AppendData(take == data[0].Length ? data : data.Select(channel => channel.Take(take).ToArray()).ToArray());
+                _recordLeft -= take;
+                if (_recordLeft > 0) return;
+                _recorder.EndWrite();
+                _recorder = null;
+            }
+            Status = "Recorded " + _recordFile + ".";
+        }
+
         public void SelectProfile(string folder)
         {
             if (folder.IsNullOrWhiteSpace()) return;
@@ -92,6 +266,7 @@ namespace Portal
         {
             Portal = null;
             PortalSettings = null;
+            TrainResult = 0;
             if (Profile == null)
             {
                 Status = "Choose a profile folder.";

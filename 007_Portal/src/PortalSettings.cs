@@ -2,6 +2,7 @@ using System;
 using GardeVex.MVVM;
 using GardeVex.MVVM.Classes;
 using GardeVex.Classes.EventArguments;
+using SignalManagement.Devices.Kardi3;
 
 
 namespace Portal
@@ -64,6 +65,23 @@ namespace Portal
 			}
 		}
 		#endregion
+
+		public static String Kardi3AddressDefault = Kardi3Device.Address;
+
+		private String _kardi3Address = Kardi3AddressDefault;
+
+		/// <summary>
+		/// Network address of the KARDI3 recorder that the device search opens.
+		/// </summary>
+		public String Kardi3Address
+		{
+			get => _kardi3Address;
+			set
+			{
+				_kardi3Address = value;
+				ChangedProperty("Kardi3Address");
+			}
+		}
 
 		public static PortalEngines EngineDefault = PortalEngines.MATLAB;
 

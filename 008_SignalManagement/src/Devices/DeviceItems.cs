@@ -9,8 +9,6 @@ using SignalManagement.Devices.NeurobeltBle2;
 using SignalManagement.Devices.NeurobeltV1;
 using SignalManagement.Devices.NvxBranelor;
 using SignalManagement.Devices.VirtualDevices.FileReaderDevice;
-using SignalManagement.Devices.VirtualDevices.RmsFileReaderDevice;
-using SignalManagement.Devices.VirtualDevices.RmsKardi3Device;
 using SignalManagement.Devices.VirtualDevices.TestSinusOscillator;
 
 namespace SignalManagement.Devices
@@ -194,11 +192,6 @@ namespace SignalManagement.Devices
         case DeviceType.FileReaderDevice:
           return FileReaderItems.Instance;
 
-        case DeviceType.RmsKardi3Device:
-          return RmsKardi3DeviceItems.Instance;
-
-        case DeviceType.RmsFileReaderDevice:
-          return RmsFileReaderItems.Instance;
 
         case DeviceType.VirtualDevice:
           return VirtualDevices.VirtualDeviceItems.Instance;

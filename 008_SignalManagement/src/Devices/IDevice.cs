@@ -1,4 +1,3 @@
-using SignalManagement.Types;
 using System;
 using System.Collections.ObjectModel;
 

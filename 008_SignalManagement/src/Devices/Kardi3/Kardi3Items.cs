@@ -55,7 +55,7 @@ namespace SignalManagement.Devices.Kardi3
                     {
                         // Opening the device can block on the network, so it runs on the worker
                         // thread rather than the UI thread.
-                        kardiDevice = new Kardi3Device("192.168.0.1");
+                        kardiDevice = new Kardi3Device(Kardi3Device.Address);
                     };
                 worker.RunWorkerCompleted += (sender, args) =>
                     {

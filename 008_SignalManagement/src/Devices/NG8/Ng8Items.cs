@@ -187,8 +187,7 @@ namespace SignalManagement.Devices.NG8
 
             if (_device == null)
                 _device = new Ng8Device();
-            // On connection it adds the device once, reports it found and stops. It then also
-            // raises DeviceNotFindedEvent.
+            // On connection it adds the device once, reports it found and stops.
             if (_device._ng8_client._IsConnected)
             {
                 if (AcquisitionDevices.IndexOf(_device) < 0)
@@ -198,8 +197,6 @@ namespace SignalManagement.Devices.NG8
                 if (DeviceFindedEvent != null)
                     DeviceFindedEvent(this, null);
                 StopSearch();
-                if (DeviceNotFindedEvent != null)
-                    DeviceNotFindedEvent(this, null);
             }
         }
     }

@@ -55,6 +55,8 @@ namespace SignalManagement.Devices.VirtualDevices.FileReaderDevice
         {
             if (!_isReady)
                 Read();
+            if (!_isReady)
+                return;
 
             var thread = new Thread(ReceiveData) { Name = "second" };
             _samplesNumber = (int)(_interval * RateEeg / 1000);
@@ -130,9 +132,6 @@ namespace SignalManagement.Devices.VirtualDevices.FileReaderDevice
                             {
                                 
                             }
-                            // This per-channel assignment is combined with the += in finally, so
-                            // the index moves past the wrapped part by one extra block.
-                            _sourceIndex = samplesNumber;
                         }
 
                     }
@@ -218,6 +217,7 @@ namespace SignalManagement.Devices.VirtualDevices.FileReaderDevice
                 RateEeg = header.Signals[0].NumberOfSamplesInEachDataRecord / header.DurationOfDataRecordSec;
                 NumberEEG = _data.Length;
                 NumberAUX = 0;
+                _isReady = true;
  #endregion
             }
             catch (Exception)
