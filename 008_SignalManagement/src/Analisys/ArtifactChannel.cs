@@ -80,11 +80,12 @@ namespace SignalManagement.Analisys
         }
 
         /// <summary>
-        /// The ref on data is passed to Process, so any array the filters substitute stays local to
-        /// this call. The chains run in order: low-pass, high-pass, then notch.
+        /// Each band filters its own copy, so neither the caller's array nor the other band's input
+        /// is changed. The chains run in order: low-pass, high-pass, then notch.
         /// </summary>
         private bool FilterValidate(double[] data, ref Filter lpf, ref Filter hpf, ref Filter bsf, double threshold)
         {
+            data = (double[])data.Clone();
             lpf.Process(ref data); //Перемножаем входные значения на коэффициентов ИХ фильтра 
             hpf.Process(ref data);
             bsf.Process(ref data);

@@ -88,14 +88,13 @@ namespace SignalManagement.Analisys
             {
                 int halfWindow = (int)Math.Floor(smoothCoef / 2.0);
                 // Edge values within halfWindow (plus one at the end) keep their unsmoothed value.
-                // An even smoothCoef still divides by smoothCoef while summing 2*halfWindow+1
-                // terms.
+                // The 2*halfWindow+1 summed terms are averaged, so an even smoothCoef does not scale.
                 for (int index1 = halfWindow; index1 < result.Count - halfWindow - 1; ++index1)
                 {
                     double sum = 0.0;
                     for (int index2 = -halfWindow; index2 <= halfWindow; ++index2)
                         sum += result[index1 - index2];
-                    array[index1] = sum / smoothCoef;
+                    array[index1] = sum / (2 * halfWindow + 1);
                 }
             }
             return array;

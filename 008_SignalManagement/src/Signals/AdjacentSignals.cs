@@ -27,7 +27,7 @@ namespace SignalManagement.Signals
         /// may replace the array.
         /// </summary>
         void GetData(ref T[] outSamples, int offset = 0, int count = -1, double scaleVoltTo = 1);
-        T GetSample(int offset, double scaleTo = 0);
+        T GetSample(int offset, double scaleTo = 1);
         void Reset();    
     }
 }

@@ -73,11 +73,11 @@ namespace SignalManagement.Signals
                 throw new ArgumentOutOfRangeException("Parameter offset = " + offset +
                                                       " be more than Buffer length = " + _buffer.Count.ToString());
             }
-            // A count of -1 means the length of outSamples, which must then be non-null. GetRange
-            // throws if offset+count passes the end.
+            // A count of -1 means the length of outSamples, or everything from offset when it is
+            // null. GetRange throws if offset+count passes the end.
             if (count == -1)
             {
-                count = outSamples.Length;
+                count = outSamples != null ? outSamples.Length : _buffer.Count - offset;
             }
             outSamples = _buffer.GetRange(offset, count).ToArray();
             if (ScaleToVolt != scaleVoltTo)
