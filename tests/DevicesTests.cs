@@ -127,6 +127,25 @@ namespace GardeVex.Tests
         }
 
         [Fact]
+        public void RmsKardi3DeviceDeliversTheRecorderInVoltsBandPassedFrom35Hz()
+        {
+            Kardi3Device.Address = "127.0.0.1";
+            var device = DeviceItems.GetDeviceItemsByType(DeviceType.RmsKardi3Device).AcquisitionDevices.Single();
+            Assert.Equal(8, device.NumberEEG);
+            var blocks = new BlockingCollection<double[][]>();
+            var drop = Collect(device, blocks);
+            device.Start();
+            var received = new System.Collections.Generic.List<double>();
+            while (received.Count < 600) received.AddRange(Take(blocks)[7]);
+            device.Stop();
+            drop();
+
+            // The recorder's 8 Hz sine of 50 µV (50000 in its nanovolts) is all below the band.
+            var settled = received.Skip(200).ToArray();
+            Assert.InRange(settled.Max(System.Math.Abs), 1e-12, 1e-6);
+        }
+
+        [Fact]
         public void Ng8DeviceReceivesEightChannelsAt125HzFromTheHelper()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
