@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Portal;
 using SignalManagement.Devices;
 using SignalManagement.Devices.VirtualDevices.TestSinusOscillator;
+using SignalManagement.LAN;
 using Xunit;
 
 namespace GardeVex.Tests
@@ -170,25 +173,51 @@ namespace GardeVex.Tests
         }
 
         [Fact]
-        public void LiveBlocksAreClassifiedOnceAWindowIsHeld()
+        public void LiveBlocksAreClassifiedOnceAWindowIsHeldAndEachLabelIsPublished()
         {
             var model = TrainedKnnModel();
+            var client = new TcpListener(IPAddress.Loopback, 0);
+            client.Start();
+            model.Settings.ExchangeAddress = "127.0.0.1";
+            model.Settings.ExchangePort = ((IPEndPoint)client.LocalEndpoint).Port;
+            model.Settings.HttpPort = 0;
             var device = new FeedDevice();
             model.Device = device;
             model.StartLive();
-            var length = model.Portal.RequiredSampleLength();
+            try
+            {
+                using (var socket = client.AcceptSocket())
+                {
+                    LanTests.WaitFor(() => PortalExchange.Exchanger.Connected);
+                    var length = model.Portal.RequiredSampleLength();
+                    var ten = TestData.Sine(2, length, PortalKnnTests.Rate, 10, 50e-6, 31);
+                    device.Feed(ten.Select(channel => channel.Take(length - 25).ToArray()).ToArray(), 25);
+                    Assert.Equal(-1, model.Label);
+                    device.Feed(ten.Select(channel => channel.Skip(length - 25).ToArray()).ToArray(), 25);
+                    Assert.Equal(1, model.Label);
+                    // The window slides: once it holds only 20 Hz, the label follows.
+                    device.Feed(TestData.Sine(2, length, PortalKnnTests.Rate, 20, 50e-6, 33), 25);
+                    Assert.Equal(2, model.Label);
 
-            var ten = TestData.Sine(2, length, PortalKnnTests.Rate, 10, 50e-6, 31);
-            device.Feed(ten.Select(channel => channel.Take(length - 25).ToArray()).ToArray(), 25);
-            Assert.Equal(-1, model.Label);
-            device.Feed(ten.Select(channel => channel.Skip(length - 25).ToArray()).ToArray(), 25);
-            Assert.Equal(1, model.Label);
-            // The window slides: once it holds only 20 Hz, the label follows.
-            device.Feed(TestData.Sine(2, length, PortalKnnTests.Rate, 20, 50e-6, 33), 25);
-            Assert.Equal(2, model.Label);
-
-            model.StopLive();
-            device.Feed(TestData.Sine(2, length, PortalKnnTests.Rate, 10, 50e-6, 34), 25);
+                    // Every label went to the client application and to the HTTP server, in order.
+                    var states = LanTests.Get(model.Server.Port, "/getstate").GetProperty("states").EnumerateArray()
+                        .Select(state => state.GetProperty("state").GetString()).ToArray();
+                    Assert.Equal(1 + (length + 24) / 25, states.Length);
+                    Assert.Equal("1", states.First());
+                    Assert.Equal("2", states.Last());
+                    var sent = string.Concat(states.Select(state => "{\"state\":\"" + state + "\"}"));
+                    Assert.Equal(sent, LanTests.Receive(socket, sent));
+                    var data = LanTests.Get(model.Server.Port, "/getdata").GetProperty("data").EnumerateArray().ToArray();
+                    Assert.Equal((2 * length + 24) / 25, data.Length);
+                }
+            }
+            finally
+            {
+                model.StopLive();
+                client.Stop();
+            }
+            Assert.Null(model.Server);
+            device.Feed(TestData.Sine(2, 250, PortalKnnTests.Rate, 10, 50e-6, 34), 25);
             Assert.Equal(2, model.Label);
         }
 
@@ -198,6 +227,8 @@ namespace GardeVex.Tests
             var model = new PortalModel(new PortalSettings());
             model.SelectProfile(TestData.NewFolder("profile"));
             model.Settings.RecommendedRecordDuration = 1;
+            model.Settings.HttpPort = 0;
+            model.Settings.ExchangePort = LanTests.FreePort();
             model.ChooseDevice(DeviceType.TestSinusOscillator);
             var device = Assert.IsType<TestSinusOscillator>(model.Device);
             Assert.Equal(device.RateEeg, model.Frequency);

@@ -10,6 +10,7 @@ using GardeVex.MVVM.Classes;
 using SignalManagement.Devices;
 using SignalManagement.Devices.Kardi3;
 using SignalManagement.Devices.VirtualDevices.FileReaderDevice;
+using SignalManagement.LAN;
 
 namespace Portal
 {
@@ -18,7 +19,8 @@ namespace Portal
     /// classifier that the Engine setting names (built on the profile folder, rebuilt when the
     /// engine, the profile or the sampling rate changes) and its training; the live device, whose
     /// rate becomes the sampling rate, whose blocks are classified, and which records labelled
-    /// EDF files for training.
+    /// EDF files for training; and the network outputs of a live run: each label goes to the
+    /// client application through PortalExchange and, with the blocks, to the HTTP server.
     /// </summary>
     public class PortalModel : INotifyPropertyChanged
     {
@@ -38,6 +40,8 @@ namespace Portal
         private EdfWriter _recorder;
         private string _recordFile;
         private int _recordLeft;
+        private CyborgHttpServer _server;
+        private bool _live;
 
         public PortalModel(PortalSettings settings)
         {
@@ -161,10 +165,18 @@ namespace Portal
             if (Device == null) Status = "No device found.";
         }
 
+        /// <summary>The HTTP server of the running live session, null when stopped.</summary>
+        public CyborgHttpServer Server
+        {
+            get { return _server; }
+        }
+
         public void StartLive()
         {
-            if (Device == null) return;
+            if (Device == null || _live) return;
+            _live = true;
             _held = 0;
+            StartOutputs();
             Device.NewDataEvent -= DeviceData;
             Device.NewDataEvent += DeviceData;
             Device.Start();
@@ -172,7 +184,8 @@ namespace Portal
 
         public void StopLive()
         {
-            if (Device == null) return;
+            if (Device == null || !_live) return;
+            _live = false;
             Device.Stop();
             Device.NewDataEvent -= DeviceData;
             lock (_recordLock)
@@ -180,6 +193,35 @@ namespace Portal
                 _recorder?.EndWrite();
                 _recorder = null;
             }
+            _server?.Stop();
+            _server = null;
+            PortalExchange.Exchanger?.Disconnect();
+        }
+
+        private void StartOutputs()
+        {
+            ExchangeModel.PortalAddress = Settings.ExchangeAddress;
+            ExchangeModel.PortalPort = Settings.ExchangePort;
+            var exchange = ExchangeModel.Instance.PortalExchange;
+            exchange.IP = Settings.ExchangeAddress;
+            exchange.Port = Settings.ExchangePort;
+            exchange.Exchanger.Connect(false);
+            var server = new CyborgHttpServer(Settings.HttpPort);
+            server.SetParams(Device.RateEeg, ChannelLabels(), 1);
+            try
+            {
+                server.Listen();
+                _server = server;
+            }
+            catch (System.Net.Sockets.SocketException e)
+            {
+                Status = "The HTTP server cannot listen on port " + Settings.HttpPort + ": " + e.Message;
+            }
+        }
+
+        private string[] ChannelLabels()
+        {
+            return (Device as FileReaderDevice)?.Labels ?? Enumerable.Range(1, Device.NumberEEG).Select(i => "Ch" + i).ToArray();
         }
 
         /// <summary>
@@ -189,7 +231,7 @@ namespace Portal
         public string Record(int classDigit)
         {
             if (Device == null || Profile == null || classDigit < 0 || classDigit > 9) return null;
-            var labels = (Device as FileReaderDevice)?.Labels ?? Enumerable.Range(1, Device.NumberEEG).Select(i => "Ch" + i).ToArray();
+            var labels = ChannelLabels();
             var file = Path.Combine(Profile.Path, DateTime.Now.ToString("yyyyMMdd_HHmmss") + "_" + classDigit + ".edf");
             var writer = new EdfWriter();
             writer.StartWrite(file, Device.RateEeg, labels, 0);
@@ -208,6 +250,7 @@ namespace Portal
         {
             if (data == null || data.Length == 0) return;
             RecordBlock(data);
+            _server?.AddData(data);
             var portal = Portal;
             if (portal == null || TrainResult <= 0) return;
             var length = portal.RequiredSampleLength();
@@ -235,7 +278,10 @@ namespace Portal
             catch (Exception e)
             {
                 Status = "Classification failed (train again): " + e.Message;
+                return;
             }
+            PortalExchange.Send("state", Label.ToString(CultureInfo.InvariantCulture));
+            _server?.UpdatePortalState(Label);
         }
 
         private void RecordBlock(double[][] data)

@@ -3,6 +3,7 @@ using GardeVex.MVVM;
 using GardeVex.MVVM.Classes;
 using GardeVex.Classes.EventArguments;
 using SignalManagement.Devices.Kardi3;
+using SignalManagement.LAN;
 
 
 namespace Portal
@@ -80,6 +81,50 @@ namespace Portal
 			{
 				_kardi3Address = value;
 				ChangedProperty("Kardi3Address");
+			}
+		}
+
+		public static String ExchangeAddressDefault = ExchangeModel.PortalAddress;
+		public static Int32 ExchangePortDefault = ExchangeModel.PortalPort;
+		public static Int32 HttpPortDefault = 8877;
+
+		private String _exchangeAddress = ExchangeAddressDefault;
+		private Int32 _exchangePort = ExchangePortDefault;
+		private Int32 _httpPort = HttpPortDefault;
+
+		/// <summary>
+		/// Address and port of the client application that a live run sends each label to.
+		/// </summary>
+		public String ExchangeAddress
+		{
+			get => _exchangeAddress;
+			set
+			{
+				_exchangeAddress = value;
+				ChangedProperty("ExchangeAddress");
+			}
+		}
+
+		public Int32 ExchangePort
+		{
+			get => _exchangePort;
+			set
+			{
+				_exchangePort = value;
+				ChangedProperty("ExchangePort");
+			}
+		}
+
+		/// <summary>
+		/// Port of the HTTP server that a live run publishes its labels and data on.
+		/// </summary>
+		public Int32 HttpPort
+		{
+			get => _httpPort;
+			set
+			{
+				_httpPort = value;
+				ChangedProperty("HttpPort");
 			}
 		}
 

@@ -28,12 +28,23 @@ namespace GardeVex.Classes
             lock (Random) return min + Random.NextDouble() * (max - min);
         }
 
+        /// <summary>Whether WPF can be loaded here; without it (a test host) there is no UI thread.</summary>
+        private static readonly bool WpfPresent = Type.GetType("System.Windows.Application, PresentationFramework") != null;
+
         /// <summary>Runs the action on the application's UI thread, or here when there is none.</summary>
         public static void Invoke(Action action)
         {
+            if (!WpfPresent || !InvokeOnUiThread(action)) action();
+        }
+
+        /// <summary>False when there is no other UI thread to run on.</summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static bool InvokeOnUiThread(Action action)
+        {
             var dispatcher = Application.Current?.Dispatcher;
-            if (dispatcher == null || dispatcher.CheckAccess()) action();
-            else dispatcher.Invoke(action);
+            if (dispatcher == null || dispatcher.CheckAccess()) return false;
+            dispatcher.Invoke(action);
+            return true;
         }
     }
 }

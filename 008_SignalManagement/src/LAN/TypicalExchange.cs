@@ -18,8 +18,8 @@ namespace SignalManagement.LAN
 
         public TypicalExchange(string ip, int port)
         {
+            _port = port;
             IP = ip;
-            Port = port;
         }
 
         public event EventHandler<CustomEventArgs<bool>> ConnectedChanged;
@@ -74,8 +74,7 @@ namespace SignalManagement.LAN
         {
             if (Exchanger == null)
             {
-                // Created once, on the first IP or Port assignment; the constructor sets IP then
-                // Port, so it connects using the default port until Port is applied.
+                // Created once, on the first IP or Port assignment, at the address and port given.
                 Exchanger = new LanTextExchanger("127.0.0.1", 1000, 1024) { IP = _ip, Port = _port, IsServer = false };
                 Exchanger.DefautEncoding = Encoding.UTF8;
                 Exchanger.GotServer += Exchanger_GotServer;
@@ -83,8 +82,7 @@ namespace SignalManagement.LAN
             }
             else
             {
-                // Later changes only update the existing exchanger's address and do not reconnect
-                // here.
+                // Later changes update the existing exchanger's address; it reconnects there.
                 Exchanger.Port = Port;
                 Exchanger.IP = IP;
             }
