@@ -28,7 +28,6 @@ namespace SignalManagement.Devices
         public uint ID { get; protected set; }
         public DeviceType DeviceType { get; private set; }
         public bool IsReady { get { return _isReady; } }
-        public bool IsStarted { get { return _isStarted; } }
 
         public int Interval
         {
