@@ -132,6 +132,7 @@ namespace GardeVex.FTDI
 
         //recive thread
         Thread ReceiveDataTh = null;
+        private volatile bool _closing;
 
         //connect to device
         public int Connect2Device(int NumDev)
@@ -153,8 +154,9 @@ namespace GardeVex.FTDI
         {
             if (ReceiveDataTh != null)
             {
-                try { ReceiveDataTh.Abort(); }
-                catch { }
+                // The receive thread ends at its next pass and closes the device.
+                _closing = true;
+                ReceiveDataTh.Join();
             }
         }
 
@@ -215,6 +217,13 @@ namespace GardeVex.FTDI
                             catch (Exception) { }
                             if (evRecData != null)
                                 evRecData((byte)B4, bB);
+                            // The oldest command of this code that waits for its reply gets its callback.
+                            CommandExch cW = waitingAnswer.Find(c => c._com_name == B4);
+                            if (cW != null)
+                            {
+                                waitingAnswer.Remove(cW);
+                                cW.evHand(this, EventArgs.Empty);
+                            }
                         }
                         return;
                     }
@@ -274,7 +283,7 @@ namespace GardeVex.FTDI
         //data recive function
         private void FuncRecD()
         {
-            while (true)
+            while (!_closing)
             {
                 if (StatCon == StatusConnect.NotConnect || StatCon==StatusConnect.Initial)
                 {
@@ -321,6 +330,7 @@ namespace GardeVex.FTDI
                                 //flag start exchange
                                 dt_StartEx = DateTime.Now;
                                 sCommand(cEx._com_name, cEx._bufCom);
+                                if (cEx.evHand != null) waitingAnswer.Add(cEx);
                                 // The command is removed only after a successful send, so a send
                                 // that throws leaves it at the head of the queue to be retried.
                                 CommandArr.RemoveAt(0);
@@ -356,6 +366,7 @@ namespace GardeVex.FTDI
                 }
 
             }//while (true)
+            Device.Close();
         }
 
         private class CommandExch

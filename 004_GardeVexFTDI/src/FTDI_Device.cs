@@ -1,8 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using GardeVex.Dynamics;
-using GardeVex.Interfaces;
-using GardeVex.Kinematics;
 
 namespace GardeVex.FTDI
 {
@@ -388,6 +385,8 @@ namespace GardeVex.FTDI
   {
    EventHandler eH=new EventHandler(ConnEv);
    bFlagComplete = false;
+   // A re-open after a dropped link first closes the handle still held.
+   Close();
 
    FtdiConnector.Connect((uint) num, eH);
    while (!bFlagComplete)
@@ -414,6 +413,7 @@ namespace GardeVex.FTDI
    if(curFtHandle==0)
     return;   
     FT_Close( curFtHandle);
+   curFtHandle = 0;
   }
   
   private short numDevs;
@@ -751,7 +751,7 @@ namespace GardeVex.FTDI
   public static unsafe int GetDevices()
   {
    uint ftHandle =0;
-   short numDevs=0;
+   int numDevs=0;
    string devText="";
    if (FT_STATUS.FT_OK == FT_ListDevices(&numDevs, null, FT_LIST_NUMBER_ONLY))
     {

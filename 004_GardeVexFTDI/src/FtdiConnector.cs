@@ -11,6 +11,7 @@ namespace GardeVex.FTDI
  public static class FtdiConnector
  {
   private static readonly Thread ThreadConnector;
+  private static volatile bool closing;
   public class EvHand : EventArgs
   {
    public uint Handler;
@@ -32,7 +33,7 @@ namespace GardeVex.FTDI
   }
   private static void FuncConn()
   {
-   while (true)
+   while (!closing)
     {
      // Count is read without the lock, but only this thread removes items, so a non-empty list
      // stays non-empty until the item is taken under the lock.
@@ -59,19 +60,14 @@ namespace GardeVex.FTDI
     }
   }
   /// <summary>
-  /// Aborting ends the polling loop. Requests still queued are dropped and their callbacks never
+  /// Closing ends the polling loop. Requests still queued are dropped and their callbacks never
   /// run.
   /// </summary>
   public static void Close()
   {
    if (ThreadConnector != null)
     {
-     try
-      {
-       ThreadConnector.Abort();
-      }
-     catch(Exception)
-      { }
+     closing = true;
     }
   }
   /// <summary>
