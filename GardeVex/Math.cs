@@ -13,6 +13,7 @@ namespace GardeVex
         public static double Abs(double value) { return System.Math.Abs(value); }
         public static int Abs(int value) { return System.Math.Abs(value); }
         public static double Atan(double value) { return System.Math.Atan(value); }
+        public static double Atan2(double y, double x) { return System.Math.Atan2(y, x); }
         public static double Ceiling(double value) { return System.Math.Ceiling(value); }
         public static double Cos(double value) { return System.Math.Cos(value); }
         public static double Sin(double value) { return System.Math.Sin(value); }

@@ -35,26 +35,16 @@ namespace GardeVex.UI.Classes
 		}
 
 		/// <summary>
-		/// Returns o itself if it is a T. Otherwise it returns the first T found depth-first among
-		/// its descendants, or null.
+		/// Returns o itself if it is a T. Otherwise it returns its nearest visual ancestor that is
+		/// a T, or null.
 		/// </summary>
 		public static DependencyObject GetParent<T>(DependencyObject o)
 		{
 			if (o is T)
 				return o;
 
-			int parentCount = VisualTreeHelper.GetChildrenCount(o);
-
-			for (int i = 0; i < parentCount; i++)
-			{
-				DependencyObject parentResult = GetParent<T>(VisualTreeHelper.GetChild(o, i));
-				if (parentResult != null)
-				{
-					return parentResult;
-				}
-			}
-
-			return null;
+			DependencyObject parent = VisualTreeHelper.GetParent(o);
+			return parent == null ? null : GetParent<T>(parent);
 		}
 
 		public static void WalkResources(this Application app)

@@ -250,7 +250,7 @@ namespace GardeVex.UI.Controls
         /// </summary>
         double RoundTo(double value, double rounder, int add)
         {
-            int nthoutOfRounder = (int)((1000 * value / rounder)) / 1000;
+            long nthoutOfRounder = (long)((1000 * value / rounder)) / 1000;
             return rounder * (nthoutOfRounder + add);
         }
         

@@ -21,7 +21,7 @@ namespace GardeVex.UI.Controls
         /// component setters clamp assigned and typed parts to these bounds.
         /// </summary>
         public static int SelectedHourMinimum = 0;
-        public static int SelectedHourMaximum = 24;
+        public static int SelectedHourMaximum = 23;
         public static int SelectedMinuteMinimum = 0;
         public static int SelectedMinuteMaximum = 59;
         public static int SelectedSecondMinimum = 0;

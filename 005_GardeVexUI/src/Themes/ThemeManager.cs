@@ -63,7 +63,9 @@ namespace GardeVex.UI.Themes
         public void Load(Application application, string themeName = "",string themeColor="")
         {
             App = application;
-            ClearThemes();
+            // Forgetting the current theme makes the setter below clear and apply it again, even
+            // when the same theme is loaded twice.
+            _selectedTheme = null;
 
             Theme selected = Themes.FirstOrDefault(p => p.Name == themeName);
             if (selected != null)
@@ -196,22 +198,19 @@ namespace GardeVex.UI.Themes
         /// </summary>
         private void ClearResource(ResourceDictionary res, Theme theme)
         {
+            foreach (var color in theme.Colors)
+            {
+                // ToList takes a snapshot so removals do not change the collection being
+                // enumerated.
+                var dictionaries = res.MergedDictionaries.Where(p => p.Source.ToString().Contains(theme.Folder + "/" + color.Path)).ToList();
+                foreach (var dictionary in dictionaries)
+                {
+                    res.MergedDictionaries.Remove(dictionary);
+                }
+            }
             foreach (var resDit in res.MergedDictionaries)
             {
-                foreach (var color in theme.Colors)
-                {
-                    // ToList takes a snapshot so removals do not change the collection being
-                    // enumerated.
-                    var dictionaries = resDit.MergedDictionaries.Where(p => p.Source.ToString().Contains(theme.Folder + "/" + color.Path)).ToList();
-                    if (dictionaries.Count > 0)
-                    {
-                        foreach (var dictionary in dictionaries)
-                        {
-                            resDit.MergedDictionaries.Remove(dictionary);
-                        }
-                    }
-                    ClearResource(resDit, theme);
-                }
+                ClearResource(resDit, theme);
             }
         }
 

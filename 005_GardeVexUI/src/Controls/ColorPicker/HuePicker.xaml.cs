@@ -100,6 +100,68 @@ namespace GardeVex.UI.Controls.ColorPicker
 		private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
 			HuePicker picker = (HuePicker) d;
+			picker.Redraw();
+		}
+
+		/// <summary>
+		/// Draws the hue ring around the control's centre into Image, with the handle at Value, and
+		/// sets ptCenter, which drag angles are measured from, and ptMin, the handle's centre. Hue h
+		/// sits h degrees clockwise from the right, matching the angle-to-Value mapping of a drag.
+		/// </summary>
+		private void Redraw()
+		{
+			int w = (int) ActualWidth;
+			int h = (int) ActualHeight;
+			int outer = Math.Min(w, h) / 2 - 5;
+			if (!IsLoaded || outer < 4)
+			{
+				return;
+			}
+			int inner = outer * 2 / 3;
+			ptCenter = new System.Drawing.Point(w / 2, h / 2);
+
+			Bitmap image = new Bitmap(w, h, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			using (Graphics gr = Graphics.FromImage(image))
+			{
+				gr.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+				var ring = new Rectangle(ptCenter.X - outer, ptCenter.Y - outer, 2 * outer, 2 * outer);
+				for (int hue = 0; hue < 360; hue++)
+				{
+					using (var brush = new SolidBrush(HueColor(hue)))
+					{
+						gr.FillPie(brush, ring, hue, 1.5f);
+					}
+				}
+				// Clears the middle, so only the ring remains.
+				gr.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+				using (var hole = new SolidBrush(Color.Transparent))
+				{
+					gr.FillEllipse(hole, ptCenter.X - inner, ptCenter.Y - inner, 2 * inner, 2 * inner);
+				}
+				gr.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceOver;
+
+				double angle = Value * Math.PI / 180;
+				int mid = (outer + inner) / 2;
+				ptMin = new System.Drawing.Point(ptCenter.X + (int) (mid * Math.Cos(angle)), ptCenter.Y + (int) (mid * Math.Sin(angle)));
+				gr.FillEllipse(Brushes.White, ptMin.X - 4, ptMin.Y - 4, 8, 8);
+				gr.DrawEllipse(Pens.Black, ptMin.X - 4, ptMin.Y - 4, 8, 8);
+			}
+			Image = image;
+		}
+
+		/// <summary>The fully saturated, full-brightness colour of a hue in degrees.</summary>
+		private static Color HueColor(int hue)
+		{
+			int rise = hue % 60 * 255 / 60;
+			switch (hue / 60)
+			{
+				case 0: return Color.FromArgb(255, rise, 0);
+				case 1: return Color.FromArgb(255 - rise, 255, 0);
+				case 2: return Color.FromArgb(0, 255, rise);
+				case 3: return Color.FromArgb(0, 255 - rise, 255);
+				case 4: return Color.FromArgb(rise, 0, 255);
+				default: return Color.FromArgb(255, 0, 255 - rise);
+			}
 		}
 
 		[field: NonSerialized]

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using GardeVex.Classes;
 using GardeVex.Classes.EventArguments;
-using GardeVex.Classes.Math;
 using Brushes = System.Drawing.Brushes;
 using Color = System.Drawing.Color;
 using Graphics = System.Drawing.Graphics;
@@ -260,7 +259,7 @@ namespace GardeVex.UI.Controls.Plot
                         }
                         else
                         {
-                            i50 = mstr[i];
+                            i50 = mstr[i] - '0';
                             break;
                         }
                     }
@@ -268,9 +267,11 @@ namespace GardeVex.UI.Controls.Plot
                     if (zeros > 0)
                     {
                         double delta = 5;
+                        int decimals = zeros;
                         if (SafeValueParser.SafeParseInt("" + i50) < 5)
                         {
                             delta = 0.5;
+                            decimals++;
                         }
                         delta *= Math.Power(0.1, zeros);
                         float posY0 = (float)(x0 - delta * sh);
@@ -279,7 +280,7 @@ namespace GardeVex.UI.Controls.Plot
                         if (posY0 > 0)
                         {
                             gr.DrawLine(penGrid, y0 - 2, posY0, w, posY0);
-                            gr.DrawString(delta.ToString("F" + zeros), font, fontBrush, 0, posY0);
+                            gr.DrawString(delta.ToString("F" + decimals), font, fontBrush, 0, posY0);
                         }
                         else
                         {
@@ -294,8 +295,8 @@ namespace GardeVex.UI.Controls.Plot
                     double[] deltas = new double[] { 0.5, 1 };
                     foreach (var d in deltas)
                     {
-                        double delta = 0.5;
-                        float posY0 = (float)(x0 - 0.5 * sh);
+                        double delta = d;
+                        float posY0 = (float)(x0 - delta * sh);
                         if (posY0 > 0)
                         {
                             gr.DrawLine(penGrid, y0 - 2, posY0, w, posY0);

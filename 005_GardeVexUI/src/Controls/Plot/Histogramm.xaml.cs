@@ -9,7 +9,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using GardeVex.Classes;
 using GardeVex.Classes.EventArguments;
-using GardeVex.Classes.Math;
 using Brushes = System.Drawing.Brushes;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;
@@ -360,11 +359,11 @@ namespace GardeVex.UI.Controls.Plot
                             lastbest = (int)HighlightParameter;
                         }
                     }
-                    var vv = Values.OrderByDescending(p => p).ToArray();
+                    // Bar indexes by value, largest first; equal values keep their bar order.
+                    var vv = Enumerable.Range(0, valuesCount).OrderByDescending(p => Values[p]).ToArray();
                     for (int i = lastbest; i < valuesCount; i++)
                     {
-                        int ind = Values.IndexOf(vv[i]);
-                        highlighted[ind] = false;
+                        highlighted[vv[i]] = false;
                     }
                 }
                 else if (Highlight == HighlightMode.HighlightCustom)

@@ -84,13 +84,13 @@ namespace GardeVex.UI.Controls.Plot
 		{
 			// Resizes only trigger redraws once the control is loaded.
 			SizeChanged += PercentBar_SizeChanged;
-			StartRedraw();
 
 			penAxis = new Pen(AxisColor, 1);
 			penGrid = new Pen(GridColor, 1);
 			penGrid.DashPattern = new[] { 2f, 2f };
 			penGraphic = new Pen(GraphicColor, 1);
 			font = new Font("Arial", 10);
+			StartRedraw();
 		}
 
 		private void PercentBar_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)

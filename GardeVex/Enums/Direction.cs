@@ -1,0 +1,11 @@
+namespace GardeVex.Enums
+{
+    public enum Direction
+    {
+        Left,
+        Right,
+        Up,
+        Down,
+        Center
+    }
+}
