@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using SignalManagement.Devices;
+using SignalManagement.ExperimentSettings;
 using Xunit;
 
 namespace GardeVex.Tests
@@ -26,6 +27,41 @@ namespace GardeVex.Tests
                 // One digital step is 0.125 µV, so a value comes back within half of it.
                 Assert.True(data[c].Zip(reader.Data[c], (a, b) => System.Math.Abs(a - b)).Max() <= 0.0625e-6 + 1e-12);
             }
+        }
+    }
+
+    public class MontageTests
+    {
+        [Fact]
+        public void SavedMontageIsListedBackWithItsChannelsUntilItsFileIsDeleted()
+        {
+            MontageManager.Path = TestData.NewFolder("montages");
+            var montage = new Montage { Name = "Sleep" };
+            montage.Channels.Add(new Channel { HPF = FiltersManager.HiPassFrequency[3], LPF = FiltersManager.LowPassFrequency[7], BSF = FiltersManager.BandStopFrequency[1] });
+            montage.Save(MontageManager.Path);
+            var copy = montage.Clone();
+            copy.Name = "Sleep copy";
+            copy.Channels[0].LPF = 35;
+            copy.Save(MontageManager.Path);
+
+            var manager = new MontageManager();
+            Assert.Equal(new[] { "Sleep", "Sleep copy" }, manager.Items.Select(m => m.Name).OrderBy(n => n));
+            var listed = manager.Items.Single(m => m.Name == "Sleep").Channels.Single();
+            Assert.Equal((0.5, 70.0, 50.0), (listed.HPF, listed.LPF, listed.BSF));
+            Assert.Equal(70, montage.Channels[0].LPF);
+
+            File.Delete(Path.Combine(MontageManager.Path, "Sleep.xml"));
+            Assert.Equal("Sleep copy", new MontageManager().Items.Single().Name);
+        }
+
+        [Fact]
+        public void FilterPresetLabelsLineUpWithTheirFrequencies()
+        {
+            Assert.True(FiltersManager.HiPassLabels.Length >= 4 && FiltersManager.LowPassLabels.Length >= 8 && FiltersManager.BandStopLabels.Length >= 2);
+            Assert.Equal(FiltersManager.HiPassFrequency.Length, FiltersManager.HiPassLabels.Length);
+            Assert.Equal(FiltersManager.LowPassFrequency.Length, FiltersManager.LowPassLabels.Length);
+            Assert.Equal(FiltersManager.BandStopFrequency.Length, FiltersManager.BandStopLabels.Length);
+            Assert.Equal("50 Hz", FiltersManager.BandStopLabels[1]);
         }
     }
 }

@@ -6,7 +6,6 @@ using GardeVex.Classes;
 using GardeVex.Classes.EventArguments;
 using System.Windows;
 using System.Windows.Threading;
-using GardeVex.Physiobelt.BitalinoCommunication;
 using DPI = GardeVex.Classes.DPI;
 
 namespace SignalManagement.Xaml
@@ -304,8 +303,9 @@ namespace SignalManagement.Xaml
                     y);
             }
             gfx.Dispose();
-            // A new Bitmap is published through Plot on every redraw.
+            // A new Bitmap is published through Plot, and shown, on every redraw.
             Plot = result;
+            ImagePlot.Source = BitmapExtender.ToBitmapSource(result);
         }
 
 

@@ -115,6 +115,8 @@ namespace SignalManagement.Xaml
         {
             InitializeComponent();
             ScreenScales = new ScreenScales();
+            // The plot is a System.Drawing bitmap: the image shows a WPF copy of it after each change.
+            PropertyChanged += (sender, e) => { if (e.PropertyName == "PlotImage") ImageMain.Source = GardeVex.Classes.BitmapExtender.ToBitmapSource(_bitmap); };
         }
         public void Update()
         {
@@ -160,15 +162,10 @@ namespace SignalManagement.Xaml
             if (!IsVisible)
                 return;
 
-            // If fewer arrays arrive than configured signals, the count and buffers shrink to
-            // match. Any extra arrays are ignored.
+            // If fewer arrays arrive than configured signals, the count, the buffers and the
+            // visibility shrink to match. Any extra arrays are ignored.
             if (_numberOfSignals > data.Length)
-            {
-                _numberOfSignals = data.Length;
-                _buffer = new List<double>[_numberOfSignals];
-                for (int i = 0; i < _buffer.Length; i++)
-                    _buffer[i] = new List<double>();
-            }
+                NumberOfSignals = data.Length;
             if (_bitmap == null)
             {
                 _bitmap = new System.Drawing.Bitmap((int)ColumnPlotter.ActualWidth, (int)ActualHeight);
@@ -214,7 +211,8 @@ namespace SignalManagement.Xaml
             // mark when it passes.
             if (time > _secondCounter)
                 return;
-            float x = (float)((time - _leftSeconds) * ScreenScales.HorizontalScale);
+            // The sweep wraps at the plot's width, so a time maps to its place within the sweep.
+            float x = (float)((time - _leftSeconds) * ScreenScales.HorizontalScale % ColumnPlotter.ActualWidth);
 
             _graphics.DrawLine(new System.Drawing.Pen(brush, 2), x, -1, x, (float)ActualHeight + 1);
             _graphics.DrawString(text, font, brush, x - 15, 50);
@@ -306,7 +304,7 @@ namespace SignalManagement.Xaml
                             pointsArray.Add(new System.Drawing.PointF(minimumOccur, minusDeservedY));
 
                             if (maximumOccur > minimumOccur)
-                                pointsArray.Add(new System.Drawing.PointF(maximumOccur, minusDeservedY));
+                                pointsArray.Add(new System.Drawing.PointF(maximumOccur, deservedY));
                         }
                         // The next column starts from the next sample. The guard stops a read past
                         // the end of the chunk.
@@ -343,15 +341,14 @@ namespace SignalManagement.Xaml
                         for (int i = 0, j = indexX - 1; j < pointsArray.Count; j++, i++)
                             pointsArray2[i] = new System.Drawing.PointF((float)(pointsArray[j].X - ColumnPlotter.ActualWidth), pointsArray[j].Y);
 
-                        currentX = 0;
-                        // Replot grid only once
-                        if(channel == 0)
+                        // The sweep goes on from the left edge where the next sample falls.
+                        currentX -= (float)ColumnPlotter.ActualWidth;
+                        // Replot grid only once, with the first visible channel
+                        if(isChannelVisibleCounter == 0)
                             RePlotGrid(-1, (pointsArray2.Length + 1) * stepX + 1);
 
                         _graphics.DrawLines(_pen, pointsArray2);
                         _prevPoints[channel] = pointsArray2.Last();
-
-                        currentX += stepX * pointsArray2.Count() - 1;
                     }
                 }
                 isChannelVisibleCounter++;
