@@ -91,7 +91,6 @@ namespace edfLib
         {
             //размещаем в памяти 8доп сигналов: высокочастотный, низкочастотный, мощность, линейная комбинация, линия
             // выделения КРС, точки детектирования, хорошие комплексы, линия R пиков - итого 8 
-            EDFStaticHeader.NumberOfSignals += 8;
             double sampleRating = SignalDataValues[0].SampleRating;
             _signal = new double[SignalDataValues[0].Data.Length];
             for (int i = 0; i < _signal.Length; i++)
@@ -172,7 +171,7 @@ namespace edfLib
             SignalDataValues.Add(new SignalData("Zero-crossing", zcGraph, sampleRating));
             SignalDataValues.Add(new SignalData("Events", raw, sampleRating));
             SignalDataValues.Add(new SignalData("GoodEvents", refinedQRSLine, sampleRating));
-            SignalDataValues.Add(new SignalData("GoodEvents", rLine, sampleRating));
+            SignalDataValues.Add(new SignalData("R-peaks", rLine, sampleRating));
             return qrspeaks;
         }
         /// <summary>
@@ -422,8 +421,10 @@ namespace edfLib
         {
             for (int i = 0; i < viewParams.Length; i++)
             {
-                viewParams[i].HorizontalScale = scalesContainer.HorizontalScales[horizontalScaleChoice].Value * 96.0;
-                viewParams[i].VerticalScale = 1.0 / (scalesContainer.VerticalScales[verticalScaleChoice].Value / 96);
+                // The containers hold pixels per second and pixels per microvolt; a trace steps in
+                // pixels per sample of its own signal.
+                viewParams[i].HorizontalScale = scalesContainer.HorizontalScales[horizontalScaleChoice].Value / SignalDataValues[i].SampleRating;
+                viewParams[i].VerticalScale = scalesContainer.VerticalScales[verticalScaleChoice].Value;
             }
         }
 
@@ -445,7 +446,7 @@ namespace edfLib
             _o2 = (int)((currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) 
                         / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]);
             _o3 = (int)(EDFStaticHeader.NumberOfDataRecords / NumberOfBlocksInBuffer);
-            _b1 = _o1 > _o2;
+            _b1 = _o1 != _currentBlock;
             _b2 = _o1 * NumberOfBlocksInBuffer + _blockPointer + samplesPerScreenOfFirstSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] > (_o1 + 1) * NumberOfBlocksInBuffer;
             _b3 = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= (NumberOfBlocksInBuffer * (_o3 - 1));
             _b4 = !_isAsyncReadInProgress;
@@ -454,6 +455,7 @@ namespace edfLib
                 && !_b3 && _b4)
             {
                 _currentBlock = _o1;
+                _blockPointer = _o1 * NumberOfBlocksInBuffer;
                 Thread td = new Thread(AsyncReadData);
                 _isAsyncReadInProgress = true;
                 td.Priority = ThreadPriority.Highest;
@@ -518,14 +520,15 @@ namespace edfLib
                 {
                     double difPhDif = ((double)(EDFDynamicHeader.PhysicalMaximum[i] - EDFDynamicHeader.PhysicalMinimum[i])
                         / (EDFDynamicHeader.DigitalMaximum[i] - EDFDynamicHeader.DigitalMinimum[i]));
+                    double offset = EDFDynamicHeader.PhysicalMinimum[i] - EDFDynamicHeader.DigitalMinimum[i] * difPhDif;
                     for (int j = 0; j < buffer[i].Length; j++)
                     {
-                        buffer[i][j] *= difPhDif;
+                        buffer[i][j] = buffer[i][j] * difPhDif + offset;
                     }
                 }
 
                 //внесение в общий список данных
-                for (int i = 0; i < SignalDataValues.Count; i++)
+                for (int i = 0; i < buffer.Length; i++)
                 {
                     buffer[i].CopyTo(SignalDataValues[i].Data, 0);
                 }
@@ -632,9 +635,10 @@ namespace edfLib
                 {
                     double difPhDif = ((EDFDynamicHeader.PhysicalMaximum[i] - EDFDynamicHeader.PhysicalMinimum[i])
                         / (EDFDynamicHeader.DigitalMaximum[i] - EDFDynamicHeader.DigitalMinimum[i]));
+                    double offset = EDFDynamicHeader.PhysicalMinimum[i] - EDFDynamicHeader.DigitalMinimum[i] * difPhDif;
                     for (int j = 0; j < SignalDataValues[i].Data.Length; j++)
                     {
-                        SignalDataValues[i].Data[j] *= difPhDif;
+                        SignalDataValues[i].Data[j] = SignalDataValues[i].Data[j] * difPhDif + offset;
                     }
                 }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 namespace edfLib
 {
@@ -99,7 +100,7 @@ namespace edfLib
             _alldataOffset += 44;
             this.NumberOfDataRecords = Int32.Parse(new string(Encoding.ASCII.GetChars(_allData, _alldataOffset, 8)));
             _alldataOffset += 8;
-            this.DurationOfDataRecords = Convert.ToDouble(new string(Encoding.ASCII.GetChars(_allData, _alldataOffset, 8)).Replace(',', '.'));
+            this.DurationOfDataRecords = Convert.ToDouble(new string(Encoding.ASCII.GetChars(_allData, _alldataOffset, 8)).Replace(',', '.'), CultureInfo.InvariantCulture);
             _alldataOffset += 8;
             this.NumberOfSignals = Int32.Parse(new string(Encoding.ASCII.GetChars(_allData, _alldataOffset, 4)));
         }

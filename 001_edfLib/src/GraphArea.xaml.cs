@@ -89,6 +89,7 @@ namespace edfLib
                 // band.
                 var dH = (ActualHeight) / (_values.Count * 2);
                 lbl.Content = data.Label;
+                lbl.Foreground = System.Windows.Media.Brushes.White;
                 lbl.Height = dH;
                 lbl.Height = dH;
                 lbl.Margin = new Thickness(0, dH, 0, 0);
@@ -153,7 +154,7 @@ namespace edfLib
                         data[i] -= average;
                     }
                 }
-                var end = dL + ParamsOfView[j].SamplesPerScreen;
+                var end = dL * _values[j].SampleRating / _values[0].SampleRating + ParamsOfView[j].SamplesPerScreen;
                 double t = 0;
                 var hs = ParamsOfView[j].HorizontalScale;
                 var verticalScale = ParamsOfView[j].VerticalScale;

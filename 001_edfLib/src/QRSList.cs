@@ -26,7 +26,7 @@ namespace edfLib
         private readonly double _sampleFrequency;
         public QRSList(double sampleFrequency)
         {
-            _qrs = new List<QRSPeakInfo>();
+            _qrs = this;
             _sampleFrequency = sampleFrequency;
             _beforeRPeakSamples = (int)(BeforeRPeakSecondsForAveraging * _sampleFrequency);
             _afterRPeakSamples = (int)(AfterRPeakSecondsForAveraging * _sampleFrequency);
@@ -66,7 +66,7 @@ namespace edfLib
                 _qrs[i - 1].TimeAfter = _qrs[i].TimeBefore = _qrs[i].StartTime - _qrs[i - 1].EndTime;
                 mean += _qrs[i].TimeBefore;
             }
-            mean /= _qrs.Count;
+            mean /= _qrs.Count - 1;
             for (int i = 1; i < _qrs.Count; i++)
             {
                 if (_qrs[i].TimeBefore < (3 * mean) / 4)
@@ -180,7 +180,7 @@ namespace edfLib
             {
                 if (_qrs[i].IsGood)
                 {
-                    int tmp = (int)(_qrs[i].RPeak.Time * _sampleFrequency);
+                    int tmp = (int)Math.Round(_qrs[i].RPeak.Time * _sampleFrequency);
                     if ((tmp - _beforeRPeakSamples >= 0) && (tmp + avgArray.Length < signal.Length))
                     {
                         tmp -= _beforeRPeakSamples;
