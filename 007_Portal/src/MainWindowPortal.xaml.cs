@@ -16,6 +16,11 @@ namespace Portal
             InitializeComponent();
             _model = new PortalModel(new PortalSettings());
             DataContext = _model;
+            _model.LiveData += (sender, e) => Dispatcher.BeginInvoke(new System.Action(() =>
+            {
+                if (Graph.NumberOfSignals != e.Value.Length) Graph.NumberOfSignals = e.Value.Length;
+                Graph.AppendData(_model.Frequency, 1, e.Value);
+            }));
         }
 
         private static string PickFolder(string title)

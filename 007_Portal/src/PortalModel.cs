@@ -246,9 +246,13 @@ namespace Portal
             return file;
         }
 
+        /// <summary>Each block of the live device, [channel][sample] in volts, on the device's thread.</summary>
+        public event EventHandler<CustomEventArgs<double[][]>> LiveData;
+
         private void DeviceData(object sender, double[][] data)
         {
             if (data == null || data.Length == 0) return;
+            EventHelper.Call(LiveData, this, new CustomEventArgs<double[][]>(data));
             RecordBlock(data);
             _server?.AddData(data);
             var portal = Portal;

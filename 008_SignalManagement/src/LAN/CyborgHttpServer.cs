@@ -90,10 +90,13 @@ namespace SignalManagement.LAN
         /// </summary>
         public void UpdatePortalState(int state)
         {
-            while (PortalStates.Count() > QueueSize)
-                PortalStates.Dequeue();
-            LastPortalState = new PortalState() { State = state };
-            PortalStates.Enqueue(LastPortalState);
+            lock (PortalStates)
+            {
+                while (PortalStates.Count() > QueueSize)
+                    PortalStates.Dequeue();
+                LastPortalState = new PortalState() { State = state };
+                PortalStates.Enqueue(LastPortalState);
+            }
         }
 
         public void AddData(double[][] data)
@@ -148,11 +151,12 @@ namespace SignalManagement.LAN
             {
                 var str = "[";
                 // Reading drains the queue, so each state is delivered to one request only.
-                while (PortalStates.Count() > 0)
-                {
-                    var state = PortalStates.Dequeue();
-                    str += state.ToJson() + ",";
-                }
+                lock (PortalStates)
+                    while (PortalStates.Count() > 0)
+                    {
+                        var state = PortalStates.Dequeue();
+                        str += state.ToJson() + ",";
+                    }
                 if (str.EndsWith(","))
                     str = str.Substring(0, str.Length - 1);
                 str += "]";
