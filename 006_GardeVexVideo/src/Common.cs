@@ -1,5 +1,4 @@
 using AForge.Video;
-using GardeVex.Nodes.Video;
 
 namespace GardeVex.Video
 {

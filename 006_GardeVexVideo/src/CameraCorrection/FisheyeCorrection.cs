@@ -6,7 +6,6 @@ using AForge;
 using AForge.Imaging;
 using AForge.Imaging.Filters;
 using GardeVex.MVVM.Classes;
-using GardeVex.Nodes.Math.Derivation;
 
 namespace GardeVex.Video.CameraCorrection
 {

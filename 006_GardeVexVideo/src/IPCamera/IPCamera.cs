@@ -219,6 +219,7 @@ namespace GardeVex.Video.IPCamera
             {
                 _framesReceived = 0;
                 _bytesReceived = 0;
+                _breakThread = false;
                 _stopEvent = new ManualResetEvent(false);
                 _reloadEvent = new ManualResetEvent(false);
                 // The random suffix (100 to 29898393, printed without decimals) keeps thread names
@@ -268,9 +269,9 @@ namespace GardeVex.Video.IPCamera
         {
             if (Running)
             {
-                // Abort raises ThreadAbortException in the worker. The finally blocks in MJPEGWork
-                // and JPEGWork still close the request, stream and response before Join returns.
-                _thread.Abort();
+                // The workers see the stop event between reads, close the request, stream and
+                // response in their finally blocks and end the loop.
+                SignalToStop();
                 WaitForStop();
             }
         }
@@ -351,6 +352,7 @@ namespace GardeVex.Video.IPCamera
             {
                 request = (HttpWebRequest)WebRequest.Create(url);
                 request.Timeout = timeout;
+                request.ReadWriteTimeout = timeout;
                 // Credentials are sent only with a non-empty login. An empty password is accepted.
                 if (Settings.Login != null && Settings.Password != null && Settings.Login != "")
                 {
@@ -398,7 +400,6 @@ namespace GardeVex.Video.IPCamera
                 }
 
                 stream = response.GetResponseStream();
-                stream.ReadTimeout = timeout;
 
                 while (!_stopEvent.WaitOne(0, false) && !_reloadEvent.WaitOne(0, false))
                 {
@@ -514,7 +515,7 @@ namespace GardeVex.Video.IPCamera
                 if (message.Contains("404") || message.Contains("Invalid"))
                 {
                     message = "Такого адреса потока " + Settings.IPCameraConnectionType + " для этой камеры не существует" + Environment.NewLine + "Пробуем подключиться по другому адресу";
-                    if (Settings.CameraOptions.Name == "Auto")
+                    if (Settings.CameraOptions.Name == IPCameraType.SupportedTypes[0].Name)
                     {
                         // _connectionStrings holds the paths already tried. Each failure records
                         // the current path and picks the first preset MjpegUrl not yet tried, in
@@ -611,11 +612,11 @@ namespace GardeVex.Video.IPCamera
 
         private void SingleCommand(string command)
         {
-            // A new command aborts a previous command thread still alive. That thread only creates
-            // the request and calls BeginGetResponse.
+            // A new command waits for a previous command thread still alive. That thread only
+            // creates the request and calls BeginGetResponse.
             if (_singleCommandThread != null && _singleCommandThread.IsAlive)
             {
-                _singleCommandThread.Abort();
+                _singleCommandThread.Join();
             }
             _singleCommandThread = ThreadCollector.New(new Thread(() => SingleCommandWork(command)) { IsBackground = true });
             _singleCommandThread.Start();
@@ -630,7 +631,7 @@ namespace GardeVex.Video.IPCamera
                 {
                     _commandRequest.Credentials = new NetworkCredential(Settings.Login, Settings.Password);
                 }
-                _commandRequest.BeginGetResponse(CommandResponseCallback, null);
+                _commandRequest.BeginGetResponse(CommandResponseCallback, _commandRequest);
             }
             catch (Exception)
             {
@@ -641,10 +642,8 @@ namespace GardeVex.Video.IPCamera
         {
             try
             {
-                // The response is not read. The callback aborts whatever request _commandRequest
-                // holds at that moment.
-                _commandRequest.Abort();
-                _commandRequest = null;
+                // The response is not read. The callback aborts its own request.
+                ((HttpWebRequest)result.AsyncState).Abort();
             }
             catch (Exception)
             {

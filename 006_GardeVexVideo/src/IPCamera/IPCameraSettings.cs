@@ -28,8 +28,10 @@ namespace GardeVex.Video.IPCamera
         void Set(IPCameraType options, string ip, string login, string pass, IPCameraConnectionType type = IPCameraConnectionType.MJPEG, string connectionString = "")
         {
             // CameraOptions is set first because its setter overwrites MJPEGURL and JPEGURL with
-            // the preset paths.
+            // the preset paths; a connection string given replaces the MJPEG path.
             CameraOptions = options;
+            if (!string.IsNullOrEmpty(connectionString))
+                MJPEGURL = connectionString;
             URL = ip;
             Login = login;
             Password = pass;
@@ -37,8 +39,8 @@ namespace GardeVex.Video.IPCamera
         }
         public void CopyFrom(IPCameraSettings s)
         {
-            // The copy's MJPEGURL and JPEGURL come from the matched preset, not from s.
             Set( s.CameraOptions, s.URL, s.Login, s.Password, s.IPCameraConnectionType,s.MJPEGURL);
+            JPEGURL = s.JPEGURL;
         }
 
         public IPCameraSettings Clone()
@@ -94,7 +96,7 @@ namespace GardeVex.Video.IPCamera
             get { return _url; }
             set
             {
-                if (!value.Contains("http://"))
+                if (!value.Contains("://"))
                 {
                     value = "http://" + value;
                 }

@@ -50,8 +50,8 @@ namespace GardeVex.Video.IPCamera
         {
             if (Camera!=null)
             {
-                // The reference is kept as is, not cloned.
-                SettingsCopy = Camera.Settings;
+                // A clone, so the edits made in the window can be undone.
+                SettingsCopy = Camera.Settings.Clone();
             }
         }
 
