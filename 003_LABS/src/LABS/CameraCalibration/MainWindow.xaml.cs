@@ -517,7 +517,7 @@ namespace LABS.CameraCalibration
                                 //Fill our objects list with the real world mesurements for the intrinsic calculations
                                 corners_points_list[k] = Emgu.CV.CameraCalibration.FindChessboardCorners(Frame_array_buffer[k],
                                     _patternSize, CALIB_CB_TYPE.ADAPTIVE_THRESH);
-                                gray_image.FindCornerSubPix(corners_points_list, new Size(11, 11), new Size(-1, -1),
+                                Frame_array_buffer[k].FindCornerSubPix(new PointF[][] { corners_points_list[k] }, new Size(11, 11), new Size(-1, -1),
                                     new MCvTermCriteria(30, 0.1));
 
                                 var conersObject = new List<MCvPoint3D32f>();
@@ -749,7 +749,7 @@ namespace LABS.CameraCalibration
         #endregion
 
         private Image<Bgr, byte> img;
-        private BackgroundWorker bg = null;
+        private BackgroundWorker bg = new BackgroundWorker();
         private PointF[] _corners;
         private Bgr[] _lineColourArray = new Bgr[6 * 9];
         private bool ImageReady = false;
@@ -824,7 +824,7 @@ namespace LABS.CameraCalibration
                 var p = new Process()
                             {
                                 EnableRaisingEvents = false,
-                                StartInfo = new ProcessStartInfo(){FileName = sfd.FileName}
+                                StartInfo = new ProcessStartInfo(){FileName = sfd.FileName, UseShellExecute = true}
                             };
                 p.Start();
             }
