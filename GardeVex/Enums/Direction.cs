@@ -1,5 +1,6 @@
 namespace GardeVex.Enums
 {
+    /// <summary>A direction to move or turn, with Center for the home position.</summary>
     public enum Direction
     {
         Left,
