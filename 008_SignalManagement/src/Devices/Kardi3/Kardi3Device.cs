@@ -8,8 +8,11 @@ namespace SignalManagement.Devices.Kardi3
     /// </summary>
     public class Kardi3Device : Device
     {
-        /// <summary>The recorder's address, opened by the search and by the constructor without one.</summary>
-        public static string Address = "192.168.0.1";
+        /// <summary>
+        /// The recorder's address, opened by the search and by the constructor without one; the
+        /// program sets it from its settings (loopback until the recorder's address is entered).
+        /// </summary>
+        public static string Address = "127.0.0.1";
 
         private readonly KARDI3 _kardi3;
         private readonly object _lock = new object();
