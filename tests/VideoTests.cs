@@ -104,8 +104,16 @@ namespace GardeVex.Tests
         }
     }
 
-    public class IPCameraTests
+    public class IPCameraTests : IDisposable
     {
+        /// <summary>The worker threads are foreground threads: a camera left running by a failed test is stopped here.</summary>
+        private readonly List<IPCamera> _started = new List<IPCamera>();
+
+        public void Dispose()
+        {
+            foreach (var camera in _started) camera.Stop();
+        }
+
         /// <summary>A 64x48 JPEG, red on the left half, blue on the right.</summary>
         public static byte[] Picture()
         {
@@ -121,7 +129,7 @@ namespace GardeVex.Tests
         }
 
         /// <summary>Starts the camera and collects copies of its frames until count have come (10 s at most).</summary>
-        private static List<Bitmap> Frames(IPCamera camera, int count, Func<Bitmap, bool> wanted = null)
+        private List<Bitmap> Frames(IPCamera camera, int count, Func<Bitmap, bool> wanted = null)
         {
             var frames = new List<Bitmap>();
             var done = new ManualResetEventSlim();
@@ -136,6 +144,7 @@ namespace GardeVex.Tests
                 }
             };
             camera.NewFrame += handler;
+            _started.Add(camera);
             camera.Start();
             Assert.True(done.Wait(10000), "no frames");
             camera.NewFrame -= handler;

@@ -133,8 +133,8 @@ namespace GardeVex.Video
 
         /// <summary>
         /// Runs the enabled corrections on the picture (one that gives nothing leaves it as it is),
-        /// keeps its size and raises NewFrame with it. The caller keeps its bitmap; corrected copies
-        /// are disposed once the handlers return.
+        /// keeps its size and raises NewFrame with it. The picture and its corrected copies are
+        /// disposed once the handlers return, so a handler copies what it keeps.
         /// </summary>
         protected void NewFrameHandler(Bitmap bitmap)
         {
@@ -163,6 +163,7 @@ namespace GardeVex.Video
                 handler(this, new FrameCaptureEventArgs(frame));
             if (frame != bitmap)
                 frame.Dispose();
+            bitmap.Dispose();
         }
 
         /// <summary>

@@ -57,8 +57,9 @@ namespace GardeVex.Video.IPCamera
 
         private void btnApply_Click(object sender, RoutedEventArgs e)
         {
-            DialogResult = true;
+            // Cleared first: setting DialogResult closes the window at once.
             SettingsCopy = null;
+            DialogResult = true;
             Close();
         }
 
