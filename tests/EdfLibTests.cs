@@ -129,23 +129,31 @@ namespace GardeVex.Tests
         }
 
         [Fact]
-        public void ScrollingPastTheFirstBufferReadsTheBlockHoldingTheRequestedSample()
+        public void ScrollingPastTheBufferReadsTheBlockHoldingTheRequestedSample()
         {
-            // 4500 records of 40 samples: three buffers of 1500 records.
+            // 4500 records of 40 samples; the buffer holds 1500 records.
             Func<int, double> value = i => 200e-6 * Math.Sin(2 * Math.PI * i / 7919.0);
             var data = Open(Write(250, new[] { "EEG" }, new[] { Enumerable.Range(0, 180000).Select(value).ToArray() }));
             data.ReadAllData();
-
-            data.UpdateCurrentBlock(70000, 1000);
-
-            Assert.Equal(1500, data.BlockPointer);
-            int offset = 70000 - data.BlockPointer * 40;
             var samples = data.GetSignalData(0);
-            var deadline = DateTime.UtcNow.AddSeconds(10);
-            while (Math.Abs(samples[offset] - value(70000) * 1e6) > 0.07 && DateTime.UtcNow < deadline)
-                Thread.Sleep(10);
-            Assert.Equal(value(70000) * 1e6, samples[offset], 0.07);
-            Assert.Equal(value(60000) * 1e6, samples[0], 0.07);
+
+            // Into the middle of the file, then into its last records.
+            foreach (var first in new[] { 70000, 170000 })
+            {
+                // A read still in progress makes the next request wait for a later call.
+                var deadline = DateTime.UtcNow.AddSeconds(10);
+                for (data.UpdateCurrentBlock(first, 1000); data.BlockPointer != first / 40 && DateTime.UtcNow < deadline; Thread.Sleep(10))
+                    data.UpdateCurrentBlock(first, 1000);
+                Assert.Equal(first / 40, data.BlockPointer);
+                while (Math.Abs(samples[0] - value(first) * 1e6) > 0.07 && DateTime.UtcNow < deadline)
+                    Thread.Sleep(10);
+                Assert.Equal(value(first) * 1e6, samples[0], 0.07);
+                Assert.Equal(value(first + 999) * 1e6, samples[999], 0.07);
+            }
+
+            // A screen that stays inside the loaded records reads nothing again.
+            data.UpdateCurrentBlock(171000, 1000);
+            Assert.Equal(170000 / 40, data.BlockPointer);
         }
     }
 }

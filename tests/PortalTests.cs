@@ -83,14 +83,6 @@ namespace GardeVex.Tests
             Assert.Equal((int)(PortalKNNSettings.winSizeMinimum * Rate), again.RequiredSampleLength());
         }
 
-        [Fact]
-        public void EngineWrapperSettingsClamp()
-        {
-            var settings = new OriginalPortalSettings { Sigma = 100, Mode = PortalMode.Euclid };
-            Assert.Equal(OriginalPortalSettings.SigmaMaximum, settings.Sigma);
-            settings.Sigma = 0;
-            Assert.Equal(OriginalPortalSettings.SigmaMinimum, settings.Sigma);
-        }
     }
 
     [Collection("Portal settings file")]

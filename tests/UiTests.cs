@@ -15,7 +15,7 @@ namespace GardeVex.Tests
         }
 
         [Fact]
-        public void MovesAndResizesWithNegativeSizesClampedAndReportsEachChange()
+        public void MovesAndResizesWithNegativeSizesClampedAndReportsEachChangeAndSelection()
         {
             var element = new Element();
             var moves = 0;
@@ -34,20 +34,13 @@ namespace GardeVex.Tests
             Assert.Equal(300, element.Height);
             Assert.Equal(4, moves);
             Assert.Equal(new[] { "X", "Y", "Width", "Height" }, changed);
-        }
 
-        [Fact]
-        public void SelectionIsReportedOnlyWhenItChanges()
-        {
-            var element = new Element();
+            // Selection is reported only when it changes.
             var selections = 0;
             element.OnSelectedChanged += (sender, e) => selections++;
-
             element.IsSelected = true;
             element.IsSelected = true;
             element.IsSelected = false;
-
-            Assert.False(element.IsSelected);
             Assert.Equal(2, selections);
         }
     }

@@ -446,16 +446,18 @@ namespace edfLib
             _o2 = (int)((currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) 
                         / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]);
             _o3 = (int)(EDFStaticHeader.NumberOfDataRecords / NumberOfBlocksInBuffer);
-            _b1 = _o1 != _currentBlock;
-            _b2 = _o1 * NumberOfBlocksInBuffer + _blockPointer + samplesPerScreenOfFirstSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] > (_o1 + 1) * NumberOfBlocksInBuffer;
+            // The buffer holds NumberOfBlocksInBuffer records from _blockPointer on: it is read again,
+            // from the screen's first record, when the screen starts before it or ends past it.
+            _b1 = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] < _blockPointer;
+            _b2 = (currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= _blockPointer + NumberOfBlocksInBuffer;
             _b3 = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= (NumberOfBlocksInBuffer * (_o3 - 1));
             _b4 = !_isAsyncReadInProgress;
 
             if ((_b1 || _b2)
-                && !_b3 && _b4)
+                && _b4)
             {
                 _currentBlock = _o1;
-                _blockPointer = _o1 * NumberOfBlocksInBuffer;
+                _blockPointer = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
                 Thread td = new Thread(AsyncReadData);
                 _isAsyncReadInProgress = true;
                 td.Priority = ThreadPriority.Highest;
@@ -491,7 +493,6 @@ namespace edfLib
                 stream.Seek(headerRecordOffset, SeekOrigin.Begin);
                 stream.Read(b, 0, stride);
                 stream.Dispose();
-                _isAsyncReadInProgress = false;
                 int temp1 = 0;
                 int[] temp2 = new int[p];
                 for (int i = 0; i < temp2.Length; i++)
@@ -537,6 +538,11 @@ namespace edfLib
             catch (Exception)
             {
                 throw;
+            }
+            finally
+            {
+                // Cleared once the samples are in place, so a second read cannot overlap this one.
+                _isAsyncReadInProgress = false;
             }
         }
 

@@ -310,6 +310,8 @@ namespace GardeVex.FTDI
                             if (StatCon == StatusConnect.Worked)
                             {
                                 StatCon = StatusConnect.NotConnect;
+                                // Replies lost with the link never come: their callbacks are dropped.
+                                waitingAnswer.Clear();
                                 continue;
                             }
                             bFlagAnswerCommand = false;
@@ -362,6 +364,7 @@ namespace GardeVex.FTDI
                 if (Device.Assert())
                 {
                     StatCon = StatusConnect.NotConnect;
+                    waitingAnswer.Clear();
                     continue;
                 }
 

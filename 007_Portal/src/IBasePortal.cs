@@ -11,8 +11,6 @@ namespace Portal
     public interface IBasePortal : INotifyPropertyChanged
     {
         event EventHandler<CustomEventArgs<double[]>> GraphicsEvent;
-        string SettingsFolder { get; }
-        double Frequency { get; }
         string TrainFolder { get; }
         int Train(string folder);
         int Train();

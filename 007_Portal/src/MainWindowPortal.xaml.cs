@@ -19,7 +19,7 @@ namespace Portal
             _model.LiveData += (sender, e) => Dispatcher.BeginInvoke(new System.Action(() =>
             {
                 if (Graph.NumberOfSignals != e.Value.Length) Graph.NumberOfSignals = e.Value.Length;
-                Graph.AppendData(_model.Frequency, 1, e.Value);
+                Graph.AppendData(_model.Device.RateEeg, 1, e.Value);
             }));
         }
 

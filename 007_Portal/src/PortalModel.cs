@@ -10,6 +10,7 @@ using GardeVex.MVVM.Classes;
 using SignalManagement.Devices;
 using SignalManagement.Devices.Kardi3;
 using SignalManagement.Devices.VirtualDevices.FileReaderDevice;
+using SignalManagement.Devices.VirtualDevices.RmsKardi3Device;
 using SignalManagement.LAN;
 
 namespace Portal
@@ -176,10 +177,12 @@ namespace Portal
             if (Device == null || _live) return;
             _live = true;
             _held = 0;
-            StartOutputs();
             Device.NewDataEvent -= DeviceData;
             Device.NewDataEvent += DeviceData;
             Device.Start();
+            // EDF playback opens its file on Start: its rate is known from here on.
+            Frequency = Device.RateEeg;
+            StartOutputs();
         }
 
         public void StopLive()
@@ -240,7 +243,8 @@ namespace Portal
                 _recorder?.EndWrite();
                 _recorder = writer;
                 _recordFile = file;
-                _recordLeft = (int)(Settings.RecommendedRecordDuration * Device.RateEeg);
+                // EdfWriter keeps whole records of 40 samples, so the count is rounded up to one.
+                _recordLeft = (int)System.Math.Ceiling(Settings.RecommendedRecordDuration * Device.RateEeg / 40) * 40;
             }
             Status = "Recording " + Settings.RecommendedRecordDuration + " s of class " + classDigit + ".";
             return file;
@@ -252,6 +256,9 @@ namespace Portal
         private void DeviceData(object sender, double[][] data)
         {
             if (data == null || data.Length == 0) return;
+            // The KARDI3 recorder gives nanovolts (its EMG-band device converts them itself).
+            if (sender is Kardi3Device && !(sender is RmsKardi3Device))
+                data = data.Select(channel => channel.Select(v => v * 1e-9).ToArray()).ToArray();
             EventHelper.Call(LiveData, this, new CustomEventArgs<double[][]>(data));
             RecordBlock(data);
             _server?.AddData(data);
@@ -353,6 +360,8 @@ namespace Portal
         public int Train(string folder)
         {
             if (Portal == null) return 0;
+            // Live classification waits while the portal trains.
+            TrainResult = 0;
             TrainResult = Portal.Train(folder);
             Status = TrainResult == 0 ? "Training failed on " + folder + "." : "Trained on " + Portal.TrainFolder + ": " + TrainResult + ".";
             return TrainResult;

@@ -31,7 +31,7 @@ namespace GardeVex.Classes
 
         public static IList<ConsoleItem> Entries
         {
-            get { lock (_entries) return _entries.ToArray(); }
+            get { return _entries.AsReadOnly(); }
         }
 
         public static event EventHandler<CustomEventArgs<ConsoleItem>> OnNewConsoleEntry;

@@ -4,16 +4,11 @@ namespace Emgu.CV.CvEnum
 {
     public enum CALIB_CB_TYPE
     {
-        DEFAULT = 0,
-        ADAPTIVE_THRESH = 1,
-        NORMALIZE_IMAGE = 2,
-        FILTER_QUADS = 4,
-        FAST_CHECK = 8
+        ADAPTIVE_THRESH = 1
     }
 
     public enum CALIB_TYPE
     {
-        DEFAULT = 0,
         CV_CALIB_RATIONAL_MODEL = 16384
     }
 }

@@ -28,11 +28,6 @@ namespace Emgu.CV.Structure
     {
         public double Intensity;
 
-        public Gray(double intensity)
-        {
-            Intensity = intensity;
-        }
-
         public int Dimension { get { return 1; } }
         public MCvScalar MCvScalar { get { return new MCvScalar(Intensity); } }
     }

@@ -94,7 +94,7 @@ namespace System.Windows.Interactivity
         // Registered under another name than "Behaviors", so XAML fills the collection that
         // GetBehaviors hands out instead of replacing it.
         private static readonly DependencyProperty BehaviorsProperty =
-            DependencyProperty.RegisterAttached("ShadowBehaviors", typeof(BehaviorCollection), typeof(Interaction));
+            DependencyProperty.RegisterAttached("BehaviorsCollection", typeof(BehaviorCollection), typeof(Interaction));
 
         /// <summary>The element's behaviours, made on first use.</summary>
         public static BehaviorCollection GetBehaviors(DependencyObject obj)

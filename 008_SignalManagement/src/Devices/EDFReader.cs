@@ -27,6 +27,7 @@ namespace SignalManagement.Devices
 
             Labels = header.Signals.Select(element => element.Label.TrimEnd(' ')).ToArray();
             _data = reader.ReadSeconds(0, header.DurationOfDataRecordSec * header.NumberOfDataRecords);
+            reader.Close();
 
             for (int i = 0; i < _data.Length; i++)
             {

@@ -211,8 +211,7 @@ namespace SignalManagement.Xaml
             // mark when it passes.
             if (time > _secondCounter)
                 return;
-            // The sweep wraps at the plot's width, so a time maps to its place within the sweep.
-            float x = (float)((time - _leftSeconds) * ScreenScales.HorizontalScale % ColumnPlotter.ActualWidth);
+            float x = (float)((time - _leftSeconds) * ScreenScales.HorizontalScale);
 
             _graphics.DrawLine(new System.Drawing.Pen(brush, 2), x, -1, x, (float)ActualHeight + 1);
             _graphics.DrawString(text, font, brush, x - 15, 50);

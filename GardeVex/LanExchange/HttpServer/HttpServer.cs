@@ -26,11 +26,6 @@ namespace GardeVex.LanExchange.HttpServer
         /// <summary>The Content-Type of every answer.</summary>
         public string ContentType { get; set; }
 
-        public bool IsListening
-        {
-            get { return _listener != null; }
-        }
-
         /// <summary>Starts listening on every network interface and serving on a background thread.</summary>
         public void Listen()
         {
