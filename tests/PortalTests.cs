@@ -59,6 +59,14 @@ namespace GardeVex.Tests
         }
 
         [Fact]
+        public void TheWindowThatApplicationXamlStartsIsCompiledWhereItsStartupUriPoints()
+        {
+            // StartupUri="MainWindowPortal.xaml" is resolved from the root of the Portal assembly.
+            using (var reader = new System.Resources.ResourceReader(typeof(PortalModel).Assembly.GetManifestResourceStream("Portal.g.resources")))
+                Assert.Contains(reader.Cast<System.Collections.DictionaryEntry>(), entry => (string)entry.Key == "mainwindowportal.baml");
+        }
+
+        [Fact]
         public void EmptyOrMissingFolderTrainsNothing()
         {
             var portal = new PortalKNN(TestData.NewFolder("profile"), Rate);
