@@ -16,11 +16,18 @@ namespace Portal
             InitializeComponent();
             _model = new PortalModel(new PortalSettings());
             DataContext = _model;
-            _model.LiveData += (sender, e) => Dispatcher.BeginInvoke(new System.Action(() =>
+            _model.LiveData += (sender, e) =>
             {
-                if (Graph.NumberOfSignals != e.Value.Length) Graph.NumberOfSignals = e.Value.Length;
-                Graph.AppendData(_model.Device.RateEeg, 1, e.Value);
-            }));
+                // Taken on the device's thread: the device may be changed before the view draws.
+                var device = _model.Device;
+                if (device == null) return;
+                var rate = device.RateEeg;
+                Dispatcher.BeginInvoke(new System.Action(() =>
+                {
+                    if (Graph.NumberOfSignals != e.Value.Length) Graph.NumberOfSignals = e.Value.Length;
+                    Graph.AppendData(rate, 1, e.Value);
+                }));
+            };
         }
 
         private static string PickFolder(string title)
