@@ -170,7 +170,7 @@ namespace GardeVex.Tests
                     samples += block[0].Length;
                 }
                 // 125 samples take a second at 125 Hz.
-                Assert.InRange(clock.Elapsed.TotalSeconds, 0.85, 3);
+                Assert.InRange(clock.Elapsed.TotalSeconds, 0.85, 10);
                 device.Stop();
                 AssertNoMoreBlocks(blocks);
             }

@@ -31,6 +31,14 @@ namespace GardeVex.Tests
             return Get(port, path, out _);
         }
 
+        /// <summary>The next connection to the listener; fails after 5 s rather than waiting for ever.</summary>
+        internal static Socket Accept(TcpListener listener)
+        {
+            var accept = listener.AcceptSocketAsync();
+            Assert.True(accept.Wait(5000), "no connection within 5 s");
+            return accept.Result;
+        }
+
         internal static void WaitFor(Func<bool> condition)
         {
             var clock = Stopwatch.StartNew();
@@ -127,7 +135,7 @@ namespace GardeVex.Tests
             other.Start();
             try
             {
-                using (var socket = listener.AcceptSocket())
+                using (var socket = Accept(listener))
                 {
                     WaitFor(() => exchange.Connected);
                     exchange.SendJsonized("title", "value");
@@ -138,7 +146,7 @@ namespace GardeVex.Tests
 
                 // A later port takes the link there.
                 exchange.Port = ((IPEndPoint)other.LocalEndpoint).Port;
-                using (var socket = other.AcceptSocket())
+                using (var socket = Accept(other))
                 {
                     WaitFor(() => exchange.Connected);
                     exchange.SendJsonized("moved", "yes");

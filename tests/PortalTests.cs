@@ -186,7 +186,7 @@ namespace GardeVex.Tests
             model.StartLive();
             try
             {
-                using (var socket = client.AcceptSocket())
+                using (var socket = LanTests.Accept(client))
                 {
                     LanTests.WaitFor(() => PortalExchange.Exchanger.Connected);
                     var length = model.Portal.RequiredSampleLength();

@@ -216,7 +216,7 @@ namespace Portal
                 server.Listen();
                 _server = server;
             }
-            catch (System.Net.Sockets.SocketException e)
+            catch (Exception e) when (e is System.Net.Sockets.SocketException || e is ArgumentOutOfRangeException)
             {
                 Status = "The HTTP server cannot listen on port " + Settings.HttpPort + ": " + e.Message;
             }

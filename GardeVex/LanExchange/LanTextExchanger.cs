@@ -163,17 +163,21 @@ namespace GardeVex.LanExchange
                     {
                     }
                 }
-                catch (Exception e) when (e is SocketException || e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException)
+                catch (Exception e) when (e is SocketException || e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException || e is ArgumentException)
                 {
+                    // An address or port that can't be used is retried like a server that does not answer.
                 }
                 finally
                 {
+                    bool current;
                     lock (_lock)
                     {
                         client?.Close();
-                        if (_client == client) _client = null;
+                        current = _client == client;
+                        if (current) _client = null;
                     }
-                    Connected = false;
+                    // A link replaced in the meantime keeps its own state.
+                    if (current) Connected = false;
                 }
                 if (Running(thread)) Thread.Sleep(RetryMs);
             }

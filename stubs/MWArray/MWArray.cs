@@ -2,7 +2,6 @@
 // program: only the members the PortalEngine façade and its wrapper use. The arrays hold real data;
 // MWMCR.cs is the stand-in for the runtime itself.
 using System;
-using System.Text;
 
 namespace MathWorks.MATLAB.NET.Arrays
 {
@@ -58,25 +57,6 @@ namespace MathWorks.MATLAB.NET.Arrays
         public Array ToArray()
         {
             return (Array)Data.Clone();
-        }
-
-        public override string ToString()
-        {
-            if (Data is char[,] chars)
-            {
-                var text = new StringBuilder();
-                foreach (var c in chars) text.Append(c);
-                return text.ToString();
-            }
-            var numbers = (double[,])Data;
-            var result = new StringBuilder();
-            for (int r = 0; r < numbers.GetLength(0); r++)
-            {
-                for (int c = 0; c < numbers.GetLength(1); c++)
-                    result.Append(c > 0 ? " " : "").Append(numbers[r, c].ToString(System.Globalization.CultureInfo.InvariantCulture));
-                result.AppendLine();
-            }
-            return result.ToString();
         }
     }
 

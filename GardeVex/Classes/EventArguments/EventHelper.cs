@@ -13,7 +13,7 @@ namespace GardeVex.Classes.EventArguments
 
         public static void Call(EventHandler handler, object sender, EventArgs e = null)
         {
-            if (handler != null) handler(sender, e ?? EventArgs.Empty);
+            if (handler != null) handler(sender, e);
         }
 
         public static void Call<T>(EventHandler<T> handler, object sender, T e)

@@ -49,8 +49,10 @@ namespace GardeVex.LanExchange.HttpServer
                         outputStream.Write("HTTP/1.0 501 Not Implemented\r\nConnection: close\r\n\r\n");
                     outputStream.Flush();
                 }
-                catch (IOException)
+                catch (Exception e)
                 {
+                    // One failed request ends its own connection only.
+                    if (!(e is IOException)) Console.WriteLine(e);
                 }
             }
         }
