@@ -14,12 +14,13 @@ namespace GardeVex.Classes
                 return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
         }
 
+        /// <summary>Writes the object as its own type, which may derive from T.</summary>
         public static void Save<T>(T obj, string path)
         {
             var folder = Path.GetDirectoryName(path);
             if (!string.IsNullOrEmpty(folder)) Directory.CreateDirectory(folder);
             using (var stream = File.Create(path))
-                new XmlSerializer(typeof(T)).Serialize(stream, obj);
+                new XmlSerializer(obj.GetType()).Serialize(stream, obj);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Xml.Serialization;
+using GardeVex.Classes;
 using GardeVex.Classes.EventArguments;
 
 namespace GardeVex.MVVM
@@ -41,8 +42,7 @@ namespace GardeVex.MVVM
 
         public void Save()
         {
-            using (var stream = File.Create(_fileName))
-                new XmlSerializer(GetType()).Serialize(stream, this);
+            ObjectSerializer.Save(this, _fileName);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1,9 +1,7 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Windows.Data;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using GardeVex.Classes;
 
 namespace GardeVex.UI.Converters
@@ -20,21 +18,7 @@ namespace GardeVex.UI.Converters
             {
                 return new SolidColorBrush(((System.Drawing.Color)value).ToMediaColor());
             }
-            var bitmap = value as System.Drawing.Bitmap;
-            if (bitmap == null)
-            {
-                return null;
-            }
-            var stream = new MemoryStream();
-            bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
-            stream.Position = 0;
-            var image = new BitmapImage();
-            image.BeginInit();
-            image.CacheOption = BitmapCacheOption.OnLoad;
-            image.StreamSource = stream;
-            image.EndInit();
-            image.Freeze();
-            return image;
+            return BitmapExtender.ToBitmapSource(value as System.Drawing.Bitmap);
         }
 
         /// <summary>
