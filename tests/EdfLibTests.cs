@@ -108,11 +108,12 @@ namespace GardeVex.Tests
 
             var qrs = data.DetectQRS();
 
-            // The filters settle within the first 2 s; from there on each beat has its good complex.
+            // The filters settle within the first 2 s; from there on each beat has its good complex,
+            // marked after the R wave, whose peak is the one found, not the T wave after it.
             Assert.Equal(beats.Count, qrs.Count);
             for (int k = 0; k < beats.Count; k++)
                 if (beats[k] > 2)
-                    Assert.True(qrs[k].IsGood && qrs[k].RPeak.Time >= beats[k] && qrs[k].RPeak.Time < beats[k] + 60 / bpm, "beat " + k);
+                    Assert.True(qrs[k].IsGood && qrs[k].StartTime > beats[k] && Math.Abs(qrs[k].RPeak.Time - beats[k]) <= 1 / rate, "beat " + k);
             Assert.All(qrs.ReturnRRIntervals().Skip(5), v => Assert.Equal(60 / bpm, v, 1 / rate + 1e-9));
             // The 8 derived traces are appended to the signal list; the header keeps its own count.
             Assert.Equal(9, data.SignalDataValues.Count);

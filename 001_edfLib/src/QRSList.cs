@@ -11,6 +11,11 @@ namespace edfLib
     {
         private const double BeforeRPeakSecondsForAveraging = 0.15; 
         private const double AfterRPeakSecondsForAveraging = 0.75;
+        /// <summary>
+        /// The band-pass filters and the zero-crossing smoothers mark a complex some 0.1 s after its R
+        /// wave, so the R peak is searched from this long before the complex's start.
+        /// </summary>
+        private const double RPeakSearchSecondsBeforeComplex = 0.15;
 
         /// <summary>
         /// Временное отставание R-пика от начала комплекса - используется при усреднении
@@ -89,7 +94,7 @@ namespace edfLib
         {
             for (int i = 0; i < _qrs.Count; i++)
             {
-                int startSample = (int)(_qrs[i].StartTime * _sampleFrequency);
+                int startSample = Math.Max(0, (int)((_qrs[i].StartTime - RPeakSearchSecondsBeforeComplex) * _sampleFrequency));
                 int endSample = (int)(_qrs[i].EndTime * _sampleFrequency);
                 double max = signalData[startSample];
                 double maxTime = startSample / _sampleFrequency;
