@@ -155,6 +155,15 @@ namespace GardeVex.Tests
             // A screen that stays inside the loaded records reads nothing again.
             data.UpdateCurrentBlock(171000, 1000);
             Assert.Equal(170000 / 40, data.BlockPointer);
+
+            // A file shorter than the buffer is held whole: scrolled to its end, with the screen
+            // reaching past the buffer, nothing is read again.
+            var shortData = Open(Write(250, new[] { "EEG" }, new[] { Enumerable.Range(0, 58000).Select(value).ToArray() }));
+            shortData.ReadAllData();
+            shortData.UpdateCurrentBlock(57960, 2205);
+            Assert.False(shortData.IsAsyncReadInProgress);
+            Assert.Equal(0, shortData.BlockPointer);
+            Assert.Equal(value(57999) * 1e6, shortData.GetSignalData(0)[57999], 0.07);
         }
     }
 }

@@ -66,6 +66,10 @@ namespace edfLib
         /// Выполняется ли в отдельном потоке чтение первичных данных из файла
         /// </summary>
         public bool IsAsyncReadInProgress { get { return _isAsyncReadInProgress; } }
+        /// <summary>
+        /// Блок первичных данных считан в отдельном потоке
+        /// </summary>
+        public event EventHandler BlockRead = (a, b) => { };
 
         /// <summary>
         /// Конструктор класса
@@ -453,8 +457,9 @@ namespace edfLib
             _b3 = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= (NumberOfBlocksInBuffer * (_o3 - 1));
             _b4 = !_isAsyncReadInProgress;
 
+            // A file whose records all fit in the buffer is held whole by ReadAllData and never re-read.
             if ((_b1 || _b2)
-                && _b4)
+                && SignalDataValues[0].Data.Length > NumberOfBlocksInBuffer * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] && _b4)
             {
                 _currentBlock = _o1;
                 _blockPointer = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
@@ -544,6 +549,7 @@ namespace edfLib
                 // Cleared once the samples are in place, so a second read cannot overlap this one.
                 _isAsyncReadInProgress = false;
             }
+            BlockRead(this, EventArgs.Empty);
         }
 
         /// <summary>

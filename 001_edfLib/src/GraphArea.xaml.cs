@@ -66,6 +66,8 @@ namespace edfLib
         {
             _edfData = edfData;
             _values = edfData.SignalDataValues;
+            // A block read ends on its own thread; the view is drawn again with its samples.
+            _edfData.BlockRead += (a, b) => Dispatcher.BeginInvoke(new Action(UpdateView));
             UpdateLabels();
             scrollBar.SmallChange = _edfData.EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
             scrollBar.LargeChange = _edfData.EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
