@@ -156,6 +156,14 @@ namespace GardeVex.Tests
                 _isReady = true;
             }
 
+            /// <summary>A block the device delivers as it starts.</summary>
+            public double[][] FirstBlock;
+
+            public override void Start()
+            {
+                if (FirstBlock != null) OnNewDataEvent(FirstBlock);
+            }
+
             public void Feed(double[][] data, int block)
             {
                 for (int i = 0; i < data[0].Length; i += block)
@@ -181,7 +189,9 @@ namespace GardeVex.Tests
             model.Settings.ExchangeAddress = "127.0.0.1";
             model.Settings.ExchangePort = ((IPEndPoint)client.LocalEndpoint).Port;
             model.Settings.HttpPort = 0;
-            var device = new FeedDevice();
+            var length = model.Portal.RequiredSampleLength();
+            var ten = TestData.Sine(2, length, PortalKnnTests.Rate, 10, 50e-6, 31);
+            var device = new FeedDevice { FirstBlock = ten.Select(channel => channel.Take(25).ToArray()).ToArray() };
             model.Device = device;
             model.StartLive();
             try
@@ -189,9 +199,7 @@ namespace GardeVex.Tests
                 using (var socket = LanTests.Accept(client))
                 {
                     LanTests.WaitFor(() => PortalExchange.Exchanger.Connected);
-                    var length = model.Portal.RequiredSampleLength();
-                    var ten = TestData.Sine(2, length, PortalKnnTests.Rate, 10, 50e-6, 31);
-                    device.Feed(ten.Select(channel => channel.Take(length - 25).ToArray()).ToArray(), 25);
+                    device.Feed(ten.Select(channel => channel.Skip(25).Take(length - 50).ToArray()).ToArray(), 25);
                     Assert.Equal(-1, model.Label);
                     device.Feed(ten.Select(channel => channel.Skip(length - 25).ToArray()).ToArray(), 25);
                     Assert.Equal(1, model.Label);

@@ -174,6 +174,12 @@ namespace GardeVex.Tests
                 served = server.Requests.Count;
                 camera.Settings.Password = "changed";
                 Assert.Single(Frames(camera, 1, f => server.Requests.Count > served));
+                // So does a replaced settings object: the worker streams from the new address.
+                using (var other = new LoopbackCamera(Picture(), "video/mjpg.cgi", "ipcam/image.cgi"))
+                {
+                    camera.SetSettings(new IPCameraSettings(IPCameraType.SupportedTypes[1], other.Url, "", ""));
+                    Assert.Single(Frames(camera, 1, f => other.Requests.Count > 0));
+                }
                 camera.Stop();
                 Assert.False(camera.Running);
             }

@@ -575,9 +575,7 @@ namespace GardeVex.FTDI
                 case 3:
                     if (evFirm != null)
                         evFirm((double)TaskCurPage / (double)TaskNumPage);
-                    // The check is greater than, not greater than or equal, so page number
-                    // TaskNumPage is also sent, as an all-0xFF page, before COM_FIRM_END.
-                    if (TaskCurPage > TaskNumPage)
+                    if (TaskCurPage >= TaskNumPage)
                     {
                         TaskStage = 4;
                         // end of load firmware

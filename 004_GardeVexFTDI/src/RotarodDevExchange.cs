@@ -222,6 +222,7 @@ namespace GardeVex.FTDI
                     byte bLngTmr = bBuf[i++];
                     long lTmCnt = bBuf[i++]<<8;
                     lTmCnt |= bBuf[i++];
+                    dState.CurTickCount = lTmCnt;
                     dState.NumMeas = bBuf[i++];
                     byte lenTmStat = bBuf[i++];
                     dState.MouseSit = new bool[dState.NumMeas];

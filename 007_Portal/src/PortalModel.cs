@@ -179,10 +179,12 @@ namespace Portal
             _held = 0;
             Device.NewDataEvent -= DeviceData;
             Device.NewDataEvent += DeviceData;
-            Device.Start();
-            // EDF playback opens its file on Start: its rate is known from here on.
-            Frequency = Device.RateEeg;
+            // The outputs are up before the device's first block.
             StartOutputs();
+            Device.Start();
+            // EDF playback opens its file on Start: its rate and labels are known from here on.
+            Frequency = Device.RateEeg;
+            _server?.SetParams(Device.RateEeg, ChannelLabels(), 1);
         }
 
         public void StopLive()
@@ -210,7 +212,6 @@ namespace Portal
             exchange.Port = Settings.ExchangePort;
             exchange.Exchanger.Connect(false);
             var server = new CyborgHttpServer(Settings.HttpPort);
-            server.SetParams(Device.RateEeg, ChannelLabels(), 1);
             try
             {
                 server.Listen();
@@ -237,10 +238,11 @@ namespace Portal
             var labels = ChannelLabels();
             var file = Path.Combine(Profile.Path, DateTime.Now.ToString("yyyyMMdd_HHmmss") + "_" + classDigit + ".edf");
             var writer = new EdfWriter();
-            writer.StartWrite(file, Device.RateEeg, labels, 0);
             lock (_recordLock)
             {
+                // The open recording ends before the new file is opened (it may have the same name).
                 _recorder?.EndWrite();
+                writer.StartWrite(file, Device.RateEeg, labels, 0);
                 _recorder = writer;
                 _recordFile = file;
                 // EdfWriter keeps whole records of 40 samples, so the count is rounded up to one.

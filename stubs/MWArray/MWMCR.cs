@@ -1,6 +1,7 @@
 // Stand-in for the MATLAB Compiler Runtime host (MathWorks.MATLAB.NET.Utility.MWMCR). The runtime
 // and the engine's compiled archive (PortalEngine.ctf) are not part of this program, so the
-// runtime starts, but every function call reports that the archive is not present.
+// runtime starts, but every function call fails: it says the archive is not present, or, where
+// the archive is embedded or lies in the folder given, that the MATLAB Runtime is not installed.
 using System;
 using System.IO;
 using MathWorks.MATLAB.NET.Arrays;
@@ -21,7 +22,7 @@ namespace MathWorks.MATLAB.NET.Utility
         public MWMCR(string options, string ctfPath, Stream embeddedCtf, bool isLibrary)
         {
             _ctfPath = ctfPath;
-            _hasArchive = embeddedCtf != null;
+            _hasArchive = embeddedCtf != null || File.Exists(Path.Combine(ctfPath ?? "", "PortalEngine.ctf"));
         }
 
         private Exception NoEngine(string name)

@@ -51,6 +51,11 @@ namespace GardeVex.UI.Controls
 
         public MessageBoxButton? ButtonMode;
 
+        /// <summary>
+        /// Opened by Show, not ShowDialog: WPF takes no DialogResult, so the buttons only close it.
+        /// </summary>
+        private bool _modeless;
+
         private UIElement _uiMessage;
         public UIElement UIMessage
         {
@@ -183,6 +188,7 @@ namespace GardeVex.UI.Controls
         public static MessageWindow Show(UIElement content, string title = "", MessageBoxButton? buttons = null)
         {
             var window = new MessageWindow(title, content, buttons);
+            window._modeless = true;
             window.Show();
             return window;
         }
@@ -196,6 +202,7 @@ namespace GardeVex.UI.Controls
             try
             {
                 var window = new MessageWindow(title, content, buttons);
+                window._modeless = true;
                 window.Show();
                 return window;
             }
@@ -260,17 +267,17 @@ namespace GardeVex.UI.Controls
                     break;
                 case "Yes":
                 case "Ok":
-                    DialogResult = true;
+                    if (!_modeless) DialogResult = true;
                     Close();
                     break;
                 case "No":
-                    DialogResult = false;
+                    if (!_modeless) DialogResult = false;
                     Close();
                     break;
                 case "Cancel":
                     // Cancel reads as false when it is the only negative choice, and as null
                     // beside No so callers can tell the two apart.
-                    DialogResult = ButtonMode == MessageBoxButton.OKCancel ? false : (bool?)null;
+                    if (!_modeless) DialogResult = ButtonMode == MessageBoxButton.OKCancel ? false : (bool?)null;
                     Close();
                     break;
                 default:

@@ -55,9 +55,10 @@ namespace GardeVex.Video.IPCamera
             set
             {
                 _settings = value;
-                // Every later edit to the settings object raises OnSettingsChanged and asks the
-                // worker to reconnect.
+                // The new object, and every later edit to it, raises OnSettingsChanged and asks
+                // the worker to reconnect.
                 _settings.PropertyChanged += SettingsPropertyChanged;
+                ReloadConnection();
                 ChangedProperty("Settings");
                 if (OnSettingsChanged != null)
                 {

@@ -88,7 +88,7 @@ namespace SignalManagement.Signals
             }
             else if (offset + count > Buffer.Length)
             {
-                count = Buffer.Length - offset - 1;
+                count = Buffer.Length - offset;
                 outSamples = new T[count];
             }
             else if (outSamples == null)
