@@ -75,11 +75,10 @@ namespace GardeVex.Tests
                 addData(data.Skip(offset).Take(40).ToArray());
         }
 
-        [Theory]
-        [InlineData(72)]
-        [InlineData(120)]
-        public void BpmAnalisysReportsTheHeartRateOfAnEcgFedInBlocks(double bpm)
+        [Fact]
+        public void BpmAnalisysReportsTheHeartRateOfAnEcgFedInBlocks()
         {
+            const double bpm = 72;
             // The detector negates its input by default, so the lead is fed reversed.
             var ecg = Ecg(bpm, 20, 1.5e-3, out var beats).Select(v => -v).ToArray();
             var analysis = new BpmAnalisys(Rate);

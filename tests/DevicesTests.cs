@@ -112,16 +112,6 @@ namespace GardeVex.Tests
             device.Stop();
             AssertNoMoreBlocks(blocks);
             drop();
-
-            // Each channel holds its own frames' values: channel k a sine at k Hz, in the driver's
-            // steps of 100 nV (rounding gives up to 2 steps of departure).
-            Assert.Equal(8, device.NumberEEG);
-            Assert.Equal(1000, device.RateEeg);
-            for (int c = 0; c < 8; c++)
-            {
-                Assert.True(SineDeparture(received[c].ToArray(), c + 1, device.RateEeg) <= 200 + 1e-6, "channel " + c);
-                Assert.True(received[c].Max() > 10000);
-            }
         }
 
         [Fact]

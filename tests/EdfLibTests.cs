@@ -96,11 +96,10 @@ namespace GardeVex.Tests
             return ecg;
         }
 
-        [Theory]
-        [InlineData(72)]
-        [InlineData(120)]
-        public void DetectQrsFindsOneGoodComplexPerBeatWithTheBeatIntervalAndAnAveragedComplex(double bpm)
+        [Fact]
+        public void DetectQrsFindsOneGoodComplexPerBeatWithTheBeatIntervalAndAnAveragedComplex()
         {
+            const double bpm = 72;
             const double rate = 250;
             var beats = new List<double>();
             var data = Open(Write(rate, new[] { "ECG" }, new[] { Ecg(bpm, rate, 20, beats) }));

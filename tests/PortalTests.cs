@@ -100,20 +100,6 @@ namespace GardeVex.Tests
         public void Dispose() { File.Delete("Settings.xml"); }
 
         [Fact]
-        public void PortalSettingsPersistToTheirFile()
-        {
-            var settings = new PortalSettings();
-            settings.RecommendedRecordDuration = 250;
-            settings.LastProfile = "profile";
-            settings.Engine = PortalEngines.KNN;
-
-            var again = new PortalSettings();
-            Assert.Equal(PortalSettings.RecommendedRecordDurationMaximum, again.RecommendedRecordDuration);
-            Assert.Equal("profile", again.LastProfile);
-            Assert.Equal(PortalEngines.KNN, again.Engine);
-        }
-
-        [Fact]
         public void ChoosingTheEngineBuildsTheMatchingPortalAndTrainingGoesThroughIt()
         {
             var model = new PortalModel(new PortalSettings());

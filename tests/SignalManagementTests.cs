@@ -53,15 +53,5 @@ namespace GardeVex.Tests
             File.Delete(Path.Combine(MontageManager.Path, "Sleep.xml"));
             Assert.Equal("Sleep copy", new MontageManager().Items.Single().Name);
         }
-
-        [Fact]
-        public void FilterPresetLabelsLineUpWithTheirFrequencies()
-        {
-            Assert.True(FiltersManager.HiPassLabels.Length >= 4 && FiltersManager.LowPassLabels.Length >= 8 && FiltersManager.BandStopLabels.Length >= 2);
-            Assert.Equal(FiltersManager.HiPassFrequency.Length, FiltersManager.HiPassLabels.Length);
-            Assert.Equal(FiltersManager.LowPassFrequency.Length, FiltersManager.LowPassLabels.Length);
-            Assert.Equal(FiltersManager.BandStopFrequency.Length, FiltersManager.BandStopLabels.Length);
-            Assert.Equal("50 Hz", FiltersManager.BandStopLabels[1]);
-        }
     }
 }

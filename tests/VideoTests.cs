@@ -207,12 +207,7 @@ namespace GardeVex.Tests
         [Fact]
         public void UnreachableCameraGivesTheOfflinePicture()
         {
-            var closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            var port = ((IPEndPoint)closed.LocalEndpoint).Port;
-            closed.Stop();
-
-            var camera = new IPCamera(new IPCameraSettings(IPCameraType.SupportedTypes[1], "127.0.0.1:" + port, "", ""));
+            var camera = new IPCamera(new IPCameraSettings(IPCameraType.SupportedTypes[1], "127.0.0.1:" + LanTests.FreePort(), "", ""));
             var frame = Frames(camera, 1).Single();
             camera.Stop();
 
