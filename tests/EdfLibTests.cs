@@ -77,6 +77,9 @@ namespace GardeVex.Tests
             data.UpdateVisualData(view, new ScalesContainer(), 4, 6);
             Assert.Equal(30 / 25.4 * 96 / 250, view[1].HorizontalScale, 9);
             Assert.Equal(96 / (10 * 25.4), view[1].VerticalScale, 9);
+
+            // A file that is not there fails as such, not as a header of zeros.
+            Assert.Throws<FileNotFoundException>(() => new EDFStaticHeader(Path.Combine(TestData.NewFolder(), "missing.edf")));
         }
 
         /// <summary>ECG in volts: a Gaussian R wave (sigma 12 ms, 200 µV) and a T wave 250 ms after it.</summary>
@@ -126,6 +129,13 @@ namespace GardeVex.Tests
             Assert.Equal(before + (int)(0.75 * rate), average.Length);
             var averaged = qrs.Where(q => q.IsGood && Math.Round(q.RPeak.Time * rate) + average.Length < signal.Length);
             Assert.Equal(averaged.Average(q => q.RPeak.Amplitude), average[before], 9);
+
+            // One complex's window, on a signal that ends 10 samples after its peak: zeros past the end.
+            int last = qrs.Count - 1, peak = (int)Math.Round(qrs[last].RPeak.Time * rate);
+            var window = qrs.ReturnQRSToDoubleArray(signal.Take(peak + 10).ToArray(), last);
+            Assert.Equal(average.Length, window.Length);
+            Assert.Equal(qrs[last].RPeak.Amplitude, window.Max());
+            Assert.Equal(0, window[^1]);
         }
 
         [Fact]

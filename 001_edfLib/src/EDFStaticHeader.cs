@@ -76,6 +76,7 @@ namespace edfLib
             catch (IOException)
             {
                 Console.WriteLine("Ошибка 1");
+                throw;
             }
             catch
             {

@@ -100,13 +100,15 @@ namespace edfLib
         }
         private void ScrollBarValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
+            // Before SetValues and its view parameters, or after Clear, there is nothing to scroll.
+            if (ParamsOfView == null) return;
             // The block must be updated before redrawing because dL depends on BlockPointer.
             _edfData.UpdateCurrentBlock((int) scrollBar.Value, (int)ParamsOfView[0].SamplesPerScreen);
             UpdateView();
         }
         public void ScrollLeft()
         {
-            if (scrollBar.Value - scrollBar.LargeChange > 0)
+            if (scrollBar.Value - scrollBar.LargeChange >= 0)
             {
                 scrollBar.Value -= scrollBar.LargeChange;
             }

@@ -226,9 +226,10 @@ namespace edfLib
                 }
                 num = 0;
             }
+            // Past the signal's end the window is filled with zeros, as before its start.
             for (int j = i; j < QRS.Length; j++)
             {
-                QRS[j] = signal[num];
+                QRS[j] = num < signal.Length ? signal[num] : 0;
                 num++;
             }
             return QRS;

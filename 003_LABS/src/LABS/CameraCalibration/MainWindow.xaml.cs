@@ -284,9 +284,8 @@ namespace LABS.CameraCalibration
                 _K1 = value;
                 ChangedProperty("K1");
                 IC.DistortionCoeffs[0, 0] = value;
-                // Slot 5 holds the negated value of K1, so every write of K1 also rewrites the
-                // rational-model term; setting slot 5 on its own is overwritten by the next K1
-                // change.
+                // A write of K1 also sets slot 5 to its negation, so NullCalib clears the
+                // rational-model terms too; the IC setter puts back the slots it is given.
                 IC.DistortionCoeffs[5, 0] = -value;
             }
         }
@@ -366,14 +365,18 @@ namespace LABS.CameraCalibration
                 Cx = _IC.IntrinsicMatrix[0, 2];
                 Cy = _IC.IntrinsicMatrix[1, 2];
 
-                // Only slots 0 to 4 are read back, and the K1, K2 and K3 setters then overwrite
-                // slots 5, 6 and 7 with the negated values, so rational terms loaded or computed
-                // into those slots are replaced here.
+                // Only slots 0 to 4 are read back; the K1, K2 and K3 setters overwrite slots 5, 6
+                // and 7, so the rational terms loaded or computed into them are put back after.
+                var rational = new[] { _IC.DistortionCoeffs[5, 0], _IC.DistortionCoeffs[6, 0], _IC.DistortionCoeffs[7, 0] };
                 K1 = _IC.DistortionCoeffs[0,0];
                 K2 = _IC.DistortionCoeffs[1,0];
                 P1 = _IC.DistortionCoeffs[2,0];
                 P2 = _IC.DistortionCoeffs[3,0];
                 K3 = _IC.DistortionCoeffs[4,0];
+                for (var i = 0; i < rational.Length; i++)
+                {
+                    _IC.DistortionCoeffs[5 + i, 0] = rational[i];
+                }
             }
         }
         private ExtrinsicCameraParameters[] _EX;
@@ -446,7 +449,8 @@ namespace LABS.CameraCalibration
             {
                 try
                 {
-                    if (img == null)
+                    // Each frame the camera hands over is processed once: ImageReady marks it pending.
+                    if (img == null || !ImageReady)
                     {
                         Thread.Sleep(20);
                         continue;
@@ -472,8 +476,8 @@ namespace LABS.CameraCalibration
                                 // when it searches again.
                                 Frame_array_buffer[FrameBufferSavepoint] = gray_image.Copy();
                                 FrameBufferSavepoint++;
-                                // Filling the buffer switches to calibration on the next loop
-                                // pass; in manual mode FrameBufferSavepoint must not pass
+                                // Filling the buffer switches to calibration with the next
+                                // frame; in manual mode FrameBufferSavepoint must not pass
                                 // SampleAmount, since the next store would index past the array.
                                 if (FrameBufferSavepoint == Frame_array_buffer.Length)
                                 {
@@ -511,7 +515,7 @@ namespace LABS.CameraCalibration
 
                             // Every slot up to Frame_array_buffer.Length is used, so this pass
                             // runs only once the buffer is full; a null slot makes detection
-                            // throw, and the catch below silently keeps the mode unchanged.
+                            // throw, and the catch below reports it.
                             for (var k = 0; k < Frame_array_buffer.Length; k++)
                             {
                                 //Fill our objects list with the real world mesurements for the intrinsic calculations
@@ -540,7 +544,7 @@ namespace LABS.CameraCalibration
                             EX = _EX;
                             // Assigning IC to itself runs the setter, which copies the computed
                             // matrix and coefficients into Fx, Fy, Cx, Cy and K1 to K3 for the
-                            // bindings; this also rewrites slots 5 to 7 as noted in the setter.
+                            // bindings and keeps the computed slots 5 to 7.
                             IC = IC;
                             MessageBox.Show("Intrinsic Calculation Error: " + (error).ToString(), "Results", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                             CurrentMode = Mode.Calibrated;
@@ -613,7 +617,15 @@ namespace LABS.CameraCalibration
                 }
                 catch (Exception ee)
                 {
-
+                    // A failed calibration or undistortion is reported, not run again on every
+                    // frame: a failed calibration keeps the calibration in use, a failed
+                    // undistortion goes back to showing the chessboard search.
+                    if (CurrentMode == Mode.Caluculating_Intrinsics || CurrentMode == Mode.Calibrated)
+                    {
+                        start_Flag = false;
+                        CurrentMode = CurrentMode == Mode.Caluculating_Intrinsics ? Mode.Calibrated : Mode.SavingFrames;
+                        MessageBox.Show(ee.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
                 }
                 // Clearing this lets the camera handler hand over the next frame; frames arriving
                 // while the flag is set are shown in the original view but not processed.
