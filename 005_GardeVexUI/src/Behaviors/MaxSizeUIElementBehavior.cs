@@ -29,7 +29,8 @@ namespace GardeVex.UI.Behaviors
 
         /// <summary>
         /// Shared by both properties, so changing either one re-runs the same check. It also runs
-        /// for changes made before attaching, while AssociatedObject is still null.
+        /// for changes made before attaching or after detaching, while AssociatedObject is null;
+        /// Resize then leaves them to OnAttached.
         /// </summary>
         static void OnSizeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -61,7 +62,7 @@ namespace GardeVex.UI.Behaviors
         void Resize()
         {
             // Both must be exactly zero; setting only one to zero does nothing.
-            if (MaxWidth == 0 && MaxHeight == 0)
+            if (AssociatedObject != null && MaxWidth == 0 && MaxHeight == 0)
             {
                 AssociatedObject.MaxHeight = 0;
                 AssociatedObject.MaxWidth = 0;

@@ -84,17 +84,23 @@ namespace GardeVex.UI.Behaviors
             
             // Subscribed only after the scroll viewer lookup, so the handler never sees the viewer
             // before the lookup has run. PreviewMouseWheel fires before the list box's own wheel
-            // handling.
+            // handling. Loaded comes again after each unload (a tab switch), so each handler is
+            // removed before it is added and stays subscribed once.
+            AssociatedObject.PreviewMouseWheel -= AssociatedObjectMouseWheel;
             AssociatedObject.PreviewMouseWheel += AssociatedObjectMouseWheel;
 
             if (AutoScrollToSelectedItem)
             {
-                // Every Loaded event adds another handler, so a list box that is loaded again
-                // scrolls more than once per selection change.
-                AssociatedObject.SelectionChanged += (b, c) => ScrollToSelectedItem();
+                AssociatedObject.SelectionChanged -= AssociatedObjectSelectionChanged;
+                AssociatedObject.SelectionChanged += AssociatedObjectSelectionChanged;
                 // Brings an item that was selected before loading into view.
                 ScrollToSelectedItem();
             }
+        }
+
+        void AssociatedObjectSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ScrollToSelectedItem();
         }
 
         /// <summary>
@@ -147,6 +153,8 @@ namespace GardeVex.UI.Behaviors
                     ScrollViewer.ScrollToVerticalOffset(veri + scrollDelta);
                 }
             }
+            // The wheel has been used here, so the list box does not scroll by it as well.
+            e.Handled = true;
         }
     }
 }

@@ -67,11 +67,13 @@ namespace GardeVex.UI.Controls
         /// </summary>
         private void UIElement_OnMouseDown(object sender, MouseButtonEventArgs e)
         {
-            var cpicker = new Controls.ColorPicker.ColorPicker(SelectedColor);
-            cpicker.TopMost = true;
-            if (cpicker.ShowDialog() == DialogResult.OK)
+            using (var cpicker = new Controls.ColorPicker.ColorPicker(SelectedColor))
             {
-                SelectedColor = cpicker.PrimaryColor;
+                cpicker.TopMost = true;
+                if (cpicker.ShowDialog() == DialogResult.OK)
+                {
+                    SelectedColor = cpicker.PrimaryColor;
+                }
             }
         }
 

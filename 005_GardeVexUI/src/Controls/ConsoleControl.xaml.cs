@@ -14,6 +14,16 @@ namespace GardeVex.UI.Controls
         {
             InitializeComponent();
             Loaded += ConsoleControlLoaded;
+            Unloaded += ConsoleControlUnloaded;
+        }
+
+        /// <summary>
+        /// The static event would keep a removed control alive; Loaded subscribes again and
+        /// rebuilds the list, entries added meanwhile included.
+        /// </summary>
+        private void ConsoleControlUnloaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            ProjectConsole.OnNewConsoleEntry -= ProjectConsole_OnNewConsoleEntry;
         }
 
         private void ConsoleControlLoaded(object sender, System.Windows.RoutedEventArgs e)

@@ -91,10 +91,16 @@ namespace GardeVex.UI.Controls
             if(parent != null)
                 ParentWindow = (Window)parent;
 
+            // Loaded comes again after each unload (a tab switch), so each handler is removed
+            // before it is added, and the timer of an earlier load is stopped before it is
+            // replaced.
+            holder.MouseLeftButtonDown -= HolderMouseLeftButtonDown;
             holder.MouseLeftButtonDown += HolderMouseLeftButtonDown;
 
+            IsVisibleChanged -= Joystick_IsVisibleChanged;
             IsVisibleChanged += Joystick_IsVisibleChanged;
 
+            positionTimer?.Stop();
             // The handle is redrawn from X and Y on this 50 ms tick rather than in the setters, so
             // values bound from outside also move it.
             positionTimer = new DispatcherTimer

@@ -73,6 +73,9 @@ namespace GardeVex.UI.Controls
         void NumericTextBox_Loaded(object sender, RoutedEventArgs e)
         {
             UpdateTextBinding();
+            // Loaded comes again after each unload (a tab switch), so the handler is removed
+            // before it is added and one wheel notch steps once.
+            MouseWheel -= NumericTextBox_MouseWheel;
             MouseWheel += NumericTextBox_MouseWheel;
 
             if (Math.Abs(Minimum - Double.MinValue) < 0.01 && ProposedMin != null && GetBindingExpression(MinimumProperty) == null)
@@ -276,13 +279,16 @@ namespace GardeVex.UI.Controls
 
        
 
+        // Declared before StepProperty: static fields are initialised in order, and the
+        // registration reads DefaultStep as Step's default.
+        public static double DefaultStep = 1;
+
         public static readonly DependencyProperty StepProperty = DependencyProperty.Register(
             "Step", typeof(double), typeof(NumericTextBox),
             new FrameworkPropertyMetadata(DefaultStep, 
                 FrameworkPropertyMetadataOptions.None,
                 OnStepChanged));
 
-        public static double DefaultStep = 1;
         double _theStep;
         private double? ProposedDef;
         private BindingExpression BE;
@@ -296,7 +302,8 @@ namespace GardeVex.UI.Controls
 
         /// <summary>
         /// Display precision follows Step. For Step 0.25, "0.25" has its separator at index 1 and
-        /// length 4, so the format is G5. A whole-number Step has no separator and uses plain "G".
+        /// length 4, so the format is "0.#####": up to five decimals, every integer digit and no
+        /// exponent. A whole-number Step has no separator and uses plain "G".
         /// </summary>
         void UpdateTextBinding()
         {
@@ -305,7 +312,7 @@ namespace GardeVex.UI.Controls
             string format = "G";
             if (decimalIndex >= 0)
             {
-                format = @"G" + (digits.Length - decimalIndex + 2);
+                format = "0." + new string('#', digits.Length - decimalIndex + 2);
             }
             var b = new Binding("Value")
             {
@@ -328,14 +335,16 @@ namespace GardeVex.UI.Controls
         }
 
         /// <summary>
-        /// Parses on every key release. Text that does not parse leaves Value unchanged.
+        /// Parses on every key release. Text that does not parse leaves Value unchanged. A value
+        /// below Minimum may be the first digits of a larger one, so it is left in the box until
+        /// the box loses focus, where Txt_OnLostFocus clamps it.
         /// </summary>
         private void Txt_OnKeyUp(object sender, KeyEventArgs e)
         {
             try
             {
                 double newvalue = Value;
-                if (double.TryParse(txt.Text.Replace(SafeValueParser.DecimalNotSeparator, SafeValueParser.DecimalSeparator), out newvalue))
+                if (double.TryParse(txt.Text.Replace(SafeValueParser.DecimalNotSeparator, SafeValueParser.DecimalSeparator), out newvalue) && newvalue >= Minimum)
                 {
                     Value = newvalue;
                 }
@@ -343,6 +352,19 @@ namespace GardeVex.UI.Controls
             }
             catch (Exception ex)
             {
+            }
+        }
+
+        /// <summary>
+        /// Typing is over: a value that Txt_OnKeyUp left below Minimum goes through the Value
+        /// setter, which raises it to Minimum.
+        /// </summary>
+        private void Txt_OnLostFocus(object sender, RoutedEventArgs e)
+        {
+            double newvalue;
+            if (double.TryParse(txt.Text.Replace(SafeValueParser.DecimalNotSeparator, SafeValueParser.DecimalSeparator), out newvalue) && newvalue < Minimum)
+            {
+                Value = newvalue;
             }
         }
 

@@ -60,8 +60,9 @@ namespace GardeVex.UI.Controls
                 selected = "";
             }
             // The "|DataDirectory|" token is removed before taking the parent directory. With no
-            // path left, the dialog starts at "C:/".
-            string directory = (!string.IsNullOrEmpty(selected.Replace("|DataDirectory|", ""))) ? Directory.GetParent(selected.Replace("|DataDirectory|", "")).FullName : "C:/";
+            // path left, the dialog starts at "C:/"; a root such as "C:\" has no parent and is
+            // taken itself.
+            string directory = (!string.IsNullOrEmpty(selected.Replace("|DataDirectory|", ""))) ? (Directory.GetParent(selected.Replace("|DataDirectory|", ""))?.FullName ?? selected.Replace("|DataDirectory|", "")) : "C:/";
 
             // Windows Forms filter of the form "description|patterns". For { "png", "jpg" } the
             // pattern part is "*.png;*.jpg". Null fileTypes means no filter.

@@ -61,9 +61,13 @@ namespace GardeVex.UI.Controls
 
         /// <summary>
         /// The popup and key handler are created only once the control is loaded, so Popup is null
-        /// before then.
+        /// before then. Loaded comes again after each unload (a tab switch); they are made on the
+        /// first load only.
         /// </summary>
         private void PredictiveTextBoxLoaded(object sender, RoutedEventArgs e) {
+            if (Popup != null) {
+                return;
+            }
             Popup = new Popup();
             var lbxPredictions = new ListBox();
             lbxPredictions.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(Predictions)) {Source = this});
@@ -131,6 +135,9 @@ namespace GardeVex.UI.Controls
             var word = GetCurrentWord(out var index);
             if (string.IsNullOrEmpty(word)) {
                 Popup.IsOpen = false;
+                // As in ReplaceCurrentWord, so a later Enter inserts no hidden suggestion.
+                Predictions.Clear();
+                SelectedPrediction = null;
                 return;
             }
             Predictions.Clear();

@@ -360,8 +360,8 @@ namespace GardeVex.UI.Controls
         {
             // This goes through SelectedTimeSeconds, so the span, the components and the text are
             // all updated. A RepeatButton keeps calling this while held. With the default
-            // SecondsChange of 0.1, each step is 100 ms.
-            SelectedTimeSeconds -= SecondsChange;
+            // SecondsChange of 0.1, each step is 100 ms. It stops at zero.
+            SelectedTimeSeconds = Math.Max(0, SelectedTimeSeconds - SecondsChange);
         }
 
         private void BtnIncrease_OnClick(object sender, RoutedEventArgs e)

@@ -201,8 +201,8 @@ namespace GardeVex.UI.Themes
             foreach (var color in theme.Colors)
             {
                 // ToList takes a snapshot so removals do not change the collection being
-                // enumerated.
-                var dictionaries = res.MergedDictionaries.Where(p => p.Source.ToString().Contains(theme.Folder + "/" + color.Path)).ToList();
+                // enumerated. A dictionary written inline has no Source and is kept.
+                var dictionaries = res.MergedDictionaries.Where(p => p.Source != null && p.Source.ToString().Contains(theme.Folder + "/" + color.Path)).ToList();
                 foreach (var dictionary in dictionaries)
                 {
                     res.MergedDictionaries.Remove(dictionary);
@@ -217,12 +217,12 @@ namespace GardeVex.UI.Themes
         private void ClearThemes()
         {
             // Matches are collected first, because removing from MergedDictionaries inside the
-            // foreach would throw.
+            // foreach would throw. A dictionary written inline has no Source and is kept.
             var dics = new List<ResourceDictionary>();
 
             foreach (ResourceDictionary o in App.Resources.MergedDictionaries)
             {
-                if (o.Source.ToString().Contains(BasePath))
+                if (o.Source != null && o.Source.ToString().Contains(BasePath))
                 {
                     dics.Add(o);
                 }

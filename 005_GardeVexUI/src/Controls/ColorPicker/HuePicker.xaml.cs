@@ -195,10 +195,12 @@ namespace GardeVex.UI.Controls.ColorPicker
 		{
 			System.Windows.Point msPos = m.GetPosition(this);
 
-			// Pressing anywhere on the control starts a drag in mode 1, which moves min.
+			// Pressing anywhere on the control starts a drag in mode 1, which moves min. The mouse
+			// is captured, so the release ends the drag even outside the control.
 			trackMode = 1;
 
 			IsCapture = true;
+			CaptureMouse();
 		}
 
 		private void HSLPicker_MouseUp(object sender, MouseButtonEventArgs mouseButtonEventArgs)
@@ -207,6 +209,7 @@ namespace GardeVex.UI.Controls.ColorPicker
 			{
 				IsCapture = false;
 				trackMode = 0;
+				ReleaseMouseCapture();
 			}
 		}
 

@@ -184,8 +184,8 @@ namespace GardeVex.UI.Controls.Layout
 			// Source is read without a null check, so it has to be set whenever a Panel is present
 			// and the control is visible.
 			if(Panel == null) return;
-			// Skipped while hidden or unloaded. The IsVisibleChanged handler runs it again, so the
-			// position catches up once the control is shown.
+			// Skipped while hidden or unloaded. The Loaded and IsVisibleChanged handlers run it
+			// again, so the position catches up once the control is loaded and shown.
 			if(!IsVisible || !IsLoaded) return;
 
 			// Model units are converted to pixels as value * AlignedSize / CoordinateMultiplier.
@@ -208,6 +208,12 @@ namespace GardeVex.UI.Controls.Layout
 
 		void DragResizeElementControl_Loaded(object sender, RoutedEventArgs e)
 		{
+			// UpdatePosition skipped every change made while the control was not loaded.
+			UpdatePosition();
+			// Loaded comes again after each unload (a tab switch, a move in the tree); the
+			// handlers and thumbs below are made on the first load only.
+			if(Thumbs != null) return;
+
 			// Container clicks are re-raised with this control as the sender rather than the inner
 			// Border.
 			Container.MouseLeftButtonDown += (sendr, args) =>
@@ -230,7 +236,7 @@ namespace GardeVex.UI.Controls.Layout
 			MouseLeave += DragResizeElementControl_MouseMove;
 
 
-			// Thumbs stays null until the control is loaded. Thumbs[i] corresponds to
+			// Thumbs stays null until the control is first loaded. Thumbs[i] corresponds to
 			// (Direction)i.
 			Thumbs = new Thumb[4];
 			for(int i = 0; i < 4; i++)

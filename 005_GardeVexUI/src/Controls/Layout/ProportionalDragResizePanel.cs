@@ -58,12 +58,18 @@ namespace GardeVex.UI.Controls.Layout
 		{
 			var control = new DragResizeElementControl { Panel = this, Source = element };
 			control.ContainerMouseLeftButtonDown += (sender, e) => StartDrag(control, null, e);
-			// The control makes its thumbs when it loads.
+			// The control makes its thumbs when it first loads, and keeps them when it loads again,
+			// so they are hooked once.
+			var thumbsHooked = false;
 			control.Loaded += (sender, e) =>
 			{
-				foreach (var thumb in control.Thumbs)
+				if (!thumbsHooked)
 				{
-					thumb.MouseLeftButtonDown += (s, args) => StartDrag(control, ((Thumb)s).Direction, args);
+					foreach (var thumb in control.Thumbs)
+					{
+						thumb.MouseLeftButtonDown += (s, args) => StartDrag(control, ((Thumb)s).Direction, args);
+					}
+					thumbsHooked = true;
 				}
 				control.UpdatePosition();
 			};

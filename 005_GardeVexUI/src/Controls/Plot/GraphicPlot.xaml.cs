@@ -226,15 +226,16 @@ namespace GardeVex.UI.Controls.Plot
 
         private void MoveToSelectedPoint()
         {
-            // Left of the view, the point becomes the left edge. Beyond MaxX, StartX is set DeltaX
-            // units back from it.
+            // Left of the view, the point becomes the left edge. Beyond the view's right edge
+            // (StartX + DeltaX), StartX is set DeltaX units back from it, so it becomes the right
+            // edge.
             if (SelectedPoint < StartX)
             {
                 StartX = SelectedPoint;
                 return;
             }
 
-            if (SelectedPoint > MaxX)
+            if (SelectedPoint > StartX + DeltaX)
             {
                 StartX = SelectedPoint - DeltaX;
             }
@@ -802,11 +803,17 @@ namespace GardeVex.UI.Controls.Plot
         {
             // Brushes are set before the first paint. The timer is created here, so StartRedraw is
             // inert until now. IsPlotInitialized is set last, so Redraw waits for the font and
-            // margins from RecalcFontSizes.
+            // margins from RecalcFontSizes. Loaded comes again after each unload (a tab switch):
+            // the timer is kept, since its tick stops only the timer in the field, and the size
+            // handler is removed before it is added.
             ForegroundChanged();
             BackgroundChanged();
-            _sizeChangedDelayTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(50) };
-            _sizeChangedDelayTimer.Tick += SizeChangedDelayTimerTick;
+            if (_sizeChangedDelayTimer == null)
+            {
+                _sizeChangedDelayTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(50) };
+                _sizeChangedDelayTimer.Tick += SizeChangedDelayTimerTick;
+            }
+            SizeChanged -= GraphicPlotSizeChanged;
             SizeChanged += GraphicPlotSizeChanged;
             RecalcFontSizes();
             ReassignMouseEvents();
@@ -1281,7 +1288,9 @@ namespace GardeVex.UI.Controls.Plot
                 oldX = 0;
                 oldY = 0;
 
-                if (i2 != -1)
+                // With no point at or right of StartX (i1 still -1) the series ends left of the
+                // view and nothing of it is drawn.
+                if (i1 != -1 && i2 != -1)
                 {
                     for (int p = i1; p <= i2; p++)
                     {
