@@ -87,7 +87,7 @@ namespace GardeVex.Tests
         }
 
         [Fact]
-        public void Kardi3SearchFindsTheRecorderAtTheSetAddressAndItDeliversUntilStopped()
+        public void Kardi3SearchFindsTheRecorderAtTheSetAddressAgainAndItDeliversUntilStopped()
         {
             Kardi3Device.Address = "127.0.0.1";
             var items = DeviceItems.GetDeviceItemsByType(DeviceType.Kardi3);
@@ -112,6 +112,16 @@ namespace GardeVex.Tests
             device.Stop();
             AssertNoMoreBlocks(blocks);
             drop();
+
+            // Each new search closes the recorder found before, so it finds it again every time.
+            for (int i = 0; i < 9; i++)
+            {
+                found.Reset();
+                items.SearchDevices = false;
+                items.SearchDevices = true;
+                Assert.True(found.Wait(5000));
+                Assert.NotEqual(0u, items.AcquisitionDevices.Single().ID);
+            }
         }
 
         [Fact]

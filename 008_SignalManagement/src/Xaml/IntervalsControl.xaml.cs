@@ -295,11 +295,12 @@ namespace SignalManagement.Xaml
                 {
                     y = h - bottomHeaderHeight;
                 }
-                // The width of IntervalWidth - 1 leaves a one-pixel gap between neighbouring bars.
+                // The width of IntervalWidth - 1 leaves a one-pixel gap between neighbouring bars;
+                // at width 1 the bars are one pixel wide and touch.
                 gfx.FillRectangle(IntervalBrush,
                     leftHeaderWidth + i * IntervalWidth,
                     h - bottomHeaderHeight - y,
-                    IntervalWidth - 1,
+                    System.Math.Max(IntervalWidth - 1, 1),
                     y);
             }
             gfx.Dispose();

@@ -101,9 +101,10 @@ namespace SignalManagement.Xaml
                         };
                     nameEditWindow2.NameEntered += name =>
                     {
-                        if (name != null)
+                        // With no montage selected there is nothing to copy.
+                        if (name != null && MontageManager.Instance.SelectedMontage != null)
                         {
-                            // Needs a selected montage. The copy is listed but not selected.
+                            // The copy is listed but not selected.
                             var x = MontageManager.Instance.SelectedMontage.Clone();
                             x.Name = name;
                             x.Save(MontageManager.Path);
@@ -115,7 +116,9 @@ namespace SignalManagement.Xaml
                     break;
                 case "ButtonDeleteExperiment":
                     // The file name comes from the montage Name. After removal, nothing is
-                    // selected.
+                    // selected, so a second click has nothing to delete.
+                    if (MontageManager.Instance.SelectedMontage == null)
+                        break;
                     var filename = MontageManager.Instance.SelectedMontage.Name;
                     File.Delete(_path + "\\" + filename + ".xml");
                     MontageManager.Instance.Items.Remove(MontageManager.Instance.SelectedMontage);

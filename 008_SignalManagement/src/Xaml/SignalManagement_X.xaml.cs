@@ -152,6 +152,7 @@ namespace SignalManagement.Xaml
             {
                 _graphics.Clear(System.Drawing.Color.White);
                 PlotAllGrid();
+                _leftSeconds += _xPointer / ScreenScales.HorizontalScale;
                 _xPointer = 0;
             }
             PlotChannelNames();
@@ -342,9 +343,10 @@ namespace SignalManagement.Xaml
 
                         // The sweep goes on from the left edge where the next sample falls.
                         currentX -= (float)ColumnPlotter.ActualWidth;
-                        // Replot grid only once, with the first visible channel
+                        // Replot grid only once, with the first visible channel, up to one step
+                        // past that sample
                         if(isChannelVisibleCounter == 0)
-                            RePlotGrid(-1, (pointsArray2.Length + 1) * stepX + 1);
+                            RePlotGrid(-1, currentX + stepX + 1);
 
                         _graphics.DrawLines(_pen, pointsArray2);
                         _prevPoints[channel] = pointsArray2.Last();
@@ -353,11 +355,15 @@ namespace SignalManagement.Xaml
                 isChannelVisibleCounter++;
             }
 
+            // The time at the left edge moves on by as much as the sweep went back at a wrap:
+            // the chunk's duration less the distance the sweep advanced.
+            _leftSeconds += data[0].Length / samplingRate - (currentX - _xPointer) / ScreenScales.HorizontalScale;
             _xPointer = currentX;
             // The sweep wraps when the next sample would not fit. The last points are shifted left
             // by the width so the next chunk's first segment starts just off the left edge.
             if (currentX + stepX >= ColumnPlotter.ActualWidth)
             {
+                _leftSeconds += currentX / ScreenScales.HorizontalScale;
                 _xPointer = 0;
                 for (int i = 0; i < _prevPoints.Length; i++)
                     _prevPoints[i] = new System.Drawing.PointF((float)(_prevPoints[i].X - ColumnPlotter.ActualWidth), _prevPoints[i].Y);

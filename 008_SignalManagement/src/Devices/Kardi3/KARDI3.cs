@@ -9,7 +9,7 @@ namespace SignalManagement.Devices.Kardi3
     /// Wraps one recorder opened by IP through the native driver. Every driver return code is
     /// routed through ecode so listeners of ExEvent see each result, including success.
     /// </summary>
-    public class KARDI3
+    public class KARDI3 : IDisposable
     {
 
 
@@ -172,14 +172,23 @@ namespace SignalManagement.Devices.Kardi3
         }
 
         /// <summary>
-        /// The finalizer stops streaming and releases the handle, so the device stays open until
-        /// the object is collected.
+        /// The finalizer stops streaming and releases the handle of a recorder that was not
+        /// disposed.
         /// </summary>
-        unsafe ~KARDI3()
+        ~KARDI3()
+        {
+            Dispose();
+        }
+
+        /// <summary>
+        /// Stops streaming and releases the handle, so the recorder can be opened again.
+        /// </summary>
+        public unsafe void Dispose()
         {
             ecode = K3Stop(ID);
             fixed (uint* pID = &ID)
                 ecode = K3DeviceClose(pID);
+            GC.SuppressFinalize(this);
         }
 
         #endregion

@@ -53,6 +53,13 @@ namespace SignalManagement.Devices.Kardi3
             }
         }
 
+        /// <summary>Stops the device and closes the recorder.</summary>
+        public override void Dispose()
+        {
+            base.Dispose();
+            _kardi3.Dispose();
+        }
+
         protected override void ReceiveData(object duration)
         {
             while (true)

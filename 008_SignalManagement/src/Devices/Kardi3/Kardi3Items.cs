@@ -47,7 +47,10 @@ namespace SignalManagement.Devices.Kardi3
         {
             try
             {
-                // Previous results are dropped before each new search starts.
+                // Previous results are closed and dropped before each new search starts, so the
+                // recorder they hold can be opened again.
+                foreach (var device in AcquisitionDevices)
+                    device.Dispose();
                 AcquisitionDevices.Clear();
                 BackgroundWorker worker = new BackgroundWorker();
                 Kardi3Device kardiDevice = null;

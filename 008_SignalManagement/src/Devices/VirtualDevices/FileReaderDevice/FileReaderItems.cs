@@ -21,8 +21,13 @@ namespace SignalManagement.Devices.VirtualDevices.FileReaderDevice
         public FileReaderItems(ObservableCollection<Device> acquisitionDevices = null)
             : base(acquisitionDevices)
         {
-            _acquisitionDevices = new ObservableCollection<Device>();
-            _acquisitionDevices.Add(new FileReaderDevice());
+            // A given list is used as it is, so a derived list that passes one (with a player of
+            // its own) does not build a second player and open a second file dialog.
+            if (acquisitionDevices == null)
+            {
+                _acquisitionDevices = new ObservableCollection<Device>();
+                _acquisitionDevices.Add(new FileReaderDevice());
+            }
         }
 
 

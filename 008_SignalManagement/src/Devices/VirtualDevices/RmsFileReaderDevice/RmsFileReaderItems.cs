@@ -17,7 +17,7 @@ namespace SignalManagement.Devices.VirtualDevices.RmsFileReaderDevice
         /// </summary>
         public new static DeviceItems Instance { get { return _instance != null ? _instance : _instance = new RmsFileReaderItems(); } }
         public RmsFileReaderItems()
-            : base(null)
+            : base(new ObservableCollection<Device>())
         {
 
             // The list holds a single replay device.
