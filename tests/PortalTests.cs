@@ -48,6 +48,7 @@ namespace GardeVex.Tests
         public void TrainsOnLabelledEdfFilesAndClassifiesFreshWindows()
         {
             var portal = new PortalKNN(TestData.NewFolder("profile"), Rate);
+            Assert.Equal(-1, portal.Classify(Window(portal, 10, 20)));
             Assert.Equal(2, portal.Train(TrainingFolder()));
 
             double[] distances = null;
@@ -56,6 +57,12 @@ namespace GardeVex.Tests
             Assert.Equal(2, distances.Length);
             Assert.True(distances[0] != distances[1]);
             Assert.Equal(2, portal.Classify(Window(portal, 20, 22)));
+
+            // A feature setting drops the training: -1 until it is trained again.
+            portal.Settings.NPca = portal.Settings.NPca + 1;
+            Assert.Equal(-1, portal.Classify(Window(portal, 10, 23)));
+            Assert.Equal(2, portal.Train());
+            Assert.Equal(1, portal.Classify(Window(portal, 10, 23)));
         }
 
         [Fact]

@@ -157,6 +157,10 @@ namespace GardeVex.Tests
             using (var server = new LoopbackCamera(Picture(), "video/mjpg.cgi", "ipcam/image.cgi"))
             {
                 var camera = new IPCamera(new IPCameraSettings(IPCameraType.SupportedTypes[1], server.Url, "", ""));
+                // Started with no frame listener, it stops too.
+                _started.Add(camera);
+                camera.Start();
+                Assert.True(Task.Run(camera.Stop).Wait(5000), "Stop hangs");
                 var frames = Frames(camera, 3);
                 Assert.All(frames, f => Assert.Equal(new Size(64, 48), f.Size));
                 var left = frames[2].GetPixel(8, 24);

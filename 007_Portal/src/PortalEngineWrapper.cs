@@ -92,7 +92,7 @@ namespace Portal
 		{
 			var plot = Settings.Plot ? 1 : 0;
 
-			// Returns -1 until a training call has stored a result.
+			// Returns -1 until a training call has stored a result; a Mode change drops it.
 			if (trainres != null)
 			{
 				MWArray result = null;
@@ -198,9 +198,11 @@ namespace Portal
 
 		/// <summary>
 		/// Any settings change, including Plot, rebuilds the vector and resets the carried state.
+		/// A Mode change also drops the training result, which only its own mode's test routine reads.
 		/// </summary>
 		internal override void OnSettingsChanged(String name)
 		{
+			if (name == "Mode") trainres = null;
 			Rebuild();
 		}
 

@@ -277,7 +277,9 @@ namespace Portal
 			int nChannels = data.GetLength(0);
 			int nSamples = data.GetLength(1);
 
-			if (nChannels == 0 || nSamples == 0)
+			// -1 also until a training has built the centroids (Rebuild drops them), as the engine
+			// wrapper does.
+			if (nChannels == 0 || nSamples == 0 || centroids.Count == 0)
 			{
 				return -1;
 			}

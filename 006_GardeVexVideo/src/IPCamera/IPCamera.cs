@@ -314,9 +314,10 @@ namespace GardeVex.Video.IPCamera
         private void MJPEGWork()
         {
             // With no listener and no bitmap mode, this returns without connecting. ThreadWork
-            // calls it again at once.
+            // calls it again at once, until a stop is seen here.
             if (!HasNewFrameListeners() && !CurrentBitmapMode)
             {
+                _breakThread = _stopEvent.WaitOne(0, true);
                 return;
             }
 
