@@ -197,16 +197,18 @@ namespace GardeVex.FTDI
                 if (nL > (bBuf.Length - 8)) b_eror = 3; else
                 {
                     Int32 nControlSummBufer;
-                    fixed (byte* ptr = &bBuf[8])
-                    { nControlSummBufer = ControlSumm((ptr), nL); }
+                    // The payload is reached from the array's start, so a reply without payload,
+                    // eight bytes long, is taken too.
+                    fixed (byte* ptr = bBuf)
+                    { nControlSummBufer = ControlSumm((ptr + 8), nL); }
                     if ((nControlSummBufer & 0xFFFF) != (nControlSumm&0xFFFF)) b_eror=4; else
                     {
-                        fixed (byte* ptr = &bBuf[8])
+                        fixed (byte* ptr = bBuf)
                         {
                             byte[] bB = new byte[nL];
                             for (int i = 0; i < nL; i++)
                             {
-                                bB[i] = (byte)ptr[i];
+                                bB[i] = (byte)ptr[8 + i];
                             }
                             // The internal status parsing runs before subscribers are notified, so
                             // ReadyToUpdate is current when a handler sees a GetStatus reply.
@@ -609,8 +611,8 @@ namespace GardeVex.FTDI
                     TaskCurPage++;
                     break;
                 case 4:
-                    // This raises the event without a null check.
-                    evFirm(0);
+                    if (evFirm != null)
+                        evFirm(0);
                     TaskStage = 0;
                     break;
             }//switch (TaskStage)

@@ -93,6 +93,8 @@ namespace GardeVex.FTDI
 
         public void Start()
         {
+            // A second Start first gives up the link and the timer of the first.
+            Close();
             // The timer starts before the device is created, but a DispatcherTimer ticks on this
             // thread's dispatcher, so the first tick cannot run until Start returns.
             TimExch = new DispatcherTimer
@@ -126,14 +128,16 @@ namespace GardeVex.FTDI
         {
             if (DeviceRotarod != null)
             {
+                TimExch.Stop();
                 DeviceRotarod.Close();
             }
         }
         private void TimExch_Tick(object sender, EventArgs e)
         {
             // Command 1 is GetStatus; every poll carries the speed-correction direction and value,
-            // so setting DirCorSp or CorrSpeed takes effect on the next tick.
-            DeviceRotarod.SendCommand(1,new byte[]{DirCorSp,CorrSpeed});
+            // so setting DirCorSp or CorrSpeed takes effect on the next tick. A poll still queued is
+            // replaced, since the link sends a command in about 120 ms and polls would pile up.
+            DeviceRotarod.SendTypeCommand(1,new byte[]{DirCorSp,CorrSpeed},ExProtocol.TypeCommand.ReplacmentOld);
         }
 
         public void TaskCommand(CommandName Cn)
@@ -313,9 +317,8 @@ namespace GardeVex.FTDI
                      {
                          System.Console.WriteLine(CalibTime[0].ToString());
                      }
-                    // The two trailing flags are read only when more than two bytes remain, so a
-                    // frame ending exactly after them leaves both at their defaults.
-                    if (i + 2 < max)
+                    // The two trailing flags are read when both bytes are in the frame.
+                    if (i + 2 <= max)
                     {
                         // 0xFF alone means the rotor has stopped; any other value reads as false.
                         dState.bFlagRotStop = (bBuf[i++] == 0xFF) ? true : false;
@@ -345,8 +348,8 @@ namespace GardeVex.FTDI
                 default:
                     {
                         String sOut = "";
-                        // Throws if a frame with no payload reaches this branch, since bBuf is not
-                        // null-checked here.
+                        // A frame with no payload arrives as an empty array (ExProtocol never
+                        // passes null), so BufOut is then empty.
                         var BufOut = new byte[bBuf.Length - i];
                         for (int j = 0; j < BufOut.Length; j++)
                         {

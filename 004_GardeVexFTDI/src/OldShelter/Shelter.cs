@@ -149,6 +149,8 @@ namespace GardeVex.FTDI.OldShelter
 
         public void Start(int num)
         {
+            // A second Start first gives up the link and the timer of the first.
+            Close();
             _timExch = new DispatcherTimer
             {
                 Interval = TimeSpan.FromMilliseconds(300),
@@ -191,6 +193,7 @@ namespace GardeVex.FTDI.OldShelter
         {
          if (_dev != null)   
          {
+             _timExch.Stop();
              _dev.Close(); 
          }   
         }
