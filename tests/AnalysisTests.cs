@@ -69,6 +69,12 @@ namespace GardeVex.Tests
             return data;
         }
 
+        /// <summary>The lead with a second, smaller R wave 120 ms after each beat, within the ECG's 150 ms skip.</summary>
+        private static double[] Notched(double[] ecg)
+        {
+            return ecg.Select((v, i) => v + (i >= 30 ? 0.6 * ecg[i - 30] : 0)).ToArray();
+        }
+
         private static void FeedInBlocks(Func<double[], double[]> addData, double[] data)
         {
             for (int offset = 0; offset < data.Length; offset += 40)
@@ -81,14 +87,17 @@ namespace GardeVex.Tests
             const double bpm = 72;
             // The detector negates its input by default, so the lead is fed reversed.
             var ecg = Ecg(bpm, 20, 1.5e-3, out var beats).Select(v => -v).ToArray();
-            var analysis = new BpmAnalisys(Rate);
-            var events = new List<BpmEvent>();
-            analysis.NewBpmEvent += events.Add;
-            FeedInBlocks(block => analysis.AddData(ref block), ecg);
+            foreach (var signal in new[] { ecg, Notched(ecg) })
+            {
+                var analysis = new BpmAnalisys(Rate);
+                var events = new List<BpmEvent>();
+                analysis.NewBpmEvent += events.Add;
+                FeedInBlocks(block => analysis.AddData(ref block), signal);
 
-            Assert.True(events.Count >= beats.Count - 3);
-            Assert.All(events, e => Assert.InRange(e.Bpm, bpm - 1, bpm + 1));
-            Assert.All(events, e => Assert.Contains(beats, b => Math.Abs(b - e.SampleNumber) <= 2));
+                Assert.True(events.Count >= beats.Count - 3);
+                Assert.All(events, e => Assert.InRange(e.Bpm, bpm - 1, bpm + 1));
+                Assert.All(events, e => Assert.Contains(beats, b => Math.Abs(b - e.SampleNumber) <= 2));
+            }
         }
 
         [Fact]
@@ -116,12 +125,15 @@ namespace GardeVex.Tests
             ppg.ConfigForPPG();
             var ecg2 = new BpmAnalisys2(Rate);
             ecg2.Config(0.2, 40, 30, 150, 0.25, 4, BpmAnalisys2.AnalysisPreset.ECG);
+            var notched = new BpmAnalisys2(Rate);
+            notched.Config(0.2, 40, 30, 150, 0.25, 4, BpmAnalisys2.AnalysisPreset.ECG);
 
             var cases = new (double rate, Action<Action<BpmEvent>> subscribe, Func<double[], double[]> add, double[] data)[]
             {
                 (15, h => resp.NewBpmEvent += h, b => resp.AddData(ref b), sine(15, 0.5e-3)),
                 (60, h => ppg.NewBpmEvent += h, b => ppg.AddData(ref b), sine(60, 1e-3)),
                 (120, h => ecg2.NewBpmEvent += h, b => ecg2.AddData(ref b), Ecg(120, 20, 1.5e-3, out _).Select(v => -v).ToArray()),
+                (72, h => notched.NewBpmEvent += h, b => notched.AddData(ref b), Notched(Ecg(72, 20, 1.5e-3, out _).Select(v => -v).ToArray())),
             };
             foreach (var c in cases)
             {
@@ -224,6 +236,22 @@ namespace GardeVex.Tests
             var difference = new double[3];
             reference.GetData(ref difference);
             Assert.Equal(new[] { 90e-6, 180e-6, 270e-6 }, difference, new Tolerance());
+            // No array takes everything from the offset, or count samples; a longer array gets what remains.
+            double[] rest = null, two = null, longer = new double[5];
+            reference.GetData(ref rest, 1);
+            reference.GetData(ref two, 0, 2);
+            reference.GetData(ref longer, 1);
+            Assert.Equal(new[] { 180e-6, 270e-6 }, rest, new Tolerance());
+            Assert.Equal(new[] { 90e-6, 180e-6 }, two, new Tolerance());
+            Assert.Equal(new[] { 180e-6, 270e-6 }, longer, new Tolerance());
+            Assert.Equal(180e-6, reference.GetSample(1), 12);
+
+            // A channel keeps about its newest 10000 samples, also after a block longer than that.
+            var held = new SimpleDoubleDataAdapter(Rate, 1, "Long");
+            held.AddData(Enumerable.Range(0, 12000).Select(i => (double)i).ToArray());
+            held.AddData(new[] { 12000.0, 12001.0 });
+            Assert.Equal(10000, held.Length);
+            Assert.Equal(12001, held.GetSample(9999));
 
             // A 10 Hz sine of 100 µV, read in volts, has the mean square 1000 · (100e-6)² / 2 after the 5 Hz smoothing.
             var sine = new SimpleDoubleDataAdapter(Rate, 1e-6, "EMG");

@@ -219,6 +219,7 @@ namespace SignalManagement.Analisys
                         }
                     }
                     _LastPeakCounter = pkSampleNum;
+                    _skipSamplesCounter = _skipSamples;
                 }
             }
         }
@@ -229,7 +230,13 @@ namespace SignalManagement.Analisys
             for (int i = 0; i < addedCount; i++)
             {
                 // Each candidate is checked _rearSamples behind the newest sample, so the full
-                // rear window exists.
+                // rear window exists. The _skipSamples positions after an accepted peak are not
+                // checked, so a secondary wave close behind it is not taken as a beat.
+                if (_skipSamplesCounter > 0)
+                {
+                    _skipSamplesCounter--;
+                    continue;
+                }
                 AnalisysAtPos(_samplesBuffer.Length - _rearSamples - addedCount + i, _SamplesCounter - _rearSamples - addedCount + i);
             }
         }

@@ -203,6 +203,7 @@ namespace SignalManagement.Analisys
                         }
                     }
                     _LastPeakCounter = pkSampleNum;
+                    _skipSamplesCounter = _skipSamples;
                 }
             }
         }
@@ -214,7 +215,13 @@ namespace SignalManagement.Analisys
             {
                 // Positions count back from the buffer end, offset by _rearSamples, because each
                 // candidate needs that many newer samples after it. Sample numbers are offset the
-                // same way.
+                // same way. The _skipSamples positions after an accepted peak are not checked, so a
+                // secondary wave close behind it is not taken as a beat.
+                if (_skipSamplesCounter > 0)
+                {
+                    _skipSamplesCounter--;
+                    continue;
+                }
                 AnalisysAtPos(_samplesBuffer.Length - _rearSamples - addedCount + i, _SamplesCounter - _rearSamples - addedCount + i);
             }
         }

@@ -198,9 +198,9 @@ namespace SignalManagement.IO
             _fileStream.Seek(0, SeekOrigin.Begin);
             _header.NumberOfDataRecords = _dataRecordsCounter;
             var inBytes = Utility.GetBytes(_header.ToStringInternal());
-            // The bytes are treated as UTF-16 and converted to the single-byte koi8-r encoding,
-            // one byte per header character.
-            var writenBytes = Encoding.Convert(Encoding.Unicode, iso, inBytes);
+            // The code page 1251 bytes are converted to the single-byte koi8-r encoding, one byte
+            // per header character.
+            var writenBytes = Encoding.Convert(Encoding.GetEncoding(1251), iso, inBytes);
             _fileStream.Write(writenBytes, 0, writenBytes.Length);
 
             _binaryWriter.Close();
@@ -290,12 +290,13 @@ namespace SignalManagement.IO
             for (var i = 0; i < outData.Length; i++)
             {
                 // Physical units per digital step. Example: physical -500..500 over digital
-                // -32768..32767 gives about 0.01526.
+                // -32768..32767 gives about 0.01526. The offset the writer subtracts is added back
+                // first, so a range not centred on 0 reads back its own values.
                 var scale = (_header.Signals[i].PhysicalMaximum - _header.Signals[i].PhysicalMinimum)/
                             (_header.Signals[i].DigitalMaximum - _header.Signals[i].DigitalMinimum);
                 for (var j = 0; j < outData[i].Length; j++)
                 {
-                    outData[i][j] *= scale;
+                    outData[i][j] = (outData[i][j] + _header.Signals[i].Offset) * scale;
                 }
             }
 
@@ -317,7 +318,8 @@ namespace SignalManagement.IO
 
         /// <summary>
         /// Write mode fills in the header before closing. Read mode only closes the stream. Without
-        /// Close, a written file keeps an unfilled header.
+        /// Close, a written file keeps an unfilled header. The stream is closed even when writing
+        /// the header fails, and the error reaches the caller.
         /// </summary>
         public void Close()
         {
@@ -334,8 +336,9 @@ namespace SignalManagement.IO
                         _fileStream.Close();
                     }
                 }
-                catch (Exception e)
+                finally
                 {
+                    _fileStream.Close();
                 }
             }
         }

@@ -243,7 +243,8 @@ namespace SignalManagement.IO
                 this.StartDateOfRecording = header.Substring(168, 8);
                 this.StartTimeOfRecording = header.Substring(176, 8);
 
-                this.StartFullTimeOfRecording = Convert.ToDateTime(StartDateOfRecording);
+                this.StartFullTimeOfRecording = DateTime.ParseExact(StartDateOfRecording, "dd.MM.yy",
+                    System.Globalization.CultureInfo.InvariantCulture);
                 this.StartFullTimeOfRecording += TimeSpan.Parse(this.StartTimeOfRecording.Replace('.', ':'));
             }
             catch (Exception e)
@@ -441,7 +442,8 @@ namespace SignalManagement.IO
             {
                 return null;
             }
-            return new EdfHeader(header, DateTime.Now);
+            return new EdfHeader(header, DateTime.ParseExact(header.Substring(168, 16), "dd.MM.yyHH.mm.ss",
+                System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public byte[] ToByteArray()
@@ -485,22 +487,22 @@ namespace SignalManagement.IO
 
             foreach (var signal in Signals)
             {
-                stringBuilder.Append(signal.PhysicalMinimum.ToString().ToNormalizeString(8));
+                stringBuilder.Append(signal.PhysicalMinimum.ToString(System.Globalization.CultureInfo.InvariantCulture).ToNormalizeString(8));
             }
 
             foreach (var signal in Signals)
             {
-                stringBuilder.Append(signal.PhysicalMaximum.ToString().ToNormalizeString(8));
+                stringBuilder.Append(signal.PhysicalMaximum.ToString(System.Globalization.CultureInfo.InvariantCulture).ToNormalizeString(8));
             }
 
             foreach (var signal in Signals)
             {
-                stringBuilder.Append(signal.DigitalMinimum.ToString().ToNormalizeString(8));
+                stringBuilder.Append(signal.DigitalMinimum.ToString(System.Globalization.CultureInfo.InvariantCulture).ToNormalizeString(8));
             }
 
             foreach (var signal in Signals)
             {
-                stringBuilder.Append(signal.DigitalMaximum.ToString().ToNormalizeString(8));
+                stringBuilder.Append(signal.DigitalMaximum.ToString(System.Globalization.CultureInfo.InvariantCulture).ToNormalizeString(8));
             }
 
             foreach (var signal in Signals)

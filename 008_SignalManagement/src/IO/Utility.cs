@@ -30,12 +30,13 @@ namespace SignalManagement.IO
             return sb.ToString();
         }
 
+        /// <summary>
+        /// The string in code page 1251, one byte per character.
+        /// </summary>
         public static byte[] GetBytes(this string str)
         {
-            byte[] bytes = new byte[str.Length * 2];
-            Buffer.BlockCopy(str.ToCharArray(), 0, bytes, 0, bytes.Length);
-
-            return Encoding.Convert(Encoding.ASCII, Encoding.GetEncoding(1251), bytes);
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            return Encoding.GetEncoding(1251).GetBytes(str);
         }
     }
 }

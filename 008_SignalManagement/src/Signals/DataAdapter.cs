@@ -99,9 +99,15 @@ namespace SignalManagement.Signals
             Array.Copy(Buffer, offset, outSamples, 0, count);
         }
 
+        /// <summary>
+        /// Read through GetData, so adapters that keep their samples elsewhere than Buffer give
+        /// theirs.
+        /// </summary>
         public virtual T GetSample(int offset, double scaleTo = 1)
         {
-            return Buffer[offset];
+            var sample = new T[1];
+            GetData(ref sample, offset, 1, scaleTo);
+            return sample[0];
         }
 
         /// <summary>

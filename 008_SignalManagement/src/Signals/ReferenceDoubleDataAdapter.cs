@@ -87,25 +87,35 @@ namespace SignalManagement.Signals
                 return;
             }
 
-            // With only g2 the output is 0 - g2. outSamples must be non-null here because its
-            // length sets the count.
+            // As in the base class: a negative count takes the length of outSamples, or everything
+            // from offset when it is null, and a null array or one that would run past the end is
+            // replaced by a new one, cut at the end.
+            if (count < 0)
+                count = outSamples != null ? outSamples.Length : buffLenght - offset;
+            if (outSamples == null || offset + count > buffLenght)
+            {
+                count = Math.Min(count, buffLenght - offset);
+                outSamples = new double[count];
+            }
+
+            // With only g2 the output is 0 - g2.
             if (_g1 == null && _g2 != null)
             {
-                _g2.GetData(ref outSamples, offset, outSamples.Length, scaleVoltTo);
+                _g2.GetData(ref outSamples, offset, count, scaleVoltTo);
                 outSamples = outSamples.Select(element => -element).ToArray();
             }
             else if (_g1 != null && _g2 == null)
             {
-                _g1.GetData(ref outSamples, offset, outSamples.Length, scaleVoltTo);
+                _g1.GetData(ref outSamples, offset, count, scaleVoltTo);
             }
             else
             {
                 // Separate buffers let both inputs be read over the same offset and count.
-                var refBuffer = new double[outSamples.Length];
-                var thisBuffer = new double[outSamples.Length];
-                _g1.GetData(ref thisBuffer, offset, outSamples.Length);
-                _g2.GetData(ref refBuffer, offset, outSamples.Length);
-                for (var i = 0; i < outSamples.Length; i++)
+                var refBuffer = new double[count];
+                var thisBuffer = new double[count];
+                _g1.GetData(ref thisBuffer, offset, count);
+                _g2.GetData(ref refBuffer, offset, count);
+                for (var i = 0; i < count; i++)
                 {
                     // Both inputs were read at the default scale, and the difference is divided
                     // here. Example: 5 and 3 with scaleVoltTo 2 give 1.

@@ -28,14 +28,15 @@ namespace SignalManagement.Signals
         {
             try
             {
-                // Above 10000 samples, as many of the oldest are dropped as are being added.
-                // Example: 10001 held and 50 added leaves 10001.
+                // Above 10000 samples, the oldest are dropped so that 10000 remain with the new
+                // block; a block of 10000 or more replaces them all. Example: 10001 held and 50
+                // added leaves 10000.
                 if (_buffer.Count > 10000)
                 {
                     var k = _buffer.Count - 10000 + inSamples.Length;
-                    if (k > 0 && k < _buffer.Count)
+                    if (k > 0)
                     {
-                        _buffer.RemoveRange(0, inSamples.Length);
+                        _buffer.RemoveRange(0, Math.Min(k, _buffer.Count));
                     }
                 }
                 // Taken after trimming, so the event reports an index into the trimmed buffer.
