@@ -199,6 +199,7 @@ namespace SignalManagement.Devices.VirtualDevices.FileReaderDevice
                 #region Reading
                 // Reads the whole recording into memory at once.
                 _data = edfFile.ReadSeconds(0, header.DurationOfDataRecordSec * header.NumberOfDataRecords);
+                edfFile.Close();
                 for (int i = 0; i < _data.Length; i++)
                 {
                     var array = _data[i];
