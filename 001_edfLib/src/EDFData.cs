@@ -444,24 +444,24 @@ namespace edfLib
         /// <param name="samplesPerScreenOfFirstSignal"></param>
         public void UpdateCurrentBlock(int currentSampleOfFistSignal, int samplesPerScreenOfFirstSignal)
         {
-            int _o1, _o2, _o3;
-            bool _b1, _b2, _b3, _b4;
-            _o1 = (int)(currentSampleOfFistSignal / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]);
-            _o2 = (int)((currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) 
-                        / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]);
-            _o3 = (int)(EDFStaticHeader.NumberOfDataRecords / NumberOfBlocksInBuffer);
+            int firstBlock, lastBlock, blockCount;
+            bool startsBeforeBuffer, endsPastBuffer, inLastBlock, noReadInProgress;
+            firstBlock = currentSampleOfFistSignal / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
+            lastBlock = (currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) 
+                        / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
+            blockCount = EDFStaticHeader.NumberOfDataRecords / NumberOfBlocksInBuffer;
             // The buffer holds NumberOfBlocksInBuffer records from _blockPointer on: it is read again,
             // from the screen's first record, when the screen starts before it or ends past it.
-            _b1 = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] < _blockPointer;
-            _b2 = (currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= _blockPointer + NumberOfBlocksInBuffer;
-            _b3 = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= (NumberOfBlocksInBuffer * (_o3 - 1));
-            _b4 = !_isAsyncReadInProgress;
+            startsBeforeBuffer = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] < _blockPointer;
+            endsPastBuffer = (currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= _blockPointer + NumberOfBlocksInBuffer;
+            inLastBlock = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= (NumberOfBlocksInBuffer * (blockCount - 1));
+            noReadInProgress = !_isAsyncReadInProgress;
 
             // A file whose records all fit in the buffer is held whole by ReadAllData and never re-read.
-            if ((_b1 || _b2)
-                && SignalDataValues[0].Data.Length > NumberOfBlocksInBuffer * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] && _b4)
+            if ((startsBeforeBuffer || endsPastBuffer)
+                && SignalDataValues[0].Data.Length > NumberOfBlocksInBuffer * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] && noReadInProgress)
             {
-                _currentBlock = _o1;
+                _currentBlock = firstBlock;
                 _blockPointer = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
                 Thread td = new Thread(AsyncReadData);
                 _isAsyncReadInProgress = true;
