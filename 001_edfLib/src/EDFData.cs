@@ -498,27 +498,27 @@ namespace edfLib
                 stream.Seek(headerRecordOffset, SeekOrigin.Begin);
                 stream.Read(b, 0, stride);
                 stream.Dispose();
-                int temp1 = 0;
-                int[] temp2 = new int[p];
-                for (int i = 0; i < temp2.Length; i++)
+                int signal = 0;
+                int[] sampleIndex = new int[p];
+                for (int i = 0; i < sampleIndex.Length; i++)
                 {
-                    temp2[i] = 0;
+                    sampleIndex[i] = 0;
                 }
                 for (int i = 0; i < b.Length; i += 2)
                 {
-                    if (temp1 == p)
+                    if (signal == p)
                     {
-                        temp1 = 0;
+                        signal = 0;
                     }
-                    buffer[temp1][temp2[temp1]] = (((b[i + 1] & 0xff) << 8) | (b[i] & 0xff));
-                    if (buffer[temp1][temp2[temp1]] >= 32768)
+                    buffer[signal][sampleIndex[signal]] = (((b[i + 1] & 0xff) << 8) | (b[i] & 0xff));
+                    if (buffer[signal][sampleIndex[signal]] >= 32768)
                     {
-                        buffer[temp1][temp2[temp1]] -= 65536;
+                        buffer[signal][sampleIndex[signal]] -= 65536;
                     }
-                    temp2[temp1]++;
-                    if (temp2[temp1] % EDFDynamicHeader.NumberOfSamplesInEachDataRecord[temp1] == 0)
+                    sampleIndex[signal]++;
+                    if (sampleIndex[signal] % EDFDynamicHeader.NumberOfSamplesInEachDataRecord[signal] == 0)
                     {
-                        temp1++;
+                        signal++;
                     }
                 }
                 //пересчет значений
@@ -619,27 +619,27 @@ namespace edfLib
                 
                 stream.Read(b, 0, b.Length);
                 stream.Dispose();
-                int temp1 = 0;//counter for number of signals
-                int[] temp2 = new int[p];//counter of samples for each signal
-                for (int i = 0; i < temp2.Length; i++)
+                int signal = 0;//counter for number of signals
+                int[] sampleIndex = new int[p];//counter of samples for each signal
+                for (int i = 0; i < sampleIndex.Length; i++)
                 {
-                    temp2[i] = 0;
+                    sampleIndex[i] = 0;
                 }
                 for (int i = 0; i < b.Length; i += 2)
                 {
-                    if (temp1 == p)
+                    if (signal == p)
                     {
-                        temp1 = 0;
+                        signal = 0;
                     }
-                    SignalDataValues[temp1].Data[temp2[temp1]] = (((b[i + 1] & 0xff) << 8) | (b[i] & 0xff));
-                    if (SignalDataValues[temp1].Data[temp2[temp1]] >= 32768)
+                    SignalDataValues[signal].Data[sampleIndex[signal]] = (((b[i + 1] & 0xff) << 8) | (b[i] & 0xff));
+                    if (SignalDataValues[signal].Data[sampleIndex[signal]] >= 32768)
                     {
-                        SignalDataValues[temp1].Data[temp2[temp1]] -= 65536;
+                        SignalDataValues[signal].Data[sampleIndex[signal]] -= 65536;
                     }
-                    temp2[temp1]++;
-                    if (temp2[temp1] % EDFDynamicHeader.NumberOfSamplesInEachDataRecord[temp1] == 0)
+                    sampleIndex[signal]++;
+                    if (sampleIndex[signal] % EDFDynamicHeader.NumberOfSamplesInEachDataRecord[signal] == 0)
                     {
-                        temp1++;
+                        signal++;
                     }
                 }
                 // значения
