@@ -109,14 +109,13 @@ namespace edfLib
             _lpf.Process(ref highPassedSignal, ref lowPassedSignal, -1);
             
 
-            double[] filteredData1 = lowPassedSignal;
-            double[] raw = new double[filteredData1.Length];
-            double[] powered = new double[filteredData1.Length];
-            double[] sequence = new double[filteredData1.Length];
-            int[] z = new int[filteredData1.Length];
-            double[] integral = new double[filteredData1.Length];
-            double[] zcGraph = new double[filteredData1.Length];
-            double[] thresholdedGraph = new double[filteredData1.Length];
+            double[] raw = new double[lowPassedSignal.Length];
+            double[] powered = new double[lowPassedSignal.Length];
+            double[] sequence = new double[lowPassedSignal.Length];
+            int[] z = new int[lowPassedSignal.Length];
+            double[] integral = new double[lowPassedSignal.Length];
+            double[] zcGraph = new double[lowPassedSignal.Length];
+            double[] thresholdedGraph = new double[lowPassedSignal.Length];
             QRSList qrspeaks = new QRSList(sampleRating);
             
             double startTime = 0;
@@ -124,8 +123,8 @@ namespace edfLib
             {
                 for (int i = 1; i < lowPassedSignal.Length; i++)
                 {
-                    powered[i] = Math.Sign(filteredData1[i]) * (filteredData1[i] * filteredData1[i]);
-                    if (Math.Abs(filteredData1[i]) > 300)
+                    powered[i] = Math.Sign(lowPassedSignal[i]) * (lowPassedSignal[i] * lowPassedSignal[i]);
+                    if (Math.Abs(lowPassedSignal[i]) > 300)
                         powered[i] = 0;
                     integral[i] = 0.999 * integral[i - 1] + (1 - 0.999) * Math.Abs(powered[i]) * 4;
                     sequence[i] = powered[i] + Math.Pow(-1, i) * integral[i];
