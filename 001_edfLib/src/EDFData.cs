@@ -433,7 +433,7 @@ namespace edfLib
 
         public void SetBufferSize(double screenWidth, double horizontalScale)
         {
-            int recsPerScreen = (int)Math.Ceiling((double)(EDFStaticHeader.NumberOfDataRecords) / ((screenWidth / (horizontalScale * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]))));
+            int recsPerScreen = (int)Math.Ceiling(EDFStaticHeader.NumberOfDataRecords / ((screenWidth / (horizontalScale * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]))));
         }
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace edfLib
                 //пересчет значений
                 for (int i = 0; i < buffer.Length; i++)
                 {
-                    double difPhDif = ((double)(EDFDynamicHeader.PhysicalMaximum[i] - EDFDynamicHeader.PhysicalMinimum[i])
+                    double difPhDif = ((EDFDynamicHeader.PhysicalMaximum[i] - EDFDynamicHeader.PhysicalMinimum[i])
                         / (EDFDynamicHeader.DigitalMaximum[i] - EDFDynamicHeader.DigitalMinimum[i]));
                     double offset = EDFDynamicHeader.PhysicalMinimum[i] - EDFDynamicHeader.DigitalMinimum[i] * difPhDif;
                     for (int j = 0; j < buffer[i].Length; j++)
@@ -611,7 +611,7 @@ namespace edfLib
                 {
                     SignalDataValues.Add(new SignalData(EDFDynamicHeader.Label[i],
                                             new double[numberOfRecords * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[i]],
-                                            (double)EDFDynamicHeader.NumberOfSamplesInEachDataRecord[i] / (double)EDFStaticHeader.DurationOfDataRecords));            
+                                            EDFDynamicHeader.NumberOfSamplesInEachDataRecord[i] / EDFStaticHeader.DurationOfDataRecords));            
                 }
 
                 stream.Seek(EDFStaticHeader.NumberOfBytesInHeaderRecord, SeekOrigin.Begin);

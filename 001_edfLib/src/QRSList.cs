@@ -201,7 +201,7 @@ namespace edfLib
             }
             for (int i = 0; i < avgArray.Length; i++)
             {
-                avgArray[i] /= (double)numGoodOnes;
+                avgArray[i] /= numGoodOnes;
             }
             return avgArray;
         }
