@@ -217,20 +217,20 @@ namespace edfLib
                 return new double[1];
             double[] QRS = new double [_beforeRPeakSamples + _afterRPeakSamples];
             int i =0;
-            int num = (int)((_qrs[peakIndex].RPeak.Time - BeforeRPeakSecondsForAveraging) * _sampleFrequency);
-            if (num < 0)
+            int sampleIndex = (int)((_qrs[peakIndex].RPeak.Time - BeforeRPeakSecondsForAveraging) * _sampleFrequency);
+            if (sampleIndex < 0)
             {
-                for (; i < -num; i++)
+                for (; i < -sampleIndex; i++)
                 {
                     QRS[i] = 0;
                 }
-                num = 0;
+                sampleIndex = 0;
             }
             // Past the signal's end the window is filled with zeros, as before its start.
             for (int j = i; j < QRS.Length; j++)
             {
-                QRS[j] = num < signal.Length ? signal[num] : 0;
-                num++;
+                QRS[j] = sampleIndex < signal.Length ? signal[sampleIndex] : 0;
+                sampleIndex++;
             }
             return QRS;
         }
