@@ -93,7 +93,6 @@ namespace edfLib
                 lbl.Content = data.Label;
                 lbl.Foreground = System.Windows.Media.Brushes.White;
                 lbl.Height = dH;
-                lbl.Height = dH;
                 lbl.Margin = new Thickness(0, dH, 0, 0);
                 labels.Children.Add(lbl);
             }
@@ -125,9 +124,9 @@ namespace edfLib
         {
             if (ParamsOfView == null) return;
 
-            var saturation = (int)ActualWidth;
+            var width = (int)ActualWidth;
             // Drawing is skipped until layout gives the control a width.
-            if (saturation == 0) return;
+            if (width == 0) return;
             // This is the scroll offset inside the loaded block, in channel-0 samples. Example:
             // Value 1500, BlockPointer 2 and 500 samples per record give dL = 500.
             var dL = (int)(scrollBar.Value - _edfData.BlockPointer * _edfData.EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]);
@@ -135,7 +134,7 @@ namespace edfLib
             {
                 ParamsOfView[i].UpdateScreenWidth(column1.ActualWidth);
             }
-            var bitmap = new Bitmap(saturation, (int)(ActualHeight));
+            var bitmap = new Bitmap(width, (int)(ActualHeight));
             _graphics = System.Drawing.Graphics.FromImage(bitmap);
             var dH = (ActualHeight) / (_values.Count * 2);
             for (var j = 0; j < _values.Count; j++)
