@@ -59,9 +59,9 @@ namespace edfLib
         /// </summary>
         public int NumberOfSignals { get; set; } 
         
-        public EDFStaticHeader(string value)
+        public EDFStaticHeader(string path)
         {
-            _path = value;
+            _path = path;
             byte[] _allData = new byte[256];
             int _alldataOffset;
             try
