@@ -335,7 +335,7 @@ namespace edfLib
 
             int n2 = N >> 1, NV2 = N, k;
             int i, j, l;
-            double tx, ty, m, q, u1, u2, flag;
+            double tx, ty, m, q, u1, u2, temp;
             for (k = 1; k <= LogN; k++)
             {
                 double wptr;
@@ -364,9 +364,9 @@ namespace edfLib
                         Routdat[i] = tx;
                         Ioutdat[i] = ty;
                     }
-                    flag = u1;
+                    temp = u1;
                     u1 = u1 * wptr - u2 * wtemp;
-                    u2 = u2 * wptr + flag * wtemp;
+                    u2 = u2 * wptr + temp * wtemp;
                 }
             }
             for (j = i = 1; i < N; i++)
@@ -392,11 +392,11 @@ namespace edfLib
             }
             if (Ft_Flag != 1)
             {
-                flag = 1.0f / N;
+                temp = 1.0f / N;
                 for (k = 0; k < N; k++)
                 {
-                    Routdat[k] *= flag;
-                    Ioutdat[k] *= flag;
+                    Routdat[k] *= temp;
+                    Ioutdat[k] *= temp;
                 }
             }
             return true;
