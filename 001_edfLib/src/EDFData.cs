@@ -109,14 +109,13 @@ namespace edfLib
             _lpf.Process(ref highPassedSignal, ref lowPassedSignal, -1);
             
 
-            double[] filteredData1 = lowPassedSignal;
-            double[] raw = new double[filteredData1.Length];
-            double[] powered = new double[filteredData1.Length];
-            double[] sequence = new double[filteredData1.Length];
-            int[] z = new int[filteredData1.Length];
-            double[] integral = new double[filteredData1.Length];
-            double[] zcGraph = new double[filteredData1.Length];
-            double[] thresholdedGraph = new double[filteredData1.Length];
+            double[] raw = new double[lowPassedSignal.Length];
+            double[] powered = new double[lowPassedSignal.Length];
+            double[] sequence = new double[lowPassedSignal.Length];
+            int[] z = new int[lowPassedSignal.Length];
+            double[] integral = new double[lowPassedSignal.Length];
+            double[] zcGraph = new double[lowPassedSignal.Length];
+            double[] thresholdedGraph = new double[lowPassedSignal.Length];
             QRSList qrspeaks = new QRSList(sampleRating);
             
             double startTime = 0;
@@ -124,8 +123,8 @@ namespace edfLib
             {
                 for (int i = 1; i < lowPassedSignal.Length; i++)
                 {
-                    powered[i] = Math.Sign(filteredData1[i]) * (filteredData1[i] * filteredData1[i]);
-                    if (Math.Abs(filteredData1[i]) > 300)
+                    powered[i] = Math.Sign(lowPassedSignal[i]) * (lowPassedSignal[i] * lowPassedSignal[i]);
+                    if (Math.Abs(lowPassedSignal[i]) > 300)
                         powered[i] = 0;
                     integral[i] = 0.999 * integral[i - 1] + (1 - 0.999) * Math.Abs(powered[i]) * 4;
                     sequence[i] = powered[i] + Math.Pow(-1, i) * integral[i];
@@ -336,7 +335,7 @@ namespace edfLib
 
             int n2 = N >> 1, NV2 = N, k;
             int i, j, l;
-            double tx, ty, m, q, u1, u2, flag;
+            double tx, ty, m, q, u1, u2, temp;
             for (k = 1; k <= LogN; k++)
             {
                 double wptr;
@@ -365,9 +364,9 @@ namespace edfLib
                         Routdat[i] = tx;
                         Ioutdat[i] = ty;
                     }
-                    flag = u1;
+                    temp = u1;
                     u1 = u1 * wptr - u2 * wtemp;
-                    u2 = u2 * wptr + flag * wtemp;
+                    u2 = u2 * wptr + temp * wtemp;
                 }
             }
             for (j = i = 1; i < N; i++)
@@ -393,11 +392,11 @@ namespace edfLib
             }
             if (Ft_Flag != 1)
             {
-                flag = 1.0f / N;
+                temp = 1.0f / N;
                 for (k = 0; k < N; k++)
                 {
-                    Routdat[k] *= flag;
-                    Ioutdat[k] *= flag;
+                    Routdat[k] *= temp;
+                    Ioutdat[k] *= temp;
                 }
             }
             return true;
@@ -434,7 +433,7 @@ namespace edfLib
 
         public void SetBufferSize(double screenWidth, double horizontalScale)
         {
-            int recsPerScreen = (int)Math.Ceiling((double)(EDFStaticHeader.NumberOfDataRecords) / ((screenWidth / (horizontalScale * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]))));
+            int recsPerScreen = (int)Math.Ceiling(EDFStaticHeader.NumberOfDataRecords / ((screenWidth / (horizontalScale * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]))));
         }
 
         /// <summary>
@@ -444,24 +443,24 @@ namespace edfLib
         /// <param name="samplesPerScreenOfFirstSignal"></param>
         public void UpdateCurrentBlock(int currentSampleOfFistSignal, int samplesPerScreenOfFirstSignal)
         {
-            int _o1, _o2, _o3;
-            bool _b1, _b2, _b3, _b4;
-            _o1 = (int)(currentSampleOfFistSignal / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]);
-            _o2 = (int)((currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) 
-                        / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0]);
-            _o3 = (int)(EDFStaticHeader.NumberOfDataRecords / NumberOfBlocksInBuffer);
+            int firstBlock, lastBlock, blockCount;
+            bool startsBeforeBuffer, endsPastBuffer, inLastBlock, noReadInProgress;
+            firstBlock = currentSampleOfFistSignal / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
+            lastBlock = (currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) 
+                        / NumberOfBlocksInBuffer / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
+            blockCount = EDFStaticHeader.NumberOfDataRecords / NumberOfBlocksInBuffer;
             // The buffer holds NumberOfBlocksInBuffer records from _blockPointer on: it is read again,
             // from the screen's first record, when the screen starts before it or ends past it.
-            _b1 = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] < _blockPointer;
-            _b2 = (currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= _blockPointer + NumberOfBlocksInBuffer;
-            _b3 = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= (NumberOfBlocksInBuffer * (_o3 - 1));
-            _b4 = !_isAsyncReadInProgress;
+            startsBeforeBuffer = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] < _blockPointer;
+            endsPastBuffer = (currentSampleOfFistSignal + samplesPerScreenOfFirstSignal) / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= _blockPointer + NumberOfBlocksInBuffer;
+            inLastBlock = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] >= (NumberOfBlocksInBuffer * (blockCount - 1));
+            noReadInProgress = !_isAsyncReadInProgress;
 
             // A file whose records all fit in the buffer is held whole by ReadAllData and never re-read.
-            if ((_b1 || _b2)
-                && SignalDataValues[0].Data.Length > NumberOfBlocksInBuffer * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] && _b4)
+            if ((startsBeforeBuffer || endsPastBuffer)
+                && SignalDataValues[0].Data.Length > NumberOfBlocksInBuffer * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0] && noReadInProgress)
             {
-                _currentBlock = _o1;
+                _currentBlock = firstBlock;
                 _blockPointer = currentSampleOfFistSignal / EDFDynamicHeader.NumberOfSamplesInEachDataRecord[0];
                 Thread td = new Thread(AsyncReadData);
                 _isAsyncReadInProgress = true;
@@ -498,33 +497,33 @@ namespace edfLib
                 stream.Seek(headerRecordOffset, SeekOrigin.Begin);
                 stream.Read(b, 0, stride);
                 stream.Dispose();
-                int temp1 = 0;
-                int[] temp2 = new int[p];
-                for (int i = 0; i < temp2.Length; i++)
+                int signal = 0;
+                int[] sampleIndex = new int[p];
+                for (int i = 0; i < sampleIndex.Length; i++)
                 {
-                    temp2[i] = 0;
+                    sampleIndex[i] = 0;
                 }
                 for (int i = 0; i < b.Length; i += 2)
                 {
-                    if (temp1 == p)
+                    if (signal == p)
                     {
-                        temp1 = 0;
+                        signal = 0;
                     }
-                    buffer[temp1][temp2[temp1]] = (((b[i + 1] & 0xff) << 8) | (b[i] & 0xff));
-                    if (buffer[temp1][temp2[temp1]] >= 32768)
+                    buffer[signal][sampleIndex[signal]] = (((b[i + 1] & 0xff) << 8) | (b[i] & 0xff));
+                    if (buffer[signal][sampleIndex[signal]] >= 32768)
                     {
-                        buffer[temp1][temp2[temp1]] -= 65536;
+                        buffer[signal][sampleIndex[signal]] -= 65536;
                     }
-                    temp2[temp1]++;
-                    if (temp2[temp1] % EDFDynamicHeader.NumberOfSamplesInEachDataRecord[temp1] == 0)
+                    sampleIndex[signal]++;
+                    if (sampleIndex[signal] % EDFDynamicHeader.NumberOfSamplesInEachDataRecord[signal] == 0)
                     {
-                        temp1++;
+                        signal++;
                     }
                 }
                 //пересчет значений
                 for (int i = 0; i < buffer.Length; i++)
                 {
-                    double difPhDif = ((double)(EDFDynamicHeader.PhysicalMaximum[i] - EDFDynamicHeader.PhysicalMinimum[i])
+                    double difPhDif = ((EDFDynamicHeader.PhysicalMaximum[i] - EDFDynamicHeader.PhysicalMinimum[i])
                         / (EDFDynamicHeader.DigitalMaximum[i] - EDFDynamicHeader.DigitalMinimum[i]));
                     double offset = EDFDynamicHeader.PhysicalMinimum[i] - EDFDynamicHeader.DigitalMinimum[i] * difPhDif;
                     for (int j = 0; j < buffer[i].Length; j++)
@@ -612,34 +611,34 @@ namespace edfLib
                 {
                     SignalDataValues.Add(new SignalData(EDFDynamicHeader.Label[i],
                                             new double[numberOfRecords * EDFDynamicHeader.NumberOfSamplesInEachDataRecord[i]],
-                                            (double)EDFDynamicHeader.NumberOfSamplesInEachDataRecord[i] / (double)EDFStaticHeader.DurationOfDataRecords));            
+                                            EDFDynamicHeader.NumberOfSamplesInEachDataRecord[i] / EDFStaticHeader.DurationOfDataRecords));            
                 }
 
                 stream.Seek(EDFStaticHeader.NumberOfBytesInHeaderRecord, SeekOrigin.Begin);
                 
                 stream.Read(b, 0, b.Length);
                 stream.Dispose();
-                int temp1 = 0;//counter for number of signals
-                int[] temp2 = new int[p];//counter of samples for each signal
-                for (int i = 0; i < temp2.Length; i++)
+                int signal = 0;//counter for number of signals
+                int[] sampleIndex = new int[p];//counter of samples for each signal
+                for (int i = 0; i < sampleIndex.Length; i++)
                 {
-                    temp2[i] = 0;
+                    sampleIndex[i] = 0;
                 }
                 for (int i = 0; i < b.Length; i += 2)
                 {
-                    if (temp1 == p)
+                    if (signal == p)
                     {
-                        temp1 = 0;
+                        signal = 0;
                     }
-                    SignalDataValues[temp1].Data[temp2[temp1]] = (((b[i + 1] & 0xff) << 8) | (b[i] & 0xff));
-                    if (SignalDataValues[temp1].Data[temp2[temp1]] >= 32768)
+                    SignalDataValues[signal].Data[sampleIndex[signal]] = (((b[i + 1] & 0xff) << 8) | (b[i] & 0xff));
+                    if (SignalDataValues[signal].Data[sampleIndex[signal]] >= 32768)
                     {
-                        SignalDataValues[temp1].Data[temp2[temp1]] -= 65536;
+                        SignalDataValues[signal].Data[sampleIndex[signal]] -= 65536;
                     }
-                    temp2[temp1]++;
-                    if (temp2[temp1] % EDFDynamicHeader.NumberOfSamplesInEachDataRecord[temp1] == 0)
+                    sampleIndex[signal]++;
+                    if (sampleIndex[signal] % EDFDynamicHeader.NumberOfSamplesInEachDataRecord[signal] == 0)
                     {
-                        temp1++;
+                        signal++;
                     }
                 }
                 // значения
