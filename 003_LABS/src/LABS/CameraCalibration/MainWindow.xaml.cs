@@ -530,9 +530,9 @@ namespace LABS.CameraCalibration
                                 // returns, spaced 20 units apart, so the translations in EX come
                                 // out in those units. With pattern width 9, point (3,2) maps to
                                 // index 2*9+3 = 21 at (60, 40, 0).
-                                for (var i = 0; i < 6; i++)
+                                for (var i = 0; i < height; i++)
                                 {
-                                    for (var j = 0; j < 9; j++)
+                                    for (var j = 0; j < width; j++)
                                         conersObject.Add(new MCvPoint3D32f(j*20.0f, i*20.0f, 0.0f));
                                 }
                                 corners_object_list[k] = conersObject.ToArray();
@@ -747,7 +747,7 @@ namespace LABS.CameraCalibration
 
             if (ImageReady == false)
             {
-                img = new Image<Bgr, Byte>((Bitmap)((Bitmap)fc.Bitmap.Clone()));
+                img = new Image<Bgr, Byte>((Bitmap)fc.Bitmap.Clone());
                 ImageReady = true;
                 bg.RunWorkerAsync();
             }
@@ -763,7 +763,7 @@ namespace LABS.CameraCalibration
         private Image<Bgr, byte> img;
         private BackgroundWorker bg = new BackgroundWorker();
         private PointF[] _corners;
-        private Bgr[] _lineColourArray = new Bgr[6 * 9];
+        private Bgr[] _lineColourArray = new Bgr[height * width];
         private bool ImageReady = false;
 
         private void BtnStart_OnClick(object sender, RoutedEventArgs e)
