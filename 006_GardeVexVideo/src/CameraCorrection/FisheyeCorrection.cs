@@ -189,28 +189,28 @@ namespace GardeVex.Video.CameraCorrection
             var m = Limit;
             var scale = Scale;
 
-            // x walks rows and y walks columns, so entries are stored row by row at index = row *
-            // w + column, the order RemoveFisheye reads them in.
-            for (int x = 0; x < h; x++)
+            // Entries are stored row by row at index = row * w + column, the order RemoveFisheye
+            // reads them in.
+            for (int row = 0; row < h; row++)
             {
-                for (int y = 0; y < w; y++)
+                for (int column = 0; column < w; column++)
                 {
-                    isRight = (y > cx);
-                    isBottom = (x > cy);
+                    isRight = (column > cx);
+                    isBottom = (row > cy);
 
-                    double mx = y - cx;
-                    double my = x - cy;
+                    double mx = column - cx;
+                    double my = row - cy;
 
                     double r = mx*mx + my*my;
                     double phi = System.Math.Atan2(my, mx);
                     // Radii beyond Limit/1000 focal lengths reuse the last entry. With focal 640
                     // and Scale 0.9, a pixel 640 px from the centre samples 640 * 0.765 / 0.9 ≈
                     // 544 px out along the same direction.
-                    int index1 = (int) (Math.FastSqrt((float)r) / aFocalLinPixels*1000);
-                    if (index1 >= m)
-                        index1 = m - 1;
+                    int radiusIndex = (int) (Math.FastSqrt((float)r) / aFocalLinPixels*1000);
+                    if (radiusIndex >= m)
+                        radiusIndex = m - 1;
                     //Perform correction
-                    var rr = aFocalLinPixels*CorrectionMatrix[index1]/scale;
+                    var rr = aFocalLinPixels*CorrectionMatrix[radiusIndex]/scale;
                     //Get X and Y from polar coordinate
                     var prx = Math.Abs(rr*Math.Cos(phi));
                     // These are magnitudes only. The side of the centre is taken from the pixel's

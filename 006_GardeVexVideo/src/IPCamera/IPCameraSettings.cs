@@ -45,9 +45,9 @@ namespace GardeVex.Video.IPCamera
 
         public IPCameraSettings Clone()
         {
-            IPCameraSettings camera = new IPCameraSettings();
-            camera.CopyFrom(this);
-            return camera;
+            IPCameraSettings copy = new IPCameraSettings();
+            copy.CopyFrom(this);
+            return copy;
         }
 
         #region Properties
@@ -62,11 +62,11 @@ namespace GardeVex.Video.IPCamera
             {
                 // Matches by Name so the stored object is always the shared instance in
                 // SupportedTypes. A name with no match changes nothing and raises no notification.
-                foreach (IPCameraType iPCameraType in IPCameraType.SupportedTypes)
+                foreach (IPCameraType type in IPCameraType.SupportedTypes)
                 {
-                    if (iPCameraType.Name == value.Name)
+                    if (type.Name == value.Name)
                     {
-                        value = iPCameraType;
+                        value = type;
                         _cameraOptions = value;
                         ChangedProperty("CameraOptions");
                         MJPEGURL = value.MjpegUrl;
