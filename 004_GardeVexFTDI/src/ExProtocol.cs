@@ -96,7 +96,7 @@ namespace GardeVex.FTDI
             for (i = 0; i < 4; i++)
             {
                 byte B5 = (byte)(bB[7 - i * 2] ? 1 : 0);
-                *outB |= (byte)((byte)(B5 << i));
+                *outB |= (byte)(B5 << i);
             }
 
             return false;
@@ -172,7 +172,7 @@ namespace GardeVex.FTDI
                 // The first payload byte of a GetStatus reply is stored. The firmware update needs
                 // it to be 0x80 or higher before it sends pages. An empty payload throws here, and
                 // the caller swallows the exception.
-                ReadyToUpdate = (byte)bBuf[iCurP++];
+                ReadyToUpdate = bBuf[iCurP++];
             }
         }
 
@@ -208,7 +208,7 @@ namespace GardeVex.FTDI
                             byte[] bB = new byte[nL];
                             for (int i = 0; i < nL; i++)
                             {
-                                bB[i] = (byte)ptr[8 + i];
+                                bB[i] = ptr[8 + i];
                             }
                             // The internal status parsing runs before subscribers are notified, so
                             // ReadyToUpdate is current when a handler sees a GetStatus reply.
@@ -218,7 +218,7 @@ namespace GardeVex.FTDI
                             }
                             catch (Exception) { }
                             if (evRecData != null)
-                                evRecData((byte)B4, bB);
+                                evRecData(B4, bB);
                             // The oldest command of this code that waits for its reply gets its callback.
                             CommandExch cW = waitingAnswer.Find(c => c._com_name == B4);
                             if (cW != null)
@@ -480,7 +480,7 @@ namespace GardeVex.FTDI
             bBuf[iB++] = 0xCB;
             bBuf[iB++] = 0x34;
             int i_crc = iB++;
-            bBuf[iB++] = (byte)Comand;
+            bBuf[iB++] = Comand;
             int i_L = iB++;
             bBuf[iB++] = 0;
             int i_controlSumm = iB++;
@@ -511,7 +511,7 @@ namespace GardeVex.FTDI
             bBuf[i_L++] = (byte)((iB - iBufPoz));
             int iSummControl;
             fixed (byte* ptr = &bBuf[iBufPoz])
-            { iSummControl = (int)ControlSumm(ptr, (iB - iBufPoz)); }
+            { iSummControl = ControlSumm(ptr, (iB - iBufPoz)); }
             bBuf[i_controlSumm++] = (byte)(iSummControl >> 8);
             bBuf[i_controlSumm++] = (byte)(iSummControl);
             // The header check is computed last, because it covers the length and checksum bytes
@@ -563,7 +563,7 @@ namespace GardeVex.FTDI
                 case 2:
                     // This stage keeps polling GetStatus until the device reports 0x80 or higher,
                     // and only then starts sending pages.
-                    if ((byte)ReadyToUpdate>=0x80)
+                    if (ReadyToUpdate>=0x80)
                     {
                         TaskCurPage = 0;
                         TaskStage = 3;
@@ -627,7 +627,7 @@ namespace GardeVex.FTDI
             }
             catch { return; }
             // The page count is rounded up. A 600-byte file gives 3 pages.
-            TaskNumPage = (int)(TaskBR.BaseStream.Length / (long)256);
+            TaskNumPage = (int)(TaskBR.BaseStream.Length / 256);
             if (TaskBR.BaseStream.Length % 256 != 0) TaskNumPage++;
             TaskStage = 1;//run task
             SendCommand((byte)CommandName.COM_FIRM_START, FuncEvUpdateFirm);

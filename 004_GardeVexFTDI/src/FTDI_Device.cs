@@ -758,7 +758,7 @@ namespace GardeVex.FTDI
      devText = "Number of devices is: " + numDevs.ToString() + "\n";
     }
    else
-    devText += (string)("Error");
+    devText += "Error";
 
 
    for (int index = 0; index < numDevs; index++)

@@ -79,13 +79,13 @@ namespace GardeVex.FTDI.OldShelter
                 Buf[1 + i] = (byte)cBuf[i];
             }
             // evH is not passed on, so no completion callback follows a write.
-            TaskCommand(CommandName.Com_WriteInEEPROM, Buf, (EventHandler)null);
+            TaskCommand(CommandName.Com_WriteInEEPROM, Buf, null);
         }
         private EventHandler _eHGetSN;
         public void GetSN(EventHandler evH)
         {
             _eHGetSN = evH;
-            TaskCommand(CommandName.Com_ReadInEEPROM, new byte[1], (EventHandler)null);
+            TaskCommand(CommandName.Com_ReadInEEPROM, new byte[1], null);
         }
         private EventHandler _eHElectric;
         private byte _saveElectricIndex = 0;
@@ -99,7 +99,7 @@ namespace GardeVex.FTDI.OldShelter
                          (byte)((durationDelay >>8)&0xFF),(byte)(durationDelay & 0xFF),_saveElectricIndex};
             _eHElectric = evH;
 
-            TaskCommand(CommandName.ComElectricBolt, Buf, (EventHandler)null);
+            TaskCommand(CommandName.ComElectricBolt, Buf, null);
         }
         public void SendOffElectricBolt(EventHandler evH)
         {
@@ -107,7 +107,7 @@ namespace GardeVex.FTDI.OldShelter
             _eHElectric = evH;
             // A new command replaces the pending handler, so a superseded stimulus never reports
             // completion.
-            TaskCommand(CommandName.ComElectricOff, new byte[] { _saveElectricIndex }, (EventHandler)null);
+            TaskCommand(CommandName.ComElectricOff, new byte[] { _saveElectricIndex }, null);
         }
         private EventHandler _eHSound;
         private byte _saveSoundIndex = 0;
@@ -118,14 +118,14 @@ namespace GardeVex.FTDI.OldShelter
                          (byte)((durationSignal>> 8)&0xFF ),(byte)(durationSignal&0xFF),
                          (byte)((durationDelay>> 8)&0xFF),(byte)(durationDelay&0xFF),_saveSoundIndex};
             _eHSound = evH;
-            TaskCommand(CommandName.ComSoundSignal, Buf, (EventHandler)null);
+            TaskCommand(CommandName.ComSoundSignal, Buf, null);
         }
 
         public void SendOffSound(byte directionStimul,EventHandler evH)
         {
             _saveSoundIndex++;
             _eHSound = evH;
-            TaskCommand(CommandName.ComSoundOff, new byte[]{directionStimul,_saveSoundIndex}, (EventHandler)null);
+            TaskCommand(CommandName.ComSoundOff, new byte[]{directionStimul,_saveSoundIndex}, null);
         }
 
         private byte _saveLightIndex = 0;
@@ -138,13 +138,13 @@ namespace GardeVex.FTDI.OldShelter
                          (byte)((durationDelay >> 8)&0xFF),(byte)(durationDelay&0xFF),_saveLightIndex};
 
             _eHLight = evH;
-            TaskCommand(CommandName.ComLightSignal, Buf, (EventHandler)null);
+            TaskCommand(CommandName.ComLightSignal, Buf, null);
         }
         public void SendOffLight(byte directionStimul,EventHandler evH)
         {
             _saveLightIndex++;
             _eHLight = evH;
-            TaskCommand(CommandName.ComLightOff, new byte[] { directionStimul, _saveLightIndex }, (EventHandler)null);
+            TaskCommand(CommandName.ComLightOff, new byte[] { directionStimul, _saveLightIndex }, null);
         }
 
         public void Start(int num)
