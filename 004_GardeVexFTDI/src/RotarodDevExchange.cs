@@ -134,10 +134,10 @@ namespace GardeVex.FTDI
         }
         private void TimExch_Tick(object sender, EventArgs e)
         {
-            // Command 1 is GetStatus; every poll carries the speed-correction direction and value,
+            // Every GetStatus poll carries the speed-correction direction and value,
             // so setting DirCorSp or CorrSpeed takes effect on the next tick. A poll still queued is
             // replaced, since the link sends a command in about 120 ms and polls would pile up.
-            DeviceRotarod.SendTypeCommand(1,new byte[]{DirCorSp,CorrSpeed},ExProtocol.TypeCommand.ReplacmentOld);
+            DeviceRotarod.SendTypeCommand((byte)CommandName.GetStatus,new byte[]{DirCorSp,CorrSpeed},ExProtocol.TypeCommand.ReplacmentOld);
         }
 
         public void TaskCommand(CommandName Cn)

@@ -6,8 +6,7 @@ namespace GardeVex.FTDI.NewShelter
     {
         public DummyShelter()
         {
-            string serialNumber = "dummy";
-            FetchedSerialNumber(serialNumber);
+            FetchedSerialNumber("dummy");
         }
     }
 }

@@ -221,7 +221,7 @@ namespace GardeVex.FTDI.OldShelter
         {
             // Polls status every 300 ms; a tick before Start assigns _dev is impossible because
             // _timExch is only started there.
-            _dev.SendCommand(1);
+            _dev.SendCommand((byte)CommandName.GetStatus);
         }
         private DevStatus _saveStatus;
         /// <summary>
@@ -319,8 +319,7 @@ namespace GardeVex.FTDI.OldShelter
                     byte ll = bBuf[i++];
                     for (int j = 0; j < ll && i < bBuf.Length; j++)
                     {
-                        var cBuf = (char)bBuf[i++];
-                        st += cBuf;
+                        st += (char)bBuf[i++];
                     }
                     if (_eHGetSN != null)
                     {
