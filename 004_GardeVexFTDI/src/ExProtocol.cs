@@ -39,14 +39,14 @@ namespace GardeVex.FTDI
             // can tell one flipped bit from two.
             outB[6] = !(outB[0] ^ outB[1] ^ outB[2] ^ outB[3] ^ outB[4] ^ outB[5] ^ outB[7]);
 
-            byte oO = 0;
+            byte bOut = 0;
             for (i = 0; i < 8; i++)
             {
                 // outB[0] becomes the most significant bit of the result, so the byte reads in the
                 // same order as the bool array.
-                byte bV = (byte)(outB[7-i] ? 1 : 0); oO |= (byte)(bV << i);
+                byte bV = (byte)(outB[7-i] ? 1 : 0); bOut |= (byte)(bV << i);
             }
-            return oO;
+            return bOut;
         }
 
 
@@ -184,8 +184,8 @@ namespace GardeVex.FTDI
             if (bBuf == null) return;
             if (bBuf.Length < 8) return;
             byte b_eror = 0;
-            byte B3 = bBuf[2];
-            byte B4 = bBuf[3];
+            byte bHeaderCRC = bBuf[2];
+            byte bCommand = bBuf[3];
             int nL = bBuf[4]; nL <<= 8; nL |= bBuf[5];
             int nControlSumm = bBuf[6]; nControlSumm <<= 8; nControlSumm |= bBuf[7];
             byte bCRCControl;
@@ -193,7 +193,7 @@ namespace GardeVex.FTDI
             // checksum bytes.
             fixed (byte* ptr = &bBuf[3])
             { bCRCControl= CalcCRC(ptr, 5); }
-            if (bCRCControl != B3) b_eror = 2; else
+            if (bCRCControl != bHeaderCRC) b_eror = 2; else
                 if (nL > (bBuf.Length - 8)) b_eror = 3; else
                 {
                     Int32 nControlSummBufer;
@@ -214,13 +214,13 @@ namespace GardeVex.FTDI
                             // ReadyToUpdate is current when a handler sees a GetStatus reply.
                             try
                             {
-                                HiddenAnalise((CommandName)B4, bB);
+                                HiddenAnalise((CommandName)bCommand, bB);
                             }
                             catch (Exception) { }
                             if (evRecData != null)
-                                evRecData(B4, bB);
+                                evRecData(bCommand, bB);
                             // The oldest command of this code that waits for its reply gets its callback.
-                            CommandExch cW = waitingAnswer.Find(c => c._com_name == B4);
+                            CommandExch cW = waitingAnswer.Find(c => c._com_name == bCommand);
                             if (cW != null)
                             {
                                 waitingAnswer.Remove(cW);
@@ -339,7 +339,7 @@ namespace GardeVex.FTDI
                                 // that throws leaves it at the head of the queue to be retried.
                                 CommandArr.RemoveAt(0);
                             }
-                            catch (Exception dsds) { Console.WriteLine(dsds.Data); }
+                            catch (Exception ex) { Console.WriteLine(ex.Data); }
                         }
                     }
                     // The buffer is cleared after parsing, so a frame split across a pause longer
