@@ -87,9 +87,9 @@ namespace GardeVex.UI.Controls
             {
                 Maximum = ProposedMax.Value;
             }
-            if (Math.Abs(Step - NumericTextBox.DefaultStep) < 0.001 && ProposedDef != null && GetBindingExpression(StepProperty) == null)
+            if (Math.Abs(Step - NumericTextBox.DefaultStep) < 0.001 && ProposedStep != null && GetBindingExpression(StepProperty) == null)
             {
-                Step = ProposedDef.Value;
+                Step = ProposedStep.Value;
             }
         }
 
@@ -160,33 +160,33 @@ namespace GardeVex.UI.Controls
                     // the source can hold. Other types keep the full double range.
                     if (pathtype == typeof(Int32))
                     {
-                        defaultmin = -2147483648;
-                        defaultmax = 2147483647;
+                        defaultmin = int.MinValue;
+                        defaultmax = int.MaxValue;
                     }
                     else if (pathtype == typeof(UInt32))
                     {
                         defaultmin = 0;
-                        defaultmax = 4294967295;
+                        defaultmax = uint.MaxValue;
                     }
                     else if (pathtype == typeof(short))
                     {
-                        defaultmin = -32768;
-                        defaultmax = 32767;
+                        defaultmin = short.MinValue;
+                        defaultmax = short.MaxValue;
                     }
                     else if (pathtype == typeof(UInt16))
                     {
                         defaultmin = 0;
-                        defaultmax = 65535;
+                        defaultmax = ushort.MaxValue;
                     }
                     else if (pathtype == typeof(byte))
                     {
                         defaultmin = 0;
-                        defaultmax = 255;
+                        defaultmax = byte.MaxValue;
                     }
                     else if (pathtype == typeof(float))
                     {
-                        defaultmin = -3.4028234663852886E+38;
-                        defaultmax = 3.4028234663852886E+38;
+                        defaultmin = float.MinValue;
+                        defaultmax = float.MaxValue;
                     }
 
 
@@ -222,7 +222,7 @@ namespace GardeVex.UI.Controls
                     {
                         if (!numtxt.IsLoaded)
                         {
-                            numtxt.ProposedDef = defaultstep;
+                            numtxt.ProposedStep = defaultstep;
                         }
                         else
                         {
@@ -290,7 +290,7 @@ namespace GardeVex.UI.Controls
                 OnStepChanged));
 
         double _theStep;
-        private double? ProposedDef;
+        private double? ProposedStep;
         private BindingExpression BE;
 
         static void OnStepChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
