@@ -79,7 +79,7 @@ namespace GardeVex.UI.Controls.Plot
             if (SnapCurrentPointMarker)
             {
                 // Snap tolerance of 4 pixels in X units, e.g. 0.2 when XScale is 20.
-                double realPoint = 4 / XScale;
+                double tolerance = 4 / XScale;
                 double cp = CurrentPoint;
 
                 for (int k = 0; k < Graphics.Count; k++)
@@ -90,9 +90,9 @@ namespace GardeVex.UI.Controls.Plot
                     {
                         Point pointG = graphic.Points[i];
 
-                        // Takes the first point with X + realPoint > cp, then the next point
+                        // Takes the first point with X + tolerance > cp, then the next point
                         // instead if that one is closer to the cursor.
-                        if (pointG.X - realPoint > cp || pointG.X + realPoint > cp)
+                        if (pointG.X - tolerance > cp || pointG.X + tolerance > cp)
                         {
                             //Busca o ponto mais prï¿½ximo
                             if (i < graphic.Points.Count - 1)
@@ -694,19 +694,19 @@ namespace GardeVex.UI.Controls.Plot
             }
         }
 
-        private double _yScaleMaximum = 2000;
+        private double _xScaleMaximum = 2000;
 
-        public double YScaleMaximum
+        public double XScaleMaximum
         {
-            get { return _yScaleMaximum; }
+            get { return _xScaleMaximum; }
             set
             {
-                _yScaleMaximum = value;
-                ChangedProperty("YScaleMaximum");
+                _xScaleMaximum = value;
+                ChangedProperty("XScaleMaximum");
 
-                if (XScale > YScaleMaximum)
+                if (XScale > XScaleMaximum)
                 {
-                    XScale = YScaleMaximum;
+                    XScale = XScaleMaximum;
                 }
             }
         }
@@ -718,15 +718,15 @@ namespace GardeVex.UI.Controls.Plot
             get { return _xScale; }
             set
             {
-                // Clamped to [XScaleMinimum, YScaleMaximum]; XScale is pixels per X unit.
+                // Clamped to [XScaleMinimum, XScaleMaximum]; XScale is pixels per X unit.
                 if (value < XScaleMinimum)
                 {
                     value = XScaleMinimum;
                 }
 
-                if (value > YScaleMaximum)
+                if (value > XScaleMaximum)
                 {
-                    value = YScaleMaximum;
+                    value = XScaleMaximum;
                 }
 
                 _xScale = value;
@@ -1101,12 +1101,9 @@ namespace GardeVex.UI.Controls.Plot
             // A direct paint counts as the debounced one, so the StartRedraw counter starts over.
             waits = waitsMax;
 
-            int _w = W;
-            int _h = H;
-
             // Size is zero before the first layout pass, and a Bitmap cannot be created with a
             // zero dimension.
-            if (_w <= 0 || _h <= 0)
+            if (W <= 0 || H <= 0)
             {
                 return;
             }
@@ -1117,7 +1114,7 @@ namespace GardeVex.UI.Controls.Plot
             var pixelFormat = transparent
                                   ? PixelFormat.Format32bppArgb
                                   : PixelFormat.Format32bppRgb;
-            Bitmap image = new Bitmap(_w, _h, pixelFormat);
+            Bitmap image = new Bitmap(W, H, pixelFormat);
             Graphics graph = System.Drawing.Graphics.FromImage(image);
 
             graph.Clear(BackgroundColor);
@@ -1212,7 +1209,7 @@ namespace GardeVex.UI.Controls.Plot
                     increment = .1;
                 }
 
-                for (double yLineValue = minY; yLineValue <= (double)maxY; yLineValue += increment)
+                for (double yLineValue = minY; yLineValue <= maxY; yLineValue += increment)
                 {
                     // Value to pixels above the bottom of the plot area; VerticalScale is Y units
                     // per pixel.
@@ -1326,7 +1323,7 @@ namespace GardeVex.UI.Controls.Plot
                         // column clear.
                         if (ShowPoints && x > left && gr.ShowPoints)
                         {
-                            float width = (float)PointSize;
+                            float width = PointSize;
                             float halfwidth = width / 2;
 
                             var circlex = (float)(x - halfwidth);
@@ -1386,11 +1383,11 @@ namespace GardeVex.UI.Controls.Plot
         {
             // A new Font is built on each call; a throwaway 100x100 bitmap supplies a Graphics for
             // measuring.
-            GraphFont = new Font("Arial", (float)GraphicFontSize);
+            GraphFont = new Font("Arial", GraphicFontSize);
             Graphics graph = System.Drawing.Graphics.FromImage(new Bitmap(100, 100));
 
-            SizeF maxStrSize = graph.MeasureString(YMinimum.ToString(YAxisStringFormat), GraphFont);
-            SizeF minStrSize = graph.MeasureString(YMaximum.ToString(YAxisStringFormat), GraphFont);
+            SizeF minStrSize = graph.MeasureString(YMinimum.ToString(YAxisStringFormat), GraphFont);
+            SizeF maxStrSize = graph.MeasureString(YMaximum.ToString(YAxisStringFormat), GraphFont);
 
             SizeF bottomSize;
 
