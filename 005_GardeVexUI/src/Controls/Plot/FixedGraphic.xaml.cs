@@ -247,7 +247,7 @@ namespace GardeVex.UI.Controls.Plot
                     // only the fraction digits are scanned.
                     string mstr = max.ToString("F9").Substring(2);
                     int zeros = 1;
-                    int i50 = 5;
+                    int firstDigit = 5;
 
                     // zeros ends as the count of leading fraction zeros plus one. For max = 0.0034
                     // the digits are "003400000" and zeros is 3.
@@ -259,7 +259,7 @@ namespace GardeVex.UI.Controls.Plot
                         }
                         else
                         {
-                            i50 = mstr[i] - '0';
+                            firstDigit = mstr[i] - '0';
                             break;
                         }
                     }
@@ -268,7 +268,7 @@ namespace GardeVex.UI.Controls.Plot
                     {
                         double delta = 5;
                         int decimals = zeros;
-                        if (SafeValueParser.SafeParseInt("" + i50) < 5)
+                        if (SafeValueParser.SafeParseInt("" + firstDigit) < 5)
                         {
                             delta = 0.5;
                             decimals++;
@@ -293,9 +293,8 @@ namespace GardeVex.UI.Controls.Plot
                 else if (System.Math.Abs(max - 1) < 10e-6)
                 {
                     double[] deltas = new double[] { 0.5, 1 };
-                    foreach (var d in deltas)
+                    foreach (var delta in deltas)
                     {
-                        double delta = d;
                         float posY0 = (float)(x0 - delta * sh);
                         if (posY0 > 0)
                         {
@@ -328,17 +327,17 @@ namespace GardeVex.UI.Controls.Plot
                 {
                     for (int i0 = 0; i0 < count; i0 += step)
                     {
-                        gr.DrawLine(penGrid, y0 + i0 * dy, 0, (float)(y0 + i0 * dy), x0 + 2);
+                        gr.DrawLine(penGrid, y0 + i0 * dy, 0, y0 + i0 * dy, x0 + 2);
                         string ss = XSigns.ContainsKey(i0) ? XSigns[i0] : i0.ToString();
-                        gr.DrawString(ss, font, fontBrush, (float)y0 + i0 * dy, x0);
+                        gr.DrawString(ss, font, fontBrush, y0 + i0 * dy, x0);
                     }
                 }
                 catch (Exception)
                 { }
                 // График
-                float posx0 = (float)y0,
+                float posx0 = y0,
                       posy0 = x0 - (float)(Data[0] * sh),
-                      posx = (float)y0;
+                      posx = y0;
                 // The polyline starts with the first value on the vertical axis and advances dy
                 // per value, giving count - 1 segments.
                 if (GraphicType == GraphicDrawType.Graphic)
