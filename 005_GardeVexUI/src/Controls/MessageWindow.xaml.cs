@@ -89,7 +89,7 @@ namespace GardeVex.UI.Controls
 
             // Lets the window be dragged from any point. DragMove throws when the left button is
             // no longer down, which the handler swallows.
-            MouseLeftButtonDown += MainWindowMouseLeftButtonUp;
+            MouseLeftButtonDown += MessageWindowMouseLeftButtonDown;
 
             Loaded += MessageWindowLoaded;
         }
@@ -133,10 +133,10 @@ namespace GardeVex.UI.Controls
 
                 // Runs before the buttons are added so that only the existing content spans every
                 // button column.
-                foreach (var existingButton in ContentRoot.Children)
+                foreach (var child in ContentRoot.Children)
                 {
-                    if (existingButton is FrameworkElement)
-                        Grid.SetColumnSpan((FrameworkElement)existingButton, buttons.Count);
+                    if (child is FrameworkElement)
+                        Grid.SetColumnSpan((FrameworkElement)child, buttons.Count);
                 }
 
                 for (int i = 0; i < buttons.Count; i++)
@@ -234,7 +234,7 @@ namespace GardeVex.UI.Controls
 
         #region EVENT_HANDLER_REALISATION
 
-        private void MainWindowMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void MessageWindowMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             try
             {

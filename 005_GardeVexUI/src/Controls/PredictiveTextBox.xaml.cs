@@ -73,7 +73,7 @@ namespace GardeVex.UI.Controls
             lbxPredictions.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(Predictions)) {Source = this});
             lbxPredictions.SetBinding(Selector.SelectedItemProperty, new Binding(nameof(SelectedPrediction)) { Source = this, Mode = BindingMode.TwoWay });
             Popup.Child = lbxPredictions;
-            txt.KeyUp += Txt_OnKeyDown;
+            txt.KeyUp += Txt_OnKeyUp;
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace GardeVex.UI.Controls
             return found;
         }
 
-        private void Txt_OnKeyDown(object sender, KeyEventArgs e) {
+        private void Txt_OnKeyUp(object sender, KeyEventArgs e) {
             if (e.Key == Key.Return) {
                 if (Predictions.Count > 0 && SelectedPrediction != null) {
                     ReplaceCurrentWord(SelectedPrediction.Value);
@@ -200,8 +200,8 @@ namespace GardeVex.UI.Controls
         private void TxtPredictive_OnMouseDown(object sender, MouseButtonEventArgs e) {
             // Inside the DataTemplate, the TextBlock's DataContext is the PredictiveString being
             // shown.
-            if (((FrameworkElement)sender).DataContext is PredictiveString textBlock) {
-                ReplaceCurrentWord(textBlock.Value);
+            if (((FrameworkElement)sender).DataContext is PredictiveString prediction) {
+                ReplaceCurrentWord(prediction.Value);
             }
         }
 
