@@ -254,19 +254,19 @@ namespace GardeVex.UI.Controls.ColorPicker
 
 				// Value is 360 minus min, so the hue grows clockwise. A min of 90 gives 270, and a
 				// min of 0 gives 360, which the loop below wraps to 0.
-				int maxx = -min + 360;
-				if (maxx < 0)
+				int hue = -min + 360;
+				if (hue < 0)
 				{
-					maxx = 360 + min;
+					hue = 360 + min;
 				}
 
 				// Keeps Value within 0..359.
-				while (maxx >= 360)
+				while (hue >= 360)
 				{
-					maxx -= 360;
+					hue -= 360;
 				}
 
-				Value = maxx;
+				Value = hue;
 			}
 			else
 			{
