@@ -144,13 +144,11 @@ namespace GardeVex.UI.Behaviors
                 // Only one axis is moved per wheel event; the other offset is left as it is.
                 if (ScrollHorizontally)
                 {
-                    var hori = ScrollViewer.HorizontalOffset;
-                    ScrollViewer.ScrollToHorizontalOffset(hori + scrollDelta);
+                    ScrollViewer.ScrollToHorizontalOffset(ScrollViewer.HorizontalOffset + scrollDelta);
                 }
                 else
                 {
-                    var veri = ScrollViewer.VerticalOffset;
-                    ScrollViewer.ScrollToVerticalOffset(veri + scrollDelta);
+                    ScrollViewer.ScrollToVerticalOffset(ScrollViewer.VerticalOffset + scrollDelta);
                 }
             }
             // The wheel has been used here, so the list box does not scroll by it as well.

@@ -42,8 +42,7 @@ namespace GardeVex.UI.Controls
             var ctrl = (CalendarButton)d;
             // With no provider this uses the current culture, whose date separator replaces "/".
             // That matches the parse in DateString.
-            var dt = ((DateTime)e.NewValue).ToString("dd/MM/yyyy");
-            ctrl.DateString = dt;
+            ctrl.DateString = ((DateTime)e.NewValue).ToString("dd/MM/yyyy");
         }
 
         private string _dateString;

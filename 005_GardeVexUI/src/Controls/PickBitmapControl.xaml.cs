@@ -129,11 +129,8 @@ namespace GardeVex.UI.Controls
             {
                 try
                 {
-                    var fileName = fileDlg.FileName;
-
                     // GDI+ keeps the file open while the returned Bitmap is alive.
-                    Bitmap img = (Bitmap)System.Drawing.Image.FromFile(fileName);
-                    return img;
+                    return (Bitmap)System.Drawing.Image.FromFile(fileDlg.FileName);
                 }
                 catch (Exception ex)
                 {

@@ -121,8 +121,7 @@ namespace GardeVex.UI.Controls
         private void UpdateTimeFromComponents()
         {
             // The day count is always 0, and the parts come from the clamped properties.
-            TimeSpan t = new TimeSpan(0, SelectedHour, SelectedMinute, SelectedSecond, SelectedMillisecond);
-            SelectedTime = t;
+            SelectedTime = new TimeSpan(0, SelectedHour, SelectedMinute, SelectedSecond, SelectedMillisecond);
         }
 
 
@@ -440,8 +439,7 @@ namespace GardeVex.UI.Controls
 
             try
             {
-                TimePickerFormat tpf = (TimePickerFormat)(i);
-                Format = tpf;
+                Format = (TimePickerFormat)i;
             }
             catch (Exception)
             {
