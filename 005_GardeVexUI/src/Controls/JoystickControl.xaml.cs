@@ -232,13 +232,13 @@ namespace GardeVex.UI.Controls
             double absoluteHandleSize = Handle.Width;
 
             // Undoes the same inversions as DoDragging so the handle sits where the pointer is.
-            double Xx = InvertX ? -X : X;
-            double Yy = InvertY ? Y : -Y;
+            double x = InvertX ? -X : X;
+            double y = InvertY ? Y : -Y;
 
             // Handle travel is the usable width minus the handle size: 168 - 56 = 112 pixels, so X
             // = 0 puts its left edge at 56.
-            Canvas.SetLeft(Handle, (maxdist - absoluteHandleSize) * (Xx + 1) / 2);
-            Canvas.SetTop(Handle, (maxdist - absoluteHandleSize) * (Yy + 1) / 2);
+            Canvas.SetLeft(Handle, (maxdist - absoluteHandleSize) * (x + 1) / 2);
+            Canvas.SetTop(Handle, (maxdist - absoluteHandleSize) * (y + 1) / 2);
         }
 
         double factor = 3;

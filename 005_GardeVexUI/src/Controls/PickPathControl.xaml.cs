@@ -84,12 +84,12 @@ namespace GardeVex.UI.Controls
             // true opens an existing file, false asks for a save location.
             if (openOrSave)
             {
-                var fbd = new System.Windows.Forms.OpenFileDialog();
-                fbd.InitialDirectory = directory;
-                fbd.Filter = filter;
-                if (fbd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                var ofd = new System.Windows.Forms.OpenFileDialog();
+                ofd.InitialDirectory = directory;
+                ofd.Filter = filter;
+                if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    selected = fbd.FileName;
+                    selected = ofd.FileName;
                 }
             }
             else

@@ -45,8 +45,8 @@ namespace GardeVex.UI.Themes
             _themes = new ObservableCollection<Theme>();
             var sys = new Theme { Name = SystemThemeName, Colors = new List<ThemeColor>()};
             Themes.Add(sys);
-            var nr = new Theme { Name = "Calsavik", Folder = "clearTheme",Path = "Theme.xaml", Colors = new List<ThemeColor>(){new ThemeColor{ Name="Dark", Path = "brushes/dark.xaml" }, new ThemeColor { Name = "Light", Path = "brushes/light.xaml" } } };
-            Themes.Add(nr);
+            var calsavik = new Theme { Name = "Calsavik", Folder = "clearTheme",Path = "Theme.xaml", Colors = new List<ThemeColor>(){new ThemeColor{ Name="Dark", Path = "brushes/dark.xaml" }, new ThemeColor { Name = "Light", Path = "brushes/light.xaml" } } };
+            Themes.Add(calsavik);
             var metro = new Theme { Name = "Metro", Folder = "Metro", Path = "Light/Metro.Light.xaml", Colors = new List<ThemeColor>() };
             Themes.Add(metro);
         }
@@ -179,11 +179,11 @@ namespace GardeVex.UI.Themes
                 // merged.
                 try
                 {
-                    var color = new ResourceDictionary { Source = new Uri(BasePath + location, UriKind.RelativeOrAbsolute) };
+                    var dictionary = new ResourceDictionary { Source = new Uri(BasePath + location, UriKind.RelativeOrAbsolute) };
                     // Strips colour dictionaries nested inside the loaded one, so only the colour
                     // chosen here supplies the brushes.
-                    ClearResource(color, theme);
-                    App.Resources.MergedDictionaries.Add(color);
+                    ClearResource(dictionary, theme);
+                    App.Resources.MergedDictionaries.Add(dictionary);
                 }
                 catch (Exception)
                 {

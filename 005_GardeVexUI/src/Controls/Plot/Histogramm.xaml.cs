@@ -360,10 +360,10 @@ namespace GardeVex.UI.Controls.Plot
                         }
                     }
                     // Bar indexes by value, largest first; equal values keep their bar order.
-                    var vv = Enumerable.Range(0, valuesCount).OrderByDescending(p => Values[p]).ToArray();
+                    var byValue = Enumerable.Range(0, valuesCount).OrderByDescending(p => Values[p]).ToArray();
                     for (int i = lastbest; i < valuesCount; i++)
                     {
-                        highlighted[vv[i]] = false;
+                        highlighted[byValue[i]] = false;
                     }
                 }
                 else if (Highlight == HighlightMode.HighlightCustom)
@@ -513,14 +513,14 @@ namespace GardeVex.UI.Controls.Plot
             double min0 = Values[0], max0 = Values[0], delta;
             for (int i = 0; i < valuesCount; i++)
             {
-                double vv = Values[i];
-                if (vv < min0)
+                double value = Values[i];
+                if (value < min0)
                 {
-                    min0 = vv;
+                    min0 = value;
                 }
-                else if (vv > max0)
+                else if (value > max0)
                 {
-                    max0 = vv;
+                    max0 = value;
                 }
             }
             delta = max0 - min0;
