@@ -55,7 +55,7 @@ namespace Portal
 			// Both values truncate to whole samples; a hop of 0 samples would never advance the
 			// loop below.
 			int stepSamples = (int)(Frequency * Settings.step);	// от 0.05 до 5
-			int winIndex = (int)(Frequency * Settings.winSize);		// от 1 до 4
+			int winSamples = (int)(Frequency * Settings.winSize);		// от 1 до 4
 
 			var files = FileUtilities.GetFilesOfType(TrainFolder, "edf", false);
 
@@ -79,12 +79,12 @@ namespace Portal
 
 				// Windows start every stepSamples samples and stop while a full window still fits,
 				// with one spare sample at the end.
-				while (i < lenData - 1 - winIndex)
+				while (i < lenData - 1 - winSamples)
 				{
 					for (int ci = 0; ci < rows_num; ci++)
 					{
-						double[] slice = new double[winIndex];
-						Array.Copy(PatData[ci], i, slice, 0, winIndex);
+						double[] slice = new double[winSamples];
+						Array.Copy(PatData[ci], i, slice, 0, winSamples);
 						PatDataT.Add(slice);
 					}
 
