@@ -62,15 +62,14 @@ namespace Portal
 			for (int ed = 0; ed < files.Count(); ed++)
 			{
 				var filePath = files[ed];
-				var filename = filePath;
 
 				// The class label is the single digit just before the ".edf" extension, so
 				// "rec_2.edf" gives label 2.
-				int label = (int)Char.GetNumericValue(filename[filename.Length - 5]);
+				int label = (int)Char.GetNumericValue(filePath[filePath.Length - 5]);
 				EDFReader reader = new EDFReader();
 				reader.Read(filePath);
 				var PatData = reader.Data;
-				int rows_num = PatData.Count(); ;
+				int rows_num = PatData.Count();
 				int lenData = PatData[0].Count();
 
 				List<double[]> PatDataT = new List<double[]>();
@@ -212,7 +211,7 @@ namespace Portal
 			for (int i = 0; i < data.Count; i++)
 			{
 				var sp = PreprocessChannel(data[i]);
-				features.AddRange(new List<double>(sp));
+				features.AddRange(sp);
 			}
 
 			TrainVecs.Add(features.ToArray());
@@ -309,7 +308,7 @@ namespace Portal
 
 			for (int i = 0; i < nChannels; i++)
 			{
-				features.AddRange(new List<double>(PreprocessChannel(rawData[i])));
+				features.AddRange(PreprocessChannel(rawData[i]));
 			}
 
 			for (int i = 0; i < features.Count; i++)
