@@ -72,7 +72,7 @@ namespace Portal
 				int rows_num = PatData.Count();
 				int lenData = PatData[0].Count();
 
-				List<double[]> PatDataT = new List<double[]>();
+				List<double[]> windowSlices = new List<double[]>();
 
 				int i = 0;
 
@@ -84,12 +84,12 @@ namespace Portal
 					{
 						double[] slice = new double[winSamples];
 						Array.Copy(PatData[ci], i, slice, 0, winSamples);
-						PatDataT.Add(slice);
+						windowSlices.Add(slice);
 					}
 
-					AddTrainVec(PatDataT, label);
+					AddTrainVec(windowSlices, label);
 
-					PatDataT.Clear();
+					windowSlices.Clear();
 
 					i += stepSamples;
 				}
@@ -131,10 +131,10 @@ namespace Portal
 
 			for (int i = 0; i < numOfClasses; i++)
 			{
-				var temp = MatrixOperations.Mean(PcaTrainVecs, TrainLabels.ToArray(), ULabels[i]);
-				var one = MatrixOperations.MatrixTranspose(temp);
+				var meanColumn = MatrixOperations.Mean(PcaTrainVecs, TrainLabels.ToArray(), ULabels[i]);
+				var meanRow = MatrixOperations.MatrixTranspose(meanColumn);
 
-				centroids.Add(new List<double>(one[0]));
+				centroids.Add(new List<double>(meanRow[0]));
 			}
 
 			List<double> dists = new List<double>();
@@ -251,21 +251,21 @@ namespace Portal
 				distsTo.Add(PortalUtilities.eucDist(pcaVec, centroids[i].ToArray()));
 			}
 
-			List<int> distsSorted = distsTo.Select((x, i) => new KeyValuePair<double, int>(x, i)).OrderBy(x => x.Key)
+			List<int> indexesByDistance = distsTo.Select((x, i) => new KeyValuePair<double, int>(x, i)).OrderBy(x => x.Key)
 				.ToList().Select(x => x.Value).ToList();
 
 			dists = distsTo.ToArray();
 
-			return ULabels[distsSorted[0]];
+			return ULabels[indexesByDistance[0]];
 		}
 
 		internal override void OnSettingsChanged(string name)
 		{
-			string nname = name.ToLower();
+			string lowerName = name.ToLower();
 
 			// Changes to feature-shaping settings drop the trained data; SigmaC and kNear changes
 			// keep it.
-			if (nname.Contains("freq") || nname.Contains("pca") || nname.Contains("win") || nname.Contains("step"))
+			if (lowerName.Contains("freq") || lowerName.Contains("pca") || lowerName.Contains("win") || lowerName.Contains("step"))
 			{
 				Rebuild();
 			}
