@@ -55,42 +55,41 @@ namespace Portal
 			// Both values truncate to whole samples; a hop of 0 samples would never advance the
 			// loop below.
 			int stepSamples = (int)(Frequency * Settings.step);	// от 0.05 до 5
-			int winIndex = (int)(Frequency * Settings.winSize);		// от 1 до 4
+			int winSamples = (int)(Frequency * Settings.winSize);		// от 1 до 4
 
 			var files = FileUtilities.GetFilesOfType(TrainFolder, "edf", false);
 
 			for (int ed = 0; ed < files.Count(); ed++)
 			{
 				var filePath = files[ed];
-				var filename = filePath;
 
 				// The class label is the single digit just before the ".edf" extension, so
 				// "rec_2.edf" gives label 2.
-				int label = (int)Char.GetNumericValue(filename[filename.Length - 5]);
+				int label = (int)Char.GetNumericValue(filePath[filePath.Length - 5]);
 				EDFReader reader = new EDFReader();
 				reader.Read(filePath);
 				var PatData = reader.Data;
-				int rows_num = PatData.Count(); ;
+				int rows_num = PatData.Count();
 				int lenData = PatData[0].Count();
 
-				List<double[]> PatDataT = new List<double[]>();
+				List<double[]> windowSlices = new List<double[]>();
 
 				int i = 0;
 
 				// Windows start every stepSamples samples and stop while a full window still fits,
 				// with one spare sample at the end.
-				while (i < lenData - 1 - winIndex)
+				while (i < lenData - 1 - winSamples)
 				{
 					for (int ci = 0; ci < rows_num; ci++)
 					{
-						double[] slice = new double[winIndex];
-						Array.Copy(PatData[ci], i, slice, 0, winIndex);
-						PatDataT.Add(slice);
+						double[] slice = new double[winSamples];
+						Array.Copy(PatData[ci], i, slice, 0, winSamples);
+						windowSlices.Add(slice);
 					}
 
-					AddTrainVec(PatDataT, label);
+					AddTrainVec(windowSlices, label);
 
-					PatDataT.Clear();
+					windowSlices.Clear();
 
 					i += stepSamples;
 				}
@@ -132,10 +131,10 @@ namespace Portal
 
 			for (int i = 0; i < numOfClasses; i++)
 			{
-				var temp = MatrixOperations.Mean(PcaTrainVecs, TrainLabels.ToArray(), ULabels[i]);
-				var one = MatrixOperations.MatrixTranspose(temp);
+				var meanColumn = MatrixOperations.Mean(PcaTrainVecs, TrainLabels.ToArray(), ULabels[i]);
+				var meanRow = MatrixOperations.MatrixTranspose(meanColumn);
 
-				centroids.Add(new List<double>(one[0]));
+				centroids.Add(new List<double>(meanRow[0]));
 			}
 
 			List<double> dists = new List<double>();
@@ -212,7 +211,7 @@ namespace Portal
 			for (int i = 0; i < data.Count; i++)
 			{
 				var sp = PreprocessChannel(data[i]);
-				features.AddRange(new List<double>(sp));
+				features.AddRange(sp);
 			}
 
 			TrainVecs.Add(features.ToArray());
@@ -252,21 +251,21 @@ namespace Portal
 				distsTo.Add(PortalUtilities.eucDist(pcaVec, centroids[i].ToArray()));
 			}
 
-			List<int> distsSorted = distsTo.Select((x, i) => new KeyValuePair<double, int>(x, i)).OrderBy(x => x.Key)
+			List<int> indexesByDistance = distsTo.Select((x, i) => new KeyValuePair<double, int>(x, i)).OrderBy(x => x.Key)
 				.ToList().Select(x => x.Value).ToList();
 
 			dists = distsTo.ToArray();
 
-			return ULabels[distsSorted[0]];
+			return ULabels[indexesByDistance[0]];
 		}
 
 		internal override void OnSettingsChanged(string name)
 		{
-			string nname = name.ToLower();
+			string lowerName = name.ToLower();
 
 			// Changes to feature-shaping settings drop the trained data; SigmaC and kNear changes
 			// keep it.
-			if (nname.Contains("freq") || nname.Contains("pca") || nname.Contains("win") || nname.Contains("step"))
+			if (lowerName.Contains("freq") || lowerName.Contains("pca") || lowerName.Contains("win") || lowerName.Contains("step"))
 			{
 				Rebuild();
 			}
@@ -309,7 +308,7 @@ namespace Portal
 
 			for (int i = 0; i < nChannels; i++)
 			{
-				features.AddRange(new List<double>(PreprocessChannel(rawData[i])));
+				features.AddRange(PreprocessChannel(rawData[i]));
 			}
 
 			for (int i = 0; i < features.Count; i++)
