@@ -39,18 +39,18 @@ namespace SignalManagement.Analisys
         /// Each band keeps its own filter chain, so filter state carries over from one Validate
         /// call to the next on this instance.
         /// </summary>
-        private Filter EOG1, EOG2, EOG3, EMG1, EMG2, EMG3;
+        private Filter EOGLpf, EOGHpf, EOGBsf, EMGLpf, EMGHpf, EMGBsf;
         private double[] Data;        
 
         public ArtifactChannel(double samplingRate)
         {
-            EOG1 = new ButterworthFilter(FilterTypeEnum.LPF, 10, samplingRate, EOGLowPass);
-            EOG2 = new MovingAverageFilter(FilterTypeEnum.HPF, samplingRate, EOGHighPass);
-            EOG3 = new NotchFilter(FilterTypeEnum.BSF, samplingRate, EOGBandStop, 10);
+            EOGLpf = new ButterworthFilter(FilterTypeEnum.LPF, 10, samplingRate, EOGLowPass);
+            EOGHpf = new MovingAverageFilter(FilterTypeEnum.HPF, samplingRate, EOGHighPass);
+            EOGBsf = new NotchFilter(FilterTypeEnum.BSF, samplingRate, EOGBandStop, 10);
 
-            EMG1 = new ButterworthFilter(FilterTypeEnum.LPF, 10, samplingRate, EMGLowPass);
-            EMG2 = new MovingAverageFilter(FilterTypeEnum.HPF, samplingRate, EMGHighPass);
-            EMG3 = new NotchFilter(FilterTypeEnum.BSF, samplingRate, EMGBandStop, 10);
+            EMGLpf = new ButterworthFilter(FilterTypeEnum.LPF, 10, samplingRate, EMGLowPass);
+            EMGHpf = new MovingAverageFilter(FilterTypeEnum.HPF, samplingRate, EMGHighPass);
+            EMGBsf = new NotchFilter(FilterTypeEnum.BSF, samplingRate, EMGBandStop, 10);
         }
                
         /// <summary>
@@ -59,8 +59,8 @@ namespace SignalManagement.Analisys
         /// </summary>
         public bool Validate(double[] data, out ArtifactStatus status)
         {
-            bool isEogValid = FilterValidate(data, ref EOG1, ref EOG2, ref EOG3, EOGThresholdMcV * 1e-6);
-            bool isEmgValid = FilterValidate(data, ref EMG1, ref EMG2, ref EMG3, EMGThresholdMcV * 1e-6);
+            bool isEogValid = FilterValidate(data, ref EOGLpf, ref EOGHpf, ref EOGBsf, EOGThresholdMcV * 1e-6);
+            bool isEmgValid = FilterValidate(data, ref EMGLpf, ref EMGHpf, ref EMGBsf, EMGThresholdMcV * 1e-6);
 
             status = ArtifactStatus.None;
             if (!isEmgValid && !isEogValid)
