@@ -89,12 +89,12 @@ namespace SignalManagement.Analisys
                 int halfWindow = (int)Math.Floor(smoothCoef / 2.0);
                 // Edge values within halfWindow (plus one at the end) keep their unsmoothed value.
                 // The 2*halfWindow+1 summed terms are averaged, so an even smoothCoef does not scale.
-                for (int index1 = halfWindow; index1 < result.Count - halfWindow - 1; ++index1)
+                for (int index = halfWindow; index < result.Count - halfWindow - 1; ++index)
                 {
                     double sum = 0.0;
-                    for (int index2 = -halfWindow; index2 <= halfWindow; ++index2)
-                        sum += result[index1 - index2];
-                    array[index1] = sum / (2 * halfWindow + 1);
+                    for (int offset = -halfWindow; offset <= halfWindow; ++offset)
+                        sum += result[index - offset];
+                    array[index] = sum / (2 * halfWindow + 1);
                 }
             }
             return array;
