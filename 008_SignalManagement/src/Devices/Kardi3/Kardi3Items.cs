@@ -43,7 +43,7 @@ namespace SignalManagement.Devices.Kardi3
 
         public override event EventHandler DeviceFindedEvent;
 
-        protected virtual void SearchKardi3_2()
+        protected virtual void SearchKardi3InBackground()
         {
             try
             {
@@ -90,7 +90,7 @@ namespace SignalManagement.Devices.Kardi3
         /// </summary>
         public override void StartSearch()
         {
-            SearchKardi3_2();
+            SearchKardi3InBackground();
         }
 
         /// <summary>

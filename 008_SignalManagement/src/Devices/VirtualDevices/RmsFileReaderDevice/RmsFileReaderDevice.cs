@@ -17,7 +17,7 @@ namespace SignalManagement.Devices.VirtualDevices.RmsFileReaderDevice
         /// </summary>
         public RmsFileReaderDevice()
         {
-            NewDataEvent += ReceiveData1;
+            NewDataEvent += RectifyAndSmooth;
             _lpfs = new IFilter[NumberEEG];
             for (int i = 0; i < _lpfs.Length; i++)
             {
@@ -29,7 +29,7 @@ namespace SignalManagement.Devices.VirtualDevices.RmsFileReaderDevice
         /// Modifies the shared arrays in place, so later subscribers see the envelope rather than
         /// the raw signal.
         /// </summary>
-        protected void ReceiveData1(object sender, double[][] data)
+        protected void RectifyAndSmooth(object sender, double[][] data)
         {
             for (int i = 0; i < data.Length; i++)
             {

@@ -17,7 +17,7 @@ namespace SignalManagement.Devices.VirtualDevices.RmsKardi3Device
         {
             // Subscribing in the constructor puts this handler ahead of later subscribers. Those
             // later handlers then see the filtered data.
-            NewDataEvent += ReceiveData1;
+            NewDataEvent += ScaleAndFilter;
             _lpf = new IFilter[NumberEEG];
             _hpf = new IFilter[NumberEEG];
             _bsf = new IFilter[NumberEEG];
@@ -28,7 +28,7 @@ namespace SignalManagement.Devices.VirtualDevices.RmsKardi3Device
                 _lpf[i] = new ButterworthFilter(FilterTypeEnum.LowPass, 10, RateEeg, 200);
                 _hpf[i] = new ButterworthFilter(FilterTypeEnum.HighPass, 5, RateEeg, 35);
                 _bsf[i] = new NotchFilter(FilterTypeEnum.BandStop, RateEeg, 50, 10);
-                // This filter is built but never applied in ReceiveData1.
+                // This filter is built but never applied in ScaleAndFilter.
                 _lpfsRms[i] = new ButterworthFilter(FilterTypeEnum.LowPass, 2, RateEeg, 1);
             }
         }
@@ -37,7 +37,7 @@ namespace SignalManagement.Devices.VirtualDevices.RmsKardi3Device
         /// Expects no more channels than NumberEEG had when the constructor ran. Each channel is
         /// rescaled by 1e-9, then high-pass, low-pass and notch filtered, in that order.
         /// </summary>
-        protected void ReceiveData1(object sender, double[][] data)
+        protected void ScaleAndFilter(object sender, double[][] data)
         {
             for (int i = 0; i < data.Length; i++)
             {
