@@ -201,18 +201,18 @@ namespace SignalManagement.Devices.Kardi3
         {
             // The size is passed in bytes (ints × 4), and the driver overwrites it with the byte
             // count actually written.
-            uint samples = (uint)(accountstore.Length * 4);
+            uint size = (uint)(accountstore.Length * 4);
             fixed (int* pAccount = accountstore)
             {
-                ecode = K3GetData(ID, pAccount, &samples);
+                ecode = K3GetData(ID, pAccount, &size);
                 // uint.MaxValue from the driver means no data. The caller gets null instead of
                 // empty arrays.
-                if (samples == uint.MaxValue) return null;
+                if (size == uint.MaxValue) return null;
                 double[][] array = new double[properties.ChannelsCount][];
                 var columns = 0;
                 // Frames = bytes / bytes per frame. For example, 360 bytes with 36-byte frames
                 // gives 10 rows. The trailing int of each frame is skipped.
-                var rows = (int)(1.0 / accsize * samples);
+                var rows = (int)(1.0 / accsize * size);
                 for (; columns < properties.ChannelsCount; columns++)
                 {
                     array[columns] = new double[rows];

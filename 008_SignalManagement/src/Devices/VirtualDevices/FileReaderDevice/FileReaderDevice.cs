@@ -94,7 +94,7 @@ namespace SignalManagement.Devices.VirtualDevices.FileReaderDevice
                     data = new double[NumberEEG][];
                     // Non-zero only when a wrap happened. It then holds how many samples came from
                     // the start of the file.
-                    var samplesNumber = 0;
+                    var samplesFromStart = 0;
                     for (int channel = 0; channel < data.Length; channel++)
                     {
                         data[channel] = new double[_samplesNumber];
@@ -117,7 +117,7 @@ namespace SignalManagement.Devices.VirtualDevices.FileReaderDevice
                             {
                                 // For example, with a length of 1000, index 990 and a block of 25,
                                 // this gives 15 samples taken from the start.
-                                samplesNumber = (_sourceIndex + data[channel].Length) - _data[channel].Length;
+                                samplesFromStart = (_sourceIndex + data[channel].Length) - _data[channel].Length;
                                 Array.Copy(_data[channel], _sourceIndex, data[channel], 0, _data[channel].Length - _sourceIndex);
                             }
                             catch (Exception)
@@ -137,8 +137,8 @@ namespace SignalManagement.Devices.VirtualDevices.FileReaderDevice
                     }
                     _duration += _interval;
                     
-                    if(samplesNumber != 0)
-                        _duration = (1000 * samplesNumber) / RateEeg;
+                    if(samplesFromStart != 0)
+                        _duration = (1000 * samplesFromStart) / RateEeg;
                 }
                 catch (Exception)
                 {
