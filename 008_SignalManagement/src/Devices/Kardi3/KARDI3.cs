@@ -75,12 +75,12 @@ namespace SignalManagement.Devices.Kardi3
         /// Bytes per sample frame: one 4-byte int per channel plus one extra int. With 8 channels
         /// that is (8 + 1) &lt;&lt; 2 = 36.
         /// </summary>
-        private readonly uint accsize;
+        private readonly uint frameSize;
         /// <summary>
         /// Receive buffer. It is null until InitReceiving and again after StopReceiving, so
         /// AcheiveData must only run between the two.
         /// </summary>
-        private int[] accountstore;
+        private int[] receiveBuffer;
         /// <summary>
         /// Driver handle written by K3DeviceOpenIp. Kardi3Items treats 0 as "no device opened".
         /// </summary>
@@ -167,7 +167,7 @@ namespace SignalManagement.Devices.Kardi3
             // DiscrTime is treated as nanoseconds per sample, so a value of 1,000,000 gives 1000
             // Hz. A zero DiscrTime yields infinity here.
             FrequencyEEG = 1E9F / properties.DiscrTime;
-            accsize = (((properties.ChannelsCount + 1) << 2));
+            frameSize = (((properties.ChannelsCount + 1) << 2));
 
         }
 
@@ -201,10 +201,10 @@ namespace SignalManagement.Devices.Kardi3
         {
             // The size is passed in bytes (ints × 4), and the driver overwrites it with the byte
             // count actually written.
-            uint size = (uint)(accountstore.Length * 4);
-            fixed (int* pAccount = accountstore)
+            uint size = (uint)(receiveBuffer.Length * 4);
+            fixed (int* pBuffer = receiveBuffer)
             {
-                ecode = K3GetData(ID, pAccount, &size);
+                ecode = K3GetData(ID, pBuffer, &size);
                 // uint.MaxValue from the driver means no data. The caller gets null instead of
                 // empty arrays.
                 if (size == uint.MaxValue) return null;
@@ -212,17 +212,17 @@ namespace SignalManagement.Devices.Kardi3
                 var columns = 0;
                 // Frames = bytes / bytes per frame. For example, 360 bytes with 36-byte frames
                 // gives 10 rows. The trailing int of each frame is skipped.
-                var rows = (int)(1.0 / accsize * size);
+                var rows = (int)(1.0 / frameSize * size);
                 for (; columns < properties.ChannelsCount; columns++)
                 {
                     array[columns] = new double[rows];
-                    int* pArray = pAccount + columns;
+                    int* pArray = pBuffer + columns;
                     for (int row = 0; row < rows; ++row)
                     {
                         // int.MaxValue in a slot is turned into 0 rather than scaled.
                         array[columns][row] = ((*pArray) == int.MaxValue) ? 0 : (*pArray * properties.Resolution);
-                        // Steps one whole frame forward: accsize/4 ints, re-expressed in bytes.
-                        pArray = (int*)((byte*)pArray + (accsize >> 2) * 4);
+                        // Steps one whole frame forward: frameSize/4 ints, re-expressed in bytes.
+                        pArray = (int*)((byte*)pArray + (frameSize >> 2) * 4);
                     }
                 }
                 return array;
@@ -238,7 +238,7 @@ namespace SignalManagement.Devices.Kardi3
         {
             // Sized to one second of frames in ints. This is larger than a second of bytes needs,
             // so a single read never fills it.
-            accountstore = new int[(int)(1E9 / properties.DiscrTime * accsize)];
+            receiveBuffer = new int[(int)(1E9 / properties.DiscrTime * frameSize)];
             ecode = K3MonitorStart(ID, 0);
         }
 
@@ -248,7 +248,7 @@ namespace SignalManagement.Devices.Kardi3
         public void StopReceiving()
         {
             ecode = K3Stop(ID);
-            accountstore = null;
+            receiveBuffer = null;
         }
     }
 }
