@@ -12,7 +12,7 @@ using System.Data;
 namespace SignalManagement.Xaml
 {
     /// <summary>
-    /// Interaction logic for SignalManagement_X.xaml
+    /// Interaction logic for SignalGraphX.xaml
     /// </summary>
     public partial class SignalGraphX : UserControl, INotifyPropertyChanged
     {
