@@ -266,69 +266,69 @@ namespace SignalManagement.IO
 
             arrayChar = new char[ConstantHeaderBytes * NumberOfSignalsInDataRecord];
             reader.Read(arrayChar, 0, arrayChar.Length);
-            string header2 = new string(arrayChar);
+            string signalsHeader = new string(arrayChar);
 
-            int num = 0;
+            int offset = 0;
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].Label = header2.Substring(num, 16);
-                num += 16;
+                this.Signals[i].Label = signalsHeader.Substring(offset, 16);
+                offset += 16;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].TransducerType = header2.Substring(num, 80);
-                num += 80;
+                this.Signals[i].TransducerType = signalsHeader.Substring(offset, 80);
+                offset += 80;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].PhysicalDimension = header2.Substring(num, 8);
-                num += 8;
+                this.Signals[i].PhysicalDimension = signalsHeader.Substring(offset, 8);
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].PhysicalMinimum = double.Parse(header2.Substring(num, 8).Trim(' '),
+                this.Signals[i].PhysicalMinimum = double.Parse(signalsHeader.Substring(offset, 8).Trim(' '),
                     System.Globalization.CultureInfo.InvariantCulture);
-                num += 8;
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].PhysicalMaximum = double.Parse(header2.Substring(num, 8).Trim(' '),
+                this.Signals[i].PhysicalMaximum = double.Parse(signalsHeader.Substring(offset, 8).Trim(' '),
                     System.Globalization.CultureInfo.InvariantCulture);
-                num += 8;
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].DigitalMinimum = Convert.ToInt32(header2.Substring(num, 8));
-                num += 8;
+                this.Signals[i].DigitalMinimum = Convert.ToInt32(signalsHeader.Substring(offset, 8));
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].DigitalMaximum = Convert.ToInt32(header2.Substring(num, 8));
-                num += 8;
+                this.Signals[i].DigitalMaximum = Convert.ToInt32(signalsHeader.Substring(offset, 8));
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].Prefiltering = header2.Substring(num, 80);
-                num += 80;
+                this.Signals[i].Prefiltering = signalsHeader.Substring(offset, 80);
+                offset += 80;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].NumberOfSamplesInEachDataRecord = Convert.ToInt32(header2.Substring(num, 8));
-                num += 8;
+                this.Signals[i].NumberOfSamplesInEachDataRecord = Convert.ToInt32(signalsHeader.Substring(offset, 8));
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].Reserved = header2.Substring(num, 32);
-                num += 32;
+                this.Signals[i].Reserved = signalsHeader.Substring(offset, 32);
+                offset += 32;
             }
 
             reader.Close();
@@ -368,67 +368,67 @@ namespace SignalManagement.IO
                 Signals[i] = new EdfHeader.Signal();
             }
 
-            int num = ConstantHeaderBytes;
+            int offset = ConstantHeaderBytes;
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].Label = header.Substring(num, 16);
-                num += 16;
+                this.Signals[i].Label = header.Substring(offset, 16);
+                offset += 16;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].TransducerType = header.Substring(num, 80);
-                num += 80;
+                this.Signals[i].TransducerType = header.Substring(offset, 80);
+                offset += 80;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].PhysicalDimension = header.Substring(num, 8);
-                num += 8;
+                this.Signals[i].PhysicalDimension = header.Substring(offset, 8);
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].PhysicalMinimum = double.Parse(header.Substring(num, 8).Trim(' '), 
+                this.Signals[i].PhysicalMinimum = double.Parse(header.Substring(offset, 8).Trim(' '), 
                     System.Globalization.CultureInfo.InvariantCulture);
-                num += 8;
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].PhysicalMaximum = double.Parse(header.Substring(num, 8).Trim(' '),
+                this.Signals[i].PhysicalMaximum = double.Parse(header.Substring(offset, 8).Trim(' '),
                     System.Globalization.CultureInfo.InvariantCulture);
-                num += 8;
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].DigitalMinimum = Convert.ToInt32(header.Substring(num, 8));
-                num += 8;
+                this.Signals[i].DigitalMinimum = Convert.ToInt32(header.Substring(offset, 8));
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].DigitalMaximum = Convert.ToInt32(header.Substring(num, 8));
-                num += 8;
+                this.Signals[i].DigitalMaximum = Convert.ToInt32(header.Substring(offset, 8));
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].Prefiltering = header.Substring(num, 80);
-                num += 80;
+                this.Signals[i].Prefiltering = header.Substring(offset, 80);
+                offset += 80;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].NumberOfSamplesInEachDataRecord = Convert.ToInt32(header.Substring(num, 8));
-                num += 8;
+                this.Signals[i].NumberOfSamplesInEachDataRecord = Convert.ToInt32(header.Substring(offset, 8));
+                offset += 8;
             }
 
             for (int i = 0; i < NumberOfSignalsInDataRecord; i++)
             {
-                this.Signals[i].Reserved = header.Substring(num, 32);
-                num += 32;
+                this.Signals[i].Reserved = header.Substring(offset, 32);
+                offset += 32;
             }
         }
 
@@ -459,7 +459,7 @@ namespace SignalManagement.IO
         public string ToStringInternal()
         {
             StringBuilder stringBuilder = new StringBuilder();
-            stringBuilder.Append(this.Version.ToString().ToNormalizeString(8));
+            stringBuilder.Append(this.Version.ToNormalizeString(8));
             stringBuilder.Append(this.LocalPatientId.ToNormalizeString(80));
             stringBuilder.Append(this.LocalRecordingId.ToNormalizeString(80));
             stringBuilder.Append(this.StartDateOfRecording.ToNormalizeString(8));
