@@ -41,7 +41,7 @@ namespace SignalManagement.IO
                     _fileStream = new FileStream(Filename, FileMode.Create, FileAccess.Write);
                     // The header area is skipped now and written by SaveFile once the record count
                     // is known.
-                    _fileStream.Seek(256*(1+_header.NumberOfSignalsInDataRecord), SeekOrigin.Begin);
+                    _fileStream.Seek(EdfHeader.ConstantHeaderBytes*(1+_header.NumberOfSignalsInDataRecord), SeekOrigin.Begin);
                     _binaryWriter = new BinaryWriter(_fileStream);
                 }
                 else
@@ -50,8 +50,7 @@ namespace SignalManagement.IO
                     // Opens an existing file. The header passed in must already describe its
                     // signals, because none is parsed here.
                     _fileStream = new FileStream(Filename, FileMode.Open, FileAccess.Read);
-                    _fileStream.Seek(256 * (1 + _header.NumberOfSignalsInDataRecord), SeekOrigin.Begin);
-                    var binaryReader = new BinaryReader(_fileStream);
+                    _fileStream.Seek(EdfHeader.ConstantHeaderBytes * (1 + _header.NumberOfSignalsInDataRecord), SeekOrigin.Begin);
                 }
             }
         }
@@ -194,13 +193,13 @@ namespace SignalManagement.IO
         {
             _binaryWriter.Flush();
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            var iso = Encoding.GetEncoding("koi8-r");
+            var koi8r = Encoding.GetEncoding("koi8-r");
             _fileStream.Seek(0, SeekOrigin.Begin);
             _header.NumberOfDataRecords = _dataRecordsCounter;
             var inBytes = Utility.GetBytes(_header.ToStringInternal());
             // The code page 1251 bytes are converted to the single-byte koi8-r encoding, one byte
             // per header character.
-            var writenBytes = Encoding.Convert(Encoding.GetEncoding(1251), iso, inBytes);
+            var writenBytes = Encoding.Convert(Encoding.GetEncoding(1251), koi8r, inBytes);
             _fileStream.Write(writenBytes, 0, writenBytes.Length);
 
             _binaryWriter.Close();
@@ -243,11 +242,11 @@ namespace SignalManagement.IO
                 lastMeasureSet++;
 
             // Same header size the writer reserves.
-            var headerBytesLength = 256*(1 + _header.NumberOfSignalsInDataRecord);
-            var fileLengthInBytes = _fileStream.Length - 256*(1 + _header.NumberOfSignalsInDataRecord);
+            var headerBytesLength = EdfHeader.ConstantHeaderBytes*(1 + _header.NumberOfSignalsInDataRecord);
+            var dataLengthInBytes = _fileStream.Length - headerBytesLength;
             //if definitely samples length reading from file are is larger than samples in file
-            if ((samplesSum + durationSum)*2 > fileLengthInBytes)
-                durationSum = fileLengthInBytes/2 - samplesSum;
+            if ((samplesSum + durationSum)*2 > dataLengthInBytes)
+                durationSum = dataLengthInBytes/2 - samplesSum;
 
             var readLenth = (lastMeasureSet - firstMeasureSet)*oneSetSize*2;
             var bytes = new byte[readLenth];
@@ -261,7 +260,7 @@ namespace SignalManagement.IO
             {
                 outData[i] = new double[(lastMeasureSet - firstMeasureSet)*_header.Signals[i].NumberOfSamplesInEachDataRecord];
             }
-            var currentStep = 0;
+            var channel = 0;
             var offsets = new int[_header.NumberOfSignalsInDataRecord];
             for (var i = 0; i < offsets.Length; i++)
             {
@@ -271,19 +270,19 @@ namespace SignalManagement.IO
             // channel, and after the last channel it wraps to channel 0.
             for (var i = 0; i < bytes.Length; i += 2)
             {
-                if (currentStep == _header.NumberOfSignalsInDataRecord)
-                    currentStep = 0;
-                outData[currentStep][offsets[currentStep]] = ((0xFF & bytes[i + 1]) << 8) | ((0xFF & bytes[i]));
+                if (channel == _header.NumberOfSignalsInDataRecord)
+                    channel = 0;
+                outData[channel][offsets[channel]] = ((0xFF & bytes[i + 1]) << 8) | ((0xFF & bytes[i]));
 
                 // Sign-extends the 16-bit value. Example: 0xFFFE becomes -2.
-                if (outData[currentStep][offsets[currentStep]] >= 0x8000)
-                    outData[currentStep][offsets[currentStep]] -= 0x10000;
+                if (outData[channel][offsets[channel]] >= 0x8000)
+                    outData[channel][offsets[channel]] -= 0x10000;
 
-                offsets[currentStep]++;
+                offsets[channel]++;
 
-                if (offsets[currentStep]%_header.Signals[currentStep].NumberOfSamplesInEachDataRecord == 0)
+                if (offsets[channel]%_header.Signals[channel].NumberOfSamplesInEachDataRecord == 0)
                 {
-                    currentStep++;
+                    channel++;
                 }
             }
 
