@@ -165,18 +165,18 @@ namespace SignalManagement.LAN
             else if (req.Contains("getdata"))
             {
                 var str = "[ ";
-                var mass = new List<DataChunk>();
+                var chunks = new List<DataChunk>();
                 // Chunks are moved out under the same lock AddData uses, then serialized outside
                 // it.
                 lock (Data)
                 {
                     while (Data.Count() > 0)
-                        mass.Add(Data.Dequeue());
+                        chunks.Add(Data.Dequeue());
                 }
-                var bound = mass.Count() - 1;
+                var bound = chunks.Count() - 1;
                 for (int i = 0; i <= bound; i++)
                 {
-                    str += mass[i].ToJson();
+                    str += chunks[i].ToJson();
                     if (i < bound)
                         str += ",";
                 }
