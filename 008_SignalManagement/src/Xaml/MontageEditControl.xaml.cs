@@ -56,12 +56,12 @@ namespace SignalManagement.Xaml
         /// </summary>
         private void ButtonClick(object sender, RoutedEventArgs e)
         {
-            var sn = sender as Button;
-            if (sn == null)
+            var button = sender as Button;
+            if (button == null)
             {
                 return;
             }
-            switch (sn.Name)
+            switch (button.Name)
             {
                 case "ButtonNewExperiment":
                     var nameEditWindow = new EnterNameControl();
