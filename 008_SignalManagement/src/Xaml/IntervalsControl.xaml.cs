@@ -245,7 +245,7 @@ namespace SignalManagement.Xaml
                     gfx.DrawLine(lightlightgridpen, leftHeaderWidth - 2, labelY - halfStep, w, labelY - halfStep);
                 }
             }
-            float bx;
+            float barCount;
             const int xHeaderMinimumWidth = 50;
             // Picks a bar-count step for the bottom labels, 1 or a multiple of 5, whose pixel
             // spacing is at least 50. Width 3 gives 5, 10, 15, 20, so the step is 20 at 60 px.
@@ -264,9 +264,9 @@ namespace SignalManagement.Xaml
             }
             // Number of bars that fit beside the left header. For w = 650 and width 3, (650 - 50)
             // / 3 = 200.
-            bx = (w - leftHeaderWidth) / IntervalWidth;
+            barCount = (w - leftHeaderWidth) / IntervalWidth;
             // One line per label step plus the line at the left edge: 200 / 20 + 1 = 11.
-            var n = (float)bx / xHeaderWidth + 1;
+            var n = barCount / xHeaderWidth + 1;
             for (var i = 0; i < n; i++)
             {
                 var nx = leftHeaderWidth + i * xHeaderWidthRelativeToPointsWidth;
@@ -283,13 +283,13 @@ namespace SignalManagement.Xaml
             }
             // Same values-per-pixel ratio as yScale.
             var yd = valueHeaderMaximum / (h - bottomHeaderHeight);
-            var n2 = Intervals.Count;
+            var intervalCount = Intervals.Count;
             // Only the newest intervals that fit are drawn, with the newest at the right. With 350
             // intervals and room for 200, indices 150 to 349 are shown.
-            var ps = System.Math.Min(n2, (int)(bx));
-            for (var i = 0; i < ps; i++)
+            var shownCount = System.Math.Min(intervalCount, (int)(barCount));
+            for (var i = 0; i < shownCount; i++)
             {
-                var y = (float)(Intervals[n2 - ps + i] / yd);
+                var y = (float)(Intervals[intervalCount - shownCount + i] / yd);
                 // Values above the axis top are drawn at full plot height.
                 if (y > h - bottomHeaderHeight)
                 {
