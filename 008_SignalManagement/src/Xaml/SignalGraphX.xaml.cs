@@ -287,24 +287,24 @@ namespace SignalManagement.Xaml
                     // however many samples share a pixel.
                     if (currentX >= xCurrentInt + 1)
                     {
-                        float deservedY = (float)(partCenter - maximum * coef);
+                        float maximumY = (float)(partCenter - maximum * coef);
                         if (maximumOccur == minimumOccur)
                         {
-                            pointsArray.Add(new System.Drawing.PointF(maximumOccur, deservedY));
+                            pointsArray.Add(new System.Drawing.PointF(maximumOccur, maximumY));
                         }
                         if (maximumOccur != minimumOccur)
                         {
-                            float minusDeservedY = (float)(partCenter - minimum * coef);
+                            float minimumY = (float)(partCenter - minimum * coef);
 
                             // The maximum is placed first when it came no later than the minimum,
                             // so the line follows the extremes in time order.
                             if (maximumOccur <= minimumOccur)
-                                pointsArray.Add(new System.Drawing.PointF(maximumOccur, deservedY));
+                                pointsArray.Add(new System.Drawing.PointF(maximumOccur, maximumY));
 
-                            pointsArray.Add(new System.Drawing.PointF(minimumOccur, minusDeservedY));
+                            pointsArray.Add(new System.Drawing.PointF(minimumOccur, minimumY));
 
                             if (maximumOccur > minimumOccur)
-                                pointsArray.Add(new System.Drawing.PointF(maximumOccur, deservedY));
+                                pointsArray.Add(new System.Drawing.PointF(maximumOccur, maximumY));
                         }
                         // The next column starts from the next sample. The guard stops a read past
                         // the end of the chunk.
@@ -337,9 +337,9 @@ namespace SignalManagement.Xaml
 
                         // The array starts one point before the edge, shifted left by the width,
                         // so the part drawn after the wrap joins the part drawn before it.
-                        var pointsArray2 = new System.Drawing.PointF[pointsArray.Count - indexX + 1];
+                        var wrappedPoints = new System.Drawing.PointF[pointsArray.Count - indexX + 1];
                         for (int i = 0, j = indexX - 1; j < pointsArray.Count; j++, i++)
-                            pointsArray2[i] = new System.Drawing.PointF((float)(pointsArray[j].X - ColumnPlotter.ActualWidth), pointsArray[j].Y);
+                            wrappedPoints[i] = new System.Drawing.PointF((float)(pointsArray[j].X - ColumnPlotter.ActualWidth), pointsArray[j].Y);
 
                         // The sweep goes on from the left edge where the next sample falls.
                         currentX -= (float)ColumnPlotter.ActualWidth;
@@ -348,8 +348,8 @@ namespace SignalManagement.Xaml
                         if(isChannelVisibleCounter == 0)
                             RePlotGrid(-1, currentX + stepX + 1);
 
-                        _graphics.DrawLines(_pen, pointsArray2);
-                        _prevPoints[channel] = pointsArray2.Last();
+                        _graphics.DrawLines(_pen, wrappedPoints);
+                        _prevPoints[channel] = wrappedPoints.Last();
                     }
                 }
                 isChannelVisibleCounter++;
@@ -468,7 +468,7 @@ namespace SignalManagement.Xaml
             {
                 int numberOfVisibleChanels = _isChannelVisible.Count(b => b);
                 float spaceForChannel = (float)(ActualHeight / (2 * numberOfVisibleChanels));
-                float currentIndex = spaceForChannel;
+                float currentY = spaceForChannel;
                 // Plot channel label
                 for (int i = 0; i < _isChannelVisible.Length; i++)
                 {
@@ -477,12 +477,12 @@ namespace SignalManagement.Xaml
 
                     string label = (i + 1) + "." + ChannelLabels[i];
                     // Each label is centred on its channel's band, raised by the text size.
-                    graphics.DrawString(label, font, System.Drawing.Brushes.Black, 2, currentIndex - textSize); 
+                    graphics.DrawString(label, font, System.Drawing.Brushes.Black, 2, currentY - textSize); 
                    
                     var size = graphics.MeasureString(label, font);
                     if (size.Width + 8 > maxWidth)
                         maxWidth = (int)size.Width + 8;
-                    currentIndex += spaceForChannel * 2;
+                    currentY += spaceForChannel * 2;
                 }
             }
             
