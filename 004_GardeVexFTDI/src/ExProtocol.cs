@@ -611,9 +611,11 @@ namespace GardeVex.FTDI
                     TaskCurPage++;
                     break;
                 case 4:
+                    // The stage is reset before the handler hears of the end, so an upload it
+                    // starts at once is not stopped.
+                    TaskStage = 0;
                     if (evFirm != null)
                         evFirm(0);
-                    TaskStage = 0;
                     break;
             }//switch (TaskStage)
         }//private void FuncEvUpdateFirm(object sender, EventArgs evArgs)
